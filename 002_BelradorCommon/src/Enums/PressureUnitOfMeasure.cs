@@ -1,0 +1,22 @@
+namespace Belrador.Common.Enums
+{
+    /// <summary>
+    /// None (0) is the default, so an unset unit reads as None.
+    /// </summary>
+    public enum PressureUnitOfMeasure
+    {
+        None ,
+
+        Psi,
+
+        InHg,
+
+        MmHg,
+
+        KPa,
+
+        Millibar,
+
+        Torr
+    }
+}

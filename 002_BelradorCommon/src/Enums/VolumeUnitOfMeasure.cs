@@ -1,0 +1,16 @@
+namespace Belrador.Common.Enums
+{
+    /// <summary>
+    /// None (0) is the default, so an unset unit reads as None.
+    /// </summary>
+    public enum VolumeUnitOfMeasure
+    {
+        None,
+
+        Milliliters,
+
+        Liters,
+
+        CubicCentimeter,
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace BelraRa
+{
+    public partial class App : Application
+    {
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using Belrador.Instruments.AutoSamplers.E7650.Logic;
+using Belrador.Instruments.AutoSamplers.E7650.Logic.TrapServices.Infrastructure;
+using Belrador.Instruments.AutoSamplers.E7650.Logic.MovementServices.Infrastructure;
+using BelraRa.Infrastructure.Enums;
+using BelraRa.Modules.Diagnostics.Infrastructure.Enums;
+using BelraRa.Modules.Diagnostics.Modules.Automated.Infrastructure.Events;
+using BelraRa.Modules.Diagnostics.Process.Parameters;
+using BelraRa.Modules.Diagnostics.Process.Steps.Base;
+using BelraRa.Models.Core.Base;
+using Belrador.SL2.Models.Base;
+using BelraRa.Data.Models.Serialized;
+using Belrador.IMS.LogicServices.DCValve;
+
+namespace BelraRa.Modules.Diagnostics.Process.Steps
+{
+    /// <summary>
+    /// Manual check where the operator confirms the trap select LED. The result is Passed only when
+    /// IsSkipped is true; otherwise it is Failed.
+    /// </summary>
+    internal sealed class TrapLED : DiagnosticsStepBase<RotaryValveResultEvent, RotaryValveResultEventArgs>
+	{
+		public TrapLED(CoreBase core, ProcessParameters parameters) : base(core, parameters, "TrapLED")
+        {
+        }
+		protected override void GenerateResults()
+		{
+			StatusTypes statusType = StatusTypes.Failed;
+
+			if (IsSkipped)
+				statusType = StatusTypes.Passed;
+
+			string message = string.Format("{0}: {1}", "Trap Select LED Status", statusType.ToString());
+
+			RotaryValveResultEventArgs result = new RotaryValveResultEventArgs(statusType, RotaryValveTypes.Trap, message);
+
+			AddResult(result);
+		}
+		/// <summary>
+		/// The timer is never stopped, so the valve is set and the prompt re-sent on every tick
+		/// until the step is ended from outside.
+		/// </summary>
+		protected override void Tick()
+		{
+			try
+			{
+				Instrument.Instrument7200.RotaryValveController.SetValve(RotaryValveTypes.Trap);
+				SetStatus("Please verify that Trap Select LED is visible and click continue.");
+			}
+			catch (Exception e)
+			{
+				this.SetError(e.Message, true);
+			}
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace BelraRa.Modules.Diagnostics.Views
+{
+    /// <summary>
+    /// Interaction logic for Diagnostics7650StatusView.xaml
+    /// </summary>
+    public partial class Diagnostics7650StatusView : UserControl
+    {
+        /// <summary>
+        /// Layout and bindings come entirely from the XAML loaded here.
+        /// </summary>
+        public Diagnostics7650StatusView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace BelraRa.Modules.Diagnostics.Views.E7032D
+{
+    /// <summary>
+    /// Interaction logic for Diagnostics7032DStatusView.xaml
+    /// </summary>
+    public partial class Diagnostics7032DStatusView : UserControl
+    {
+        /// <summary>
+        /// Layout and bindings come entirely from the XAML loaded here.
+        /// </summary>
+        public Diagnostics7032DStatusView()
+        {
+            InitializeComponent();
+        }
+    }
+}

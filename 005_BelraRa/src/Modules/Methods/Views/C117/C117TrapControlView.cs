@@ -1,0 +1,18 @@
+#pragma warning disable SA1649
+using System.Windows.Controls;
+
+namespace BelraRa.Modules.Methods.Views.C117
+{
+    /// <summary>
+    /// Interaction logic for C117TrapControlView.xaml
+    /// </summary>
+    public partial class C117TrapControlView : UserControl
+    {
+        public C117TrapControlView()
+        {
+            // Loads the XAML-defined layout and bindings; without this call the control renders
+            // empty.
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using BelraRa.Models.Core.Base;
+using BelraRa.Modules.Mil.Process.Parameters;
+
+namespace BelraRa.Modules.Mil.Process.Steps
+{
+    /// <summary>
+    /// Step with no action; it ends on its first tick.
+    /// </summary>
+    internal sealed class S02 : MilStepBase
+    {
+        #region Constructors
+
+        public S02(CoreBase core, MilParameters parameters)
+            : base(core, parameters, "2")
+        {
+        }
+
+        #endregion Constructors
+
+        #region Methods
+
+        protected override void Tick()
+        {
+            StopTimer();
+        }
+        #endregion Methods
+    }
+}

@@ -1,0 +1,15 @@
+using Belrador.Common.Modules.Navigation.TopNavBar.ViewModels;
+using BelraRa.Infrastructure.Enums;
+using BelraRa.Infrastructure.Maps;
+using Prism.Events;
+
+namespace BelraRa.Modules.Navigation
+{
+   public class TopNavBarViewModel : TopNavBarViewModelBase<Views>
+   {
+      internal TopNavBarViewModel(IEventAggregator eventAggregator)
+         : base(eventAggregator, TopNavBarMap.Instance)
+      {
+      }
+   }
+}

@@ -1,0 +1,31 @@
+using Belrador.Common.Modules.Sequence.Enums;
+using Belrador.MVVM.Models.Base;
+using BelraRa.Infrastructure.Enums;
+using System;
+
+namespace BelraRa.Modules.Sequence.Models {
+
+    [Serializable]
+    public class SequenceCollection : CollectionBase<SequenceItem> {
+
+        public SequenceCollection() {
+        }
+
+        /// <summary>
+        /// Appends numbered single-can rows on tray S, named 1 to amountToAdd; zero or a negative
+        /// count adds nothing.
+        /// </summary>
+        public void AddSingleCanItems(Int32 amountToAdd) {
+            for (int index = 0; index < amountToAdd; index++) {
+                SequenceItem item = new SequenceItem {
+                    Name = (index + 1).ToString(),
+                    Status = SequenceStatus.None,
+                    Tray = TrayTypes.S,
+                    MethodName = string.Empty,
+                    IntStdVolume = 0,
+                };
+                Add(item);
+            }
+        }
+    }
+}
