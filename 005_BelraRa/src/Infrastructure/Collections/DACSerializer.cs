@@ -1,4 +1,3 @@
-using Belrador.MVVM.Utils.Serialization;
 using BelraRa.Infrastructure.Directories;
 using System;
 using System.IO;

@@ -1,5 +1,4 @@
 using System;
-using Belrador.Logging;
 using BelraRa.Infrastructure.Directories;
 
 namespace BelraRa.Infrastructure.Enums

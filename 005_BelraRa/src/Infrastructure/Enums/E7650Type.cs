@@ -1,5 +1,4 @@
 using System;
-using BelraRa.Infrastructure.Exceptions;
 
 namespace BelraRa.Infrastructure.Enums
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
-using Belrador.Logging;
 using BelraRa.Infrastructure.Directories;
 
 namespace BelraRa.Infrastructure.Enums

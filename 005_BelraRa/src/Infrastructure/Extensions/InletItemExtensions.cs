@@ -1,5 +1,4 @@
 using BelraRa.Infrastructure.Models.Inlet;
-using static BelraRa.Infrastructure.Extensions.InletTypesExtensions;
 
 namespace BelraRa.Infrastructure.Extensions;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Belrador.Ftdi;
 using BelraRa.Infrastructure.Enums;
 
 namespace BelraRa.Infrastructure.Utils

@@ -1,4 +1,3 @@
-using Belrador.Logging;
 
 using BelraRa.Infrastructure.Directories;
 

@@ -1,4 +1,3 @@
-using Belrador.Common.Modules.Sequence.Enums;
 using BelraRa.Infrastructure.Enums;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,3 @@
-using Telerik.Windows.Controls.GridView;
-using Telerik.Windows.Data;
 
 namespace BelraRa.Modules.ValveCalibration.Models
 {

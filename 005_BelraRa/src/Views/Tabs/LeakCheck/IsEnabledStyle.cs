@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Belrador.Common.Modules.Sequence.Models;
-using BelraRa.Infrastructure.Helpers;
 
 namespace BelraRa.Views.Tabs.LeakCheck
 {

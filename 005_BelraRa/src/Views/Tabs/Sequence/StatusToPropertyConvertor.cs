@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 
-using Belrador.Common.Modules.Sequence.Enums;
 
 
 namespace BelraRa.Views.Tabs.Sequence

@@ -1,4 +1,3 @@
-using Belrador.Common.Modules.ApplicationStatus.Publishers;
 using System;
 
 namespace BelraRa.Modules.Diagnostics.ViewModels.E7032D

@@ -1,4 +1,3 @@
-using Belrador.Common.Extensions.Text;
 using Belrador.MVVM.Interfaces;
 using Belrador.MVVM.Models;
 using Prism.Mvvm;
