@@ -1,3 +1,4 @@
+using Belrador.MVVM.Utils.Serialization;
 using BelraRa.Infrastructure.Directories;
 using System;
 using System.IO;

@@ -1,4 +1,5 @@
 using System;
+using Belrador.Logging;
 using BelraRa.Infrastructure.Directories;
 
 namespace BelraRa.Infrastructure.Enums

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Windows.Data;
+using Belrador.Logging;
 using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Extensions;
 

@@ -1,4 +1,5 @@
 using BelraRa.Infrastructure.Models.Inlet;
+using static BelraRa.Infrastructure.Extensions.InletTypesExtensions;
 
 namespace BelraRa.Infrastructure.Extensions;
 

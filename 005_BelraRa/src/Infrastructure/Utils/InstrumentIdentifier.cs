@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Belrador.Ftdi;
 using BelraRa.Infrastructure.Enums;
 
 namespace BelraRa.Infrastructure.Utils

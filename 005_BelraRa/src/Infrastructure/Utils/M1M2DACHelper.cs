@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Belrador.Common.Logging;
 using BelraRa.Data.Enums;
 using BelraRa.Infrastructure.Collections;
 

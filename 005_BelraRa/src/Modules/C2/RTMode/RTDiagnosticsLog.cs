@@ -1,3 +1,4 @@
+using Belrador.Logging;
 
 using BelraRa.Infrastructure.Directories;
 

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using Telerik.Windows.Controls;
 using BelraRa.Modules.Diagnostics.ViewModels;
 
 namespace BelraRa.Modules.Diagnostics.Views

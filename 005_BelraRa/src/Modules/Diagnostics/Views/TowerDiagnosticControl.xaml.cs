@@ -1,4 +1,6 @@
+using Belrador.Logging;
 using Belrador.MVVM.Commands;
+using BelraRa.Utilities;
 using BelraRa.Views;
 using System.Windows;
 using System.Windows.Controls;

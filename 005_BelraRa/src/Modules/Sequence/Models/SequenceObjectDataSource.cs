@@ -1,3 +1,4 @@
+using Belrador.Common.Modules.Sequence.Enums;
 using BelraRa.Infrastructure.Enums;
 using System;
 using System.Collections.Generic;

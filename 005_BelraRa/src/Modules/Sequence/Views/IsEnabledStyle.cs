@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 
+using Belrador.Common.Modules.Sequence.Enums;
 
 using BelraRa.Modules.Sequence.Models;
 

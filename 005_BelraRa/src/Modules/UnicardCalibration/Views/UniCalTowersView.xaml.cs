@@ -1,3 +1,4 @@
+using Belrador.MVVM.Views.Base;
 using BelraRa.Modules.UnicardCalibration.ViewModels;
 using System.Windows.Controls;
 

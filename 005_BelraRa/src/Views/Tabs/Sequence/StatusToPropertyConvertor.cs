@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows.Data;
 
+using Belrador.Common.Modules.Sequence.Enums;
 
 
 namespace BelraRa.Views.Tabs.Sequence

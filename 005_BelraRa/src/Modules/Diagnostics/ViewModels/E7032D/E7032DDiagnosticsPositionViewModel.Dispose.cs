@@ -1,3 +1,4 @@
+using Belrador.Common.Modules.ApplicationStatus.Publishers;
 using System;
 
 namespace BelraRa.Modules.Diagnostics.ViewModels.E7032D
