@@ -1,0 +1,31 @@
+namespace Belrador.MVVM.Models.Base
+{
+    using Prism.Events;
+    using Prism.Mvvm;
+
+    /// <summary>
+    /// A bindable model that publishes and subscribes through the event aggregator it is
+    /// constructed with.
+    /// </summary>
+    public abstract class EventAggregatorBindableBase : BindableBase
+    {
+        #region Protected Constructors
+        /// <summary>
+        /// Keeps the event aggregator; it may be null, in which case nothing is published or
+        /// subscribed through it.
+        /// </summary>
+        /// <param name="eventAggregator">The event aggregator.</param>
+        protected EventAggregatorBindableBase(IEventAggregator eventAggregator)
+        {
+            EventAggregator = eventAggregator;
+        }
+        #endregion Protected Constructors
+
+        #region Protected Properties
+        /// <summary>
+        /// Gets the event aggregator given to the constructor.
+        /// </summary>
+        protected IEventAggregator EventAggregator { get; }
+        #endregion Protected Properties
+    }
+}
