@@ -24,7 +24,7 @@ namespace Belrador.MVVM.Events
         /// <param name="value">The new value.</param>
         /// <param name="propertyName">The name of the property that changed.</param>
         /// <param name="sender">The object that changed the value.</param>
-        public GenericChangedEventArgs(TValue value, string propertyName, object sender)
+        public GenericChangedEventArgs(TValue value, string propertyName = null, object sender = null)
         {
             Value = value;
             PropertyName = propertyName;
@@ -73,7 +73,7 @@ namespace Belrador.MVVM.Events
         /// <param name="filter">The filter of the subscribers the value is meant for.</param>
         /// <param name="propertyName">The name of the property that changed.</param>
         /// <param name="sender">The object that changed the value.</param>
-        public GenericChangedEventArgs(TValue value, TFilter filter, string propertyName, object sender)
+        public GenericChangedEventArgs(TValue value, TFilter filter, string propertyName = null, object sender = null)
         {
             Value = value;
             Filter = filter;
