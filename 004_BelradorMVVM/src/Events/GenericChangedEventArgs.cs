@@ -57,7 +57,7 @@ namespace Belrador.MVVM.Events
     /// <typeparam name="TFilter">
     /// The type of filter to use to determine which subscriptions to publish to.
     /// </typeparam>
-    public class GenericChangedEventArgs<TValue, TFilter> : EventArgs, IGenericChangedEventArgs<TValue, TFilter>
+    public class GenericChangedEventArgs<TValue, TFilter> : GenericChangedEventArgs<TValue>, IGenericChangedEventArgs<TValue, TFilter>
     {
         /// <summary>
         /// Creates empty event args; a publisher fills them in before publishing.
@@ -74,31 +74,14 @@ namespace Belrador.MVVM.Events
         /// <param name="propertyName">The name of the property that changed.</param>
         /// <param name="sender">The object that changed the value.</param>
         public GenericChangedEventArgs(TValue value, TFilter filter, string propertyName = null, object sender = null)
+            : base(value, propertyName, sender)
         {
-            Value = value;
             Filter = filter;
-            PropertyName = propertyName;
-            Sender = sender;
         }
 
         /// <summary>
         /// Gets the filter to use.
         /// </summary>
         public TFilter Filter { get; internal set; }
-
-        /// <summary>
-        /// Gets the name of the property that changed.
-        /// </summary>
-        public string PropertyName { get; internal set; }
-
-        /// <summary>
-        /// Gets the sender.
-        /// </summary>
-        public object Sender { get; internal set; }
-
-        /// <summary>
-        /// Gets the value.
-        /// </summary>
-        public TValue Value { get; internal set; }
     }
 }
