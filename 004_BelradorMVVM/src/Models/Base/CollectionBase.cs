@@ -2,7 +2,6 @@ namespace Belrador.MVVM.Models.Base
 {
     using System;
     using System.Collections.ObjectModel;
-    using System.Collections.Specialized;
     using System.ComponentModel;
 
     /// <summary>

@@ -4,7 +4,6 @@ namespace Belrador.MVVM.ViewModels.Base
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.IO;
-    using System.Linq;
     using System.Reflection;
     using System.Windows.Forms;
     using System.Xml.Serialization;
