@@ -1,0 +1,13 @@
+namespace Belrador.SL2.Models.Base
+{
+	/// <summary>
+	/// A component whose raw board reading is turned into its value through a gain and a zero.
+	/// </summary>
+	/// <typeparam name="T">The type of the component's value.</typeparam>
+	public interface ICalibration<T> : IComponentValue<T>
+	{
+		ICalibrationValue Gain { get; }
+
+		ICalibrationValue Zero { get; }
+	}
+}
