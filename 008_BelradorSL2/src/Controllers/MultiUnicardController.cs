@@ -93,11 +93,13 @@ namespace Belrador.SL2.Controllers
 			}
 		}
 
-		/// <summary>Publishes every component's value and the communication state again.</summary>
+		/// <summary>Publishes every component's value and the boards' communication states again.</summary>
 		public virtual void Refresh()
 		{
 			foreach (IUnicardComponent component in _Unicards.SelectMany(u => u.GetComponents()))
 				component.Refresh();
+			foreach (UnicardController unicard in _Unicards)
+				unicard.PublishIsCommunicating();
 			EventAggregator?.GetEvent<MultiUnicardCommunicationEvent>().Publish(new MultiUnicardCommunicationEventArgs(_IsCommunicating, nameof(IsCommunicating), this));
 		}
 

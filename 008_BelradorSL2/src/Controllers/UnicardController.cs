@@ -8,6 +8,7 @@ using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models;
 using Belrador.SL2.Models.Base;
 using Belrador.SL2.Models.Components;
+using Belrador.SLX.Events;
 using Devices;
 using Prism.Events;
 
@@ -54,6 +55,7 @@ namespace Belrador.SL2.Controllers
 		private readonly List<TemperatureZone> _TemperatureZones = new List<TemperatureZone>();
 		private ContactType _GCReadyContactType;
 		private Boolean _IgnoreGCOut1Shutdown;
+		private Boolean _IsCommunicating;
 
 		#endregion Fields
 
@@ -104,8 +106,21 @@ namespace Belrador.SL2.Controllers
 
 		public Byte Comport { get; }
 
-		/// <summary>True once a communication cycle has reached the board.</summary>
-		public Boolean IsCommunicating { get; private set; }
+		/// <summary>
+		/// True once a communication cycle has reached the board; a change is published as a
+		/// UnicardCommunicationEvent.
+		/// </summary>
+		public Boolean IsCommunicating
+		{
+			get => _IsCommunicating;
+			private set
+			{
+				if (_IsCommunicating == value)
+					return;
+				_IsCommunicating = value;
+				PublishIsCommunicating();
+			}
+		}
 
 		public Boolean IsSolenoidsInversed { get; private set; }
 
@@ -292,6 +307,12 @@ namespace Belrador.SL2.Controllers
 					component.Zero.SetValue(Double.Parse(fields[2], CultureInfo.InvariantCulture));
 				}
 			}
+		}
+
+		/// <summary>Publishes whether the board communicates.</summary>
+		internal void PublishIsCommunicating()
+		{
+			EventAggregator?.GetEvent<UnicardCommunicationEvent>().Publish(new UnicardCommunicationEventArgs(_IsCommunicating, BoardNumber, nameof(IsCommunicating), this));
 		}
 
 		internal void SetIsBroadcasting(Boolean value)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Belrador.SL2.Interfaces;
 
 namespace Belrador.SL2.Models
 {

@@ -4,10 +4,7 @@ namespace Belrador.SL2.Models.Base
 	/// A component whose raw board reading is turned into its value through a gain and a zero.
 	/// </summary>
 	/// <typeparam name="T">The type of the component's value.</typeparam>
-	public interface ICalibration<T> : IComponentValue<T>
+	public interface ICalibration<T> : IComponentValue<T>, ICalibrationItems
 	{
-		ICalibrationValue Gain { get; }
-
-		ICalibrationValue Zero { get; }
 	}
 }

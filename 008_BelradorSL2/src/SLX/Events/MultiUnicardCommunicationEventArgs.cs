@@ -4,7 +4,7 @@ namespace Belrador.SLX.Events
 {
 	/// <summary>
 	/// The value of MultiUnicardCommunicationEvent; PropertyName is the component's logical name and Sender the
-	/// component itself.
+	/// component itself (the device controller for a communication event).
 	/// </summary>
 	public class MultiUnicardCommunicationEventArgs : GenericChangedEventArgs<bool>
 	{

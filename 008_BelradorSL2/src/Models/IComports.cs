@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Belrador.SL2.Models;
 
-namespace Belrador.SL2.Interfaces
+namespace Belrador.SL2.Models
 {
 	/// <summary>
 	/// The serial ports of a device's boards and drives.
