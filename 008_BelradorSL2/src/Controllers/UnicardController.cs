@@ -128,6 +128,9 @@ namespace Belrador.SL2.Controllers
 
 		internal ComponentPublisher Publisher { get; }
 
+		/// <summary>The device stand-in behind the link, for a board on port 0; null otherwise.</summary>
+		protected UnicardBoard Board => _Board;
+
 		/// <summary>The board's calibration file, in its map's calibration folder.</summary>
 		public String CalibrationFile => Path.Combine(MapBase.CalibrationPath, "Unicard" + BoardNumber + ".cal");
 
