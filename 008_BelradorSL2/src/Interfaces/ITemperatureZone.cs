@@ -15,6 +15,9 @@ namespace Belrador.SL2.Interfaces
 		/// <summary>The setpoint in use (the alias while one is enabled).</summary>
 		Double Setpoint { get; }
 
+		/// <summary>The cap on the heater output (0 to 255).</summary>
+		Byte HeaterMax { get; }
+
 		/// <summary>True once the zone has stayed outside its safety band for longer than allowed.</summary>
 		Boolean IsSafetyTripped { get; }
 

@@ -22,8 +22,8 @@ namespace Belrador.SL2.Interfaces
 		/// <summary>A status line for the zone, headed by the given display name.</summary>
 		String GetStatus(String name);
 
-		/// <summary>Sets the setpoint and turns the heater off.</summary>
-		void TurnOffHeater(Double setpoint);
+		/// <summary>Sets the setpoint (0 unless given) and turns the heater off.</summary>
+		void TurnOffHeater(Double setpoint = 0);
 
 		/// <summary>Turns the heater off because the zone's safety has tripped.</summary>
 		void ShutDownHeater();

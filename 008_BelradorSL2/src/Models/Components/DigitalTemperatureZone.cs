@@ -21,6 +21,7 @@ namespace Belrador.SL2.Models.Components
 		public Boolean Value => _Zone.IsOutputOn;
 		public ITemperatureZoneController Controller => _Zone;
 		public Double Setpoint => _Zone.Setpoint;
+		public Byte HeaterMax => _Zone.HeaterMax;
 		public Boolean IsSafetyTripped => _Zone.IsSafetyTripped;
 		public String Status => _Zone.Status;
 		public ICalibrationValue Gain => _Zone.Gain;

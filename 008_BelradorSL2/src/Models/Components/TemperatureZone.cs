@@ -112,7 +112,7 @@ namespace Belrador.SL2.Models.Components
 			return name + ": " + Status;
 		}
 
-		public void TurnOffHeater(Double setpoint)
+		public void TurnOffHeater(Double setpoint = 0)
 		{
 			SetSetpoint(setpoint, 0);
 		}
