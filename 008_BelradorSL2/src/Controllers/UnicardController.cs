@@ -122,8 +122,6 @@ namespace Belrador.SL2.Controllers
 			}
 		}
 
-		public Boolean IsSolenoidsInversed { get; private set; }
-
 		public ISafetyTrips SafetyTrips => new SafetyTrips("Unicard" + BoardNumber, () => _TemperatureZones.Select(z => z.Safety));
 
 		internal ComponentPublisher Publisher { get; }
@@ -140,7 +138,6 @@ namespace Belrador.SL2.Controllers
 
 		protected void SetIsSolenoidsInversed(Boolean value)
 		{
-			IsSolenoidsInversed = value;
 			foreach (DigitalOutput solenoid in _Solenoids)
 				solenoid.IsInversed = value;
 		}
