@@ -25,6 +25,9 @@ namespace BelraRa.Tests.SL2
         public Belrador.SL2.Interfaces.ITemperatureZone<double> Trap1 => SetMapItemKey<Belrador.SL2.Interfaces.ITemperatureZone<double>>("TemperatureZone1", "Trap1");
         public Belrador.SL2.Interfaces.ITemperatureZone<double> M1BulkHead => SetMapItemKey<Belrador.SL2.Interfaces.ITemperatureZone<double>>("TemperatureZone2", "M1BulkHead");
         public bool CtsEvacReservoir => SetMapItemKey<bool>("AnalogOut5", "CtsEvacReservoir");
+        public bool GCStartA => SetMapItemKey<bool>("GCOut1", "GCStartA");
+        public bool GCStartB => SetMapItemKey<bool>("GCOut2", "GCStartB");
+        public bool IsGCReadyA => SetMapItemKey<bool>("GCIn1", "IsGCReadyA");
 
         public override string CalibrationPath => Path.Combine(_Folder, "Calibration");
         public override string SettingsPath => Path.Combine(_Folder, "Configuration");
@@ -37,6 +40,8 @@ namespace BelraRa.Tests.SL2
             : base(eventAggregator, new TestMap(folder), 4, 0)
         {
             SetIsSolenoidsInversed(true);
+            SetGCReadyContactType(Belrador.Common.Enums.ContactType.Closed);
+            SetIgnoreGCOut1Shutdown(true);
             ConfigurePressureSensor("System").SetSensorRange(50);
             ConfigureAnalogIn("Reservoir").SetIsPressureSensor(true);
             ConfigureAnalogIn("Reservoir").SetSensorRange(15);

@@ -254,6 +254,35 @@ namespace BelraRa.Tests.SL2
         }
 
         [Fact]
+        public void ShutDownTurnsHeatersAndOutputsOffButLeavesGCOutput1WhenToldTo()
+        {
+            var trap1 = (TemperatureZone)_Unicard.GetTemperatureZone("Trap1");
+            trap1.Controller.SetSetpoint(100, 255);
+            _Unicard.GetSolenoid("Fan1").SetValue(true);
+            _Unicard.GetGCOut("GCStartA").SetValue(true);
+            _Unicard.GetGCOut("GCStartB").SetValue(true);
+
+            _Unicard.ShutDown();
+            _Unicard.Communicate(_T0);
+
+            Assert.Equal(0, trap1.HeaterOutput);
+            Assert.False(_Unicard.GetSolenoid("Fan1").Value);
+            Assert.Equal(1, _Unicard.GetBoardValue("GCOut1"));
+            Assert.Equal(0, _Unicard.GetBoardValue("GCOut2"));
+        }
+
+        [Fact]
+        public void TheGCIsReadyWhenItsContactIsInTheStateTheContactTypeNames()
+        {
+            _Unicard.Communicate(_T0);
+            Assert.False(_Unicard.GetGCIn("IsGCReadyA").Value);
+
+            _Unicard.SetBoardReading("GCIn1", 1);
+            _Unicard.Communicate(_T0);
+            Assert.True(_Unicard.GetGCIn("IsGCReadyA").Value);
+        }
+
+        [Fact]
         public void ComponentChangesArePublishedThroughTheEventAggregator()
         {
             var published = new List<SolenoidEventArgs>();
