@@ -1,4 +1,3 @@
-using BelraRa.Infrastructure.Catalogs.Constants;
 using BelraRa.Infrastructure.Events;
 using Prism.Events;
 using Belrador.MVVM.Models.Base;

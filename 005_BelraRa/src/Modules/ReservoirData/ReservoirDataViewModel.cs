@@ -1,4 +1,3 @@
-using BelraRa.Modules.Monitor;
 using Prism.Events;
 using Prism.Mvvm;
 using Belrador.MVVM.ViewModels.Base;
