@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Telerik.Windows.Input;
 
 namespace BelraRa.Modules.RealTimeSampling
 {

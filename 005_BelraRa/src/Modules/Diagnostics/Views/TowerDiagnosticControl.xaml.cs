@@ -1,6 +1,5 @@
 using Belrador.Logging;
 using Belrador.MVVM.Commands;
-using BelraRa.Utilities;
 using BelraRa.Views;
 using System.Windows;
 using System.Windows.Controls;
