@@ -1,0 +1,8 @@
+using Prism.Events;
+
+namespace Belrador.Common.Modules.ApplicationStatus.Events
+{
+    public class ErrorChangedEvent : PubSubEvent<ErrorChangedEventArgs>
+    {
+    }
+}
