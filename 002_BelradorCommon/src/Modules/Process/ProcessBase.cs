@@ -22,11 +22,19 @@ namespace Belrador.Common.Modules.Process
         #endregion
 
         #region Constructors
+        /// <summary>
+        /// A process named after its class, in the "Default" group.
+        /// </summary>
         protected ProcessBase(IEventAggregator eventAggregator)
+            : this(eventAggregator, null, "Default")
+        {
+        }
+
+        protected ProcessBase(IEventAggregator eventAggregator, string name, string processGroup)
         {
             EventAggregator = eventAggregator;
-            Name = GetType().Name;
-            ProcessGroup = "Default";
+            Name = name ?? GetType().Name;
+            ProcessGroup = processGroup;
             ProcessStatusPublisher = new ProcessStatusPublisher(eventAggregator, Name, ProcessGroup);
 
             StartCommand = new BelradorCommand(Start);
@@ -38,7 +46,8 @@ namespace Belrador.Common.Modules.Process
 
         #region Properties
         /// <summary>
-        /// The class name of the process; events of this process carry it as their filter.
+        /// The name of the process (its class name unless given); events of this process carry
+        /// it as their filter.
         /// </summary>
         public string Name { get; }
 
