@@ -1,0 +1,8 @@
+using System;
+
+namespace Belrador.Common.Modules.FlowControl.Events
+{
+    public class ClearFlowRateDisplayEventArgs : EventArgs
+    {
+    }
+}
