@@ -1,4 +1,5 @@
 using System;
+using Belrador.Common.Modules.Process.Commands;
 using Belrador.Common.Modules.Timers;
 using Belrador.MVVM.Commands;
 using Prism.Events;

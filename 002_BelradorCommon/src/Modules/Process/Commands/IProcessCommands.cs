@@ -1,6 +1,6 @@
 using Belrador.MVVM.Commands;
 
-namespace Belrador.Common.Modules.Process
+namespace Belrador.Common.Modules.Process.Commands
 {
     /// <summary>
     /// The commands through which a view drives a process.
