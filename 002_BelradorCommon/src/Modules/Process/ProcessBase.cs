@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using Belrador.Common.Modules.Process.Commands;
+using Belrador.Common.Modules.StepStatus.Events;
+using Belrador.Common.Modules.StepStatus.Models;
 using Belrador.Common.Modules.Timers;
 using Belrador.MVVM.Commands;
 using Prism.Events;
@@ -227,6 +230,14 @@ namespace Belrador.Common.Modules.Process
         protected void SetError(string value)
         {
             ProcessStatusPublisher.SetError(value);
+        }
+
+        /// <summary>
+        /// Publishes the steps of this process for a column of the step display.
+        /// </summary>
+        protected void PublishStepItems(IEnumerable<StepItem> stepItems, int column)
+        {
+            EventAggregator?.GetEvent<StepItemsAddedEvent>().Publish(new StepItemsAddedEventArgs(stepItems, column, Name, ProcessGroup, this));
         }
 
         /// <summary>
