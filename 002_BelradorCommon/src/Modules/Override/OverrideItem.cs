@@ -14,8 +14,8 @@ namespace Belrador.Common.Modules.Override
     {
         #region Fields
         private bool _IsOverrideEnabled;
-        private string _Comport;
-        private string _ComportInUse;
+        private byte _Comport;
+        private byte _ComportInUse;
         private bool _IsVisible = true;
         #endregion
 
@@ -54,13 +54,13 @@ namespace Belrador.Common.Modules.Override
             set { SetProperty(ref _IsOverrideEnabled, value); }
         }
 
-        public string Comport
+        public byte Comport
         {
             get { return _Comport; }
             set { SetProperty(ref _Comport, value); }
         }
 
-        public string ComportInUse
+        public byte ComportInUse
         {
             get { return _ComportInUse; }
             set { SetProperty(ref _ComportInUse, value); }

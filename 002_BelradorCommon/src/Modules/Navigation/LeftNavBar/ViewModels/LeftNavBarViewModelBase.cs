@@ -108,13 +108,13 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
             switch (parameters)
             {
                 case LeftNavCommandParameters command:
-                    item = new LeftNavBarItem(parameters, command.Command, command.CommandParameter, command.SecondLine, command.IsSeparator);
+                    item = new LeftNavBarItem(parameters, command.Command, command.CommandParameter, command.SecondLine, command.IsSeparator, false);
                     break;
                 case LeftNavViewToggleParameters<TView> toggle:
-                    item = new LeftNavBarItem(parameters, toggle.ToggleCommand, toggle.View, null, false);
+                    item = new LeftNavBarItem(parameters, toggle.ToggleCommand, toggle.View, null, false, false);
                     break;
                 default:
-                    item = new LeftNavBarItem(parameters, null, null, null, false);
+                    item = new LeftNavBarItem(parameters, null, null, null, false, parameters is LeftNavNavigationParameters<TView>);
                     break;
             }
 

@@ -15,8 +15,9 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.Item.Base
         private bool _IsEnabled = true;
         private bool _IsSelected;
 
-        internal LeftNavBarItem(ILeftNavBarItemParameters parameters, ICommand command, object commandParameter, string secondLine, bool isSeparator)
+        internal LeftNavBarItem(ILeftNavBarItemParameters parameters, ICommand command, object commandParameter, string secondLine, bool isSeparator, bool isNavigation)
         {
+            IsNavigation = isNavigation;
             Parameters = parameters;
             Command = command;
             CommandParameter = commandParameter;
@@ -36,6 +37,15 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.Item.Base
         public object CommandParameter { get; }
 
         public bool IsSeparator { get; }
+
+        public bool HasCommand => Command != null;
+
+        /// <summary>
+        /// A navigation button, selected rather than run.
+        /// </summary>
+        public bool IsNavigation { get; }
+
+        public bool IsContainer => Parameters is ItemContainer.LeftNavItemContainerParameters;
 
         public ObservableCollection<LeftNavBarItem> Children { get; }
 
