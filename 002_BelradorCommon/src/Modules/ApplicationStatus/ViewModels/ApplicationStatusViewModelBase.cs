@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.MVVM.ViewModels.Base;
 using Prism.Events;
@@ -13,8 +12,7 @@ namespace Belrador.Common.Modules.ApplicationStatus.ViewModels
     public abstract class ApplicationStatusViewModelBase : BelradorViewModelBase, IDisposable
     {
         #region Fields
-        private readonly HashSet<string> _BusyProcesses = new HashSet<string>();
-        private bool _IsBusy;
+        private readonly IsBusyViewModel _IsBusyViewModel;
         private string _Elapsed;
         private string _Status;
         private string _Error;
@@ -33,7 +31,8 @@ namespace Belrador.Common.Modules.ApplicationStatus.ViewModels
         protected ApplicationStatusViewModelBase(IEventAggregator eventAggregator)
             : base(eventAggregator)
         {
-            EventAggregator?.GetEvent<IsBusyChangedEvent>().Subscribe(OnIsBusyChanged, ThreadOption.UIThread, true);
+            _IsBusyViewModel = new IsBusyViewModel(eventAggregator);
+            _IsBusyViewModel.PropertyChanged += (s, e) => RaisePropertyChanged(nameof(IsBusy));
             EventAggregator?.GetEvent<ElapsedChangedEvent>().Subscribe(OnElapsedChanged, ThreadOption.UIThread, true);
             EventAggregator?.GetEvent<StatusChangedEvent>().Subscribe(OnStatusChanged, ThreadOption.UIThread, true);
             EventAggregator?.GetEvent<ErrorChangedEvent>().Subscribe(OnErrorChanged, ThreadOption.UIThread, true);
@@ -45,11 +44,7 @@ namespace Belrador.Common.Modules.ApplicationStatus.ViewModels
         /// <summary>
         /// True while any process is busy.
         /// </summary>
-        public bool IsBusy
-        {
-            get { return _IsBusy; }
-            private set { SetProperty(ref _IsBusy, value); }
-        }
+        public bool IsBusy => _IsBusyViewModel?.IsBusy ?? false;
 
         /// <summary>
         /// The elapsed time of the running step, as hh:mm:ss.
@@ -80,15 +75,6 @@ namespace Belrador.Common.Modules.ApplicationStatus.ViewModels
         #endregion
 
         #region Methods
-        private void OnIsBusyChanged(IsBusyChangedEventArgs e)
-        {
-            if (e.Value)
-                _BusyProcesses.Add(e.Filter);
-            else
-                _BusyProcesses.Remove(e.Filter);
-            IsBusy = _BusyProcesses.Count > 0;
-        }
-
         private void OnElapsedChanged(ElapsedChangedEventArgs e)
         {
             Elapsed = e.Value.ToString(@"hh\:mm\:ss");
@@ -122,7 +108,7 @@ namespace Belrador.Common.Modules.ApplicationStatus.ViewModels
 
             if (disposing)
             {
-                EventAggregator?.GetEvent<IsBusyChangedEvent>().Unsubscribe(OnIsBusyChanged);
+                _IsBusyViewModel?.Dispose();
                 EventAggregator?.GetEvent<ElapsedChangedEvent>().Unsubscribe(OnElapsedChanged);
                 EventAggregator?.GetEvent<StatusChangedEvent>().Unsubscribe(OnStatusChanged);
                 EventAggregator?.GetEvent<ErrorChangedEvent>().Unsubscribe(OnErrorChanged);

@@ -12,7 +12,7 @@ namespace Belrador.Common.Modules.ApplicationStatus.ViewModels
     public class IsBusyViewModel : BelradorViewModelBase, IDisposable
     {
         #region Fields
-        private readonly string _Filter;
+        private readonly Func<IsBusyChangedEventArgs, bool> _IsWatched;
         private readonly HashSet<string> _BusyProcesses = new HashSet<string>();
         private bool _IsBusy;
         private bool _Disposed;
@@ -27,15 +27,24 @@ namespace Belrador.Common.Modules.ApplicationStatus.ViewModels
         }
 
         public IsBusyViewModel(IEventAggregator eventAggregator)
-            : this(eventAggregator, null)
+            : this(eventAggregator, e => true, false, ThreadOption.UIThread)
         {
         }
 
         public IsBusyViewModel(IEventAggregator eventAggregator, string filter)
+            : this(eventAggregator, e => e.Filter == filter, false, ThreadOption.UIThread)
+        {
+        }
+
+        /// <param name="isWatched">Which busy changes count.</param>
+        /// <param name="isBusy">The state before any process reports.</param>
+        /// <param name="threadOption">Where the changes are taken in.</param>
+        protected IsBusyViewModel(IEventAggregator eventAggregator, Func<IsBusyChangedEventArgs, bool> isWatched, bool isBusy, ThreadOption threadOption)
             : base(eventAggregator)
         {
-            _Filter = filter;
-            EventAggregator?.GetEvent<IsBusyChangedEvent>().Subscribe(OnIsBusyChanged, ThreadOption.UIThread, true);
+            _IsWatched = isWatched;
+            _IsBusy = isBusy;
+            EventAggregator?.GetEvent<IsBusyChangedEvent>().Subscribe(OnIsBusyChanged, threadOption, true);
         }
         #endregion
 
@@ -50,14 +59,17 @@ namespace Belrador.Common.Modules.ApplicationStatus.ViewModels
         #region Methods
         private void OnIsBusyChanged(IsBusyChangedEventArgs e)
         {
-            if (_Filter != null && e.Filter != _Filter)
+            if (!_IsWatched(e))
                 return;
 
-            if (e.Value)
-                _BusyProcesses.Add(e.Filter);
-            else
-                _BusyProcesses.Remove(e.Filter);
-            IsBusy = _BusyProcesses.Count > 0;
+            lock (_BusyProcesses)
+            {
+                if (e.Value)
+                    _BusyProcesses.Add(e.Filter);
+                else
+                    _BusyProcesses.Remove(e.Filter);
+                IsBusy = _BusyProcesses.Count > 0;
+            }
         }
 
         public void Dispose()

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using Belrador.Common.Modules.ApplicationStatus.Events;
+using Belrador.Common.Modules.ApplicationStatus.ViewModels;
 using Belrador.Common.Modules.HideBehavior;
 using Belrador.Common.Modules.Method.Maps;
 using Belrador.Common.Modules.Method.Models;
@@ -29,7 +29,7 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
         private readonly List<LeftNavBarItem> _AllItems = new List<LeftNavBarItem>();
         private readonly List<LeftNavBarItem> _TopLevelItems = new List<LeftNavBarItem>();
         private readonly List<TopNavButton<TView>> _TopNavButtons;
-        private readonly HashSet<string> _BusyProcesses = new HashSet<string>();
+        private readonly IsBusyViewModel _IsBusyViewModel;
         private bool _Disposed;
         #endregion
 
@@ -46,7 +46,8 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
                 button.PropertyChanged += TopNavButton_PropertyChanged;
 
             EventAggregator?.GetEvent<HideBehaviorChangedEvent>().Subscribe(OnHideBehaviorChanged, ThreadOption.UIThread, true);
-            EventAggregator?.GetEvent<IsBusyChangedEvent>().Subscribe(OnIsBusyChanged, ThreadOption.UIThread, true);
+            _IsBusyViewModel = new IsBusyViewModel(eventAggregator);
+            _IsBusyViewModel.PropertyChanged += (s, e) => Refresh();
         }
         #endregion
 
@@ -64,7 +65,7 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
             HashSet<Guid> openSections = new HashSet<Guid>(_AllItems
                 .Where(q => q.IsSelected && q.Parameters is LeftNavNavigationParameters<TView>)
                 .Select(q => q.Parameters.UniqueId)) { sectionId };
-            bool isBusy = _BusyProcesses.Count > 0;
+            bool isBusy = _IsBusyViewModel.IsBusy;
 
             foreach (LeftNavBarItem item in _AllItems)
             {
@@ -175,14 +176,6 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
             Refresh();
         }
 
-        private void OnIsBusyChanged(IsBusyChangedEventArgs e)
-        {
-            if (e.Value)
-                _BusyProcesses.Add(e.Filter);
-            else
-                _BusyProcesses.Remove(e.Filter);
-            Refresh();
-        }
         #endregion
 
         #region IDisposable
@@ -194,7 +187,7 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
             foreach (TopNavButton<TView> button in _TopNavButtons)
                 button.PropertyChanged -= TopNavButton_PropertyChanged;
             EventAggregator?.GetEvent<HideBehaviorChangedEvent>().Unsubscribe(OnHideBehaviorChanged);
-            EventAggregator?.GetEvent<IsBusyChangedEvent>().Unsubscribe(OnIsBusyChanged);
+            _IsBusyViewModel.Dispose();
             _Disposed = true;
         }
         #endregion
