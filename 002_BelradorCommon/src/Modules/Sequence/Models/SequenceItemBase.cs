@@ -132,6 +132,14 @@ namespace Belrador.Common.Modules.Sequence.Models
             return SetProperty(ref storage, value, GetPropertyName(propertyExpression));
         }
 
+        /// <summary>
+        /// Sets the property that the expression names, runs onChanged, and tells its bindings.
+        /// </summary>
+        protected bool SetProperty<T>(ref T storage, T value, Action onChanged, Expression<Func<T>> propertyExpression)
+        {
+            return SetProperty(ref storage, value, onChanged, GetPropertyName(propertyExpression));
+        }
+
         protected void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression)
         {
             RaisePropertyChanged(GetPropertyName(propertyExpression));
