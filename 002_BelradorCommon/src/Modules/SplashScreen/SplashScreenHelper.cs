@@ -31,7 +31,7 @@ namespace Belrador.Common.Modules.SplashScreen
                 if (value == null)
                     return;
                 value.DataContext = _ViewModel;
-                value.Closed += (s, e) => IsSplashScreenClosed.Set();
+                value.Closed += (s, e) => Signal(IsSplashScreenClosed);
             }
         }
 
@@ -71,7 +71,22 @@ namespace Belrador.Common.Modules.SplashScreen
         private static void ShowWindow()
         {
             SplashScreen.Show();
-            IsSplashScreenShown.Set();
+            Signal(IsSplashScreenShown);
+        }
+
+        /// <summary>
+        /// The program waits on these handles and then disposes them; a signal that comes after
+        /// that has no one to wake.
+        /// </summary>
+        private static void Signal(EventWaitHandle handle)
+        {
+            try
+            {
+                handle.Set();
+            }
+            catch (ObjectDisposedException)
+            {
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
