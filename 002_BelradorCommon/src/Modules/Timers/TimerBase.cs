@@ -243,11 +243,12 @@ namespace Belrador.Common.Modules.Timers
         protected abstract void Tick();
 
         /// <summary>
-        /// Runs before each tick; publishes the elapsed time.
+        /// Runs before each tick, also before the timeout check; a derived timer puts here what
+        /// every tick needs first (a step keeps the link alive and publishes its elapsed time with
+        /// SetElapsed). A plain timer needs nothing.
         /// </summary>
         protected virtual void OnTickBeginning()
         {
-            SetElapsed(Elapsed);
         }
 
         /// <summary>
