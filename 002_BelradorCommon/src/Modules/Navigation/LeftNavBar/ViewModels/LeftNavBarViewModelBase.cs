@@ -53,7 +53,8 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
 
         #region Properties
         /// <summary>
-        /// The items of the open section.
+        /// The items of the open sections: that of the selected top navigation button and those
+        /// of its selected navigation buttons.
         /// </summary>
         public ObservableCollection<LeftNavBarItem> Items { get; }
         #endregion
@@ -75,7 +76,7 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
             }
 
             Items.Clear();
-            foreach (LeftNavBarItem item in _TopLevelItems.Where(q => q.Parameters.SectionId == sectionId))
+            foreach (LeftNavBarItem item in _TopLevelItems.Where(q => openSections.Contains(q.Parameters.SectionId)))
                 Items.Add(item);
         }
         #endregion
