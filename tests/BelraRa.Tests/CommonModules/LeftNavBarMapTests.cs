@@ -1,4 +1,10 @@
 using System.Linq;
+using Belrador.Common.Modules.HideBehavior;
+using Belrador.Common.Modules.HideBehavior.Unfiltered;
+using Belrador.Common.Modules.Navigation;
+using Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels;
+using Belrador.Common.Modules.Navigation.TopNavBar.ViewModels;
+using Prism.Events;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Factory.Parameters;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Group;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Item.ItemContainer;
@@ -56,13 +62,52 @@ namespace BelraRa.Tests.CommonModules
                 AddMapItem(file);
 
                 LeftNavNavigationSectionFactory<View> settings = GetNewTopNavChildSectionFactory(TopNavButtonType.Settings, 0);
-                var configuration = settings.CreateNavigation(View.Configuration, System.Guid.NewGuid(), "CONFIGURATION");
+                var configuration = settings.CreateNavigation(View.Configuration, System.Guid.NewGuid(), "CONFIGURATION", false, null, true);
                 AddMapItem(configuration);
                 SaveConfiguration = GetNewLeftNavChildSectionFactory(configuration.UniqueId, 0).CreateSubCommand(null, "Save Configuration");
                 AddMapItem(SaveConfiguration);
+                AddMapItem(settings.CreateSubCommand(null, "C2 only",
+                    IHideBehaviorMonitorFactory.CreateSingleValueMonitor("C2", IdMatchBehavior.False, "E7200Value")));
             }
 
             public ILeftNavBarItemParameters SaveConfiguration { get; }
+        }
+
+        private sealed class TopNavBarViewModel : TopNavBarViewModelBase<View>
+        {
+            public TopNavBarViewModel(IEventAggregator eventAggregator, TopNavBar map) : base(eventAggregator, map)
+            {
+            }
+        }
+
+        private sealed class LeftNavBarViewModel : LeftNavBarViewModelBase<View>
+        {
+            public LeftNavBarViewModel(IEventAggregator eventAggregator, LeftNavBar map, TopNavBarViewModel topNavBar)
+                : base(eventAggregator, map, topNavBar.Collection)
+            {
+            }
+        }
+
+        [Fact]
+        public void ASectionOpensOnItsDefaultNavigationAndHidesWhatItsMonitorsHide()
+        {
+            var eventAggregator = new EventAggregator();
+            var topNavBarMap = new TopNavBar();
+            var topNavBar = new TopNavBarViewModel(eventAggregator, topNavBarMap);
+            var leftNavBar = new LeftNavBarViewModel(eventAggregator, new LeftNavBar(topNavBarMap), topNavBar);
+            View? shown = null;
+            eventAggregator.GetEvent<NavigateToViewEvent<View>>().Subscribe(v => shown = v, true);
+
+            topNavBar.SelectDefaultSelectedButton();
+            Assert.Equal(View.Sequence, shown);
+            Assert.Equal(new[] { "RUN", "FILE" }, leftNavBar.Items.Select(q => q.Text));
+
+            topNavBarMap[TopNavButtonType.Settings].IsSelected = true;
+            new HideBehaviorUnfilteredPublisher<string>(eventAggregator, "E7200Value").SetValue("CTS");
+
+            Assert.False(topNavBarMap[TopNavButtonType.Sequence].IsSelected);
+            Assert.Equal(View.Configuration, shown);
+            Assert.Equal(new[] { "CONFIGURATION", "Save Configuration" }, leftNavBar.Items.Where(q => q.IsVisible).Select(q => q.Text));
         }
 
         [Fact]
@@ -74,11 +119,11 @@ namespace BelraRa.Tests.CommonModules
             LeftNavGroup[] groups = map.Groups.ToArray();
 
             Assert.Equal(3, groups.Length);
+            Assert.Equal(new[] { "CONFIGURATION", "C2 only" }, groups[1].Items.Select(q => q.Text));
             Assert.Equal(topNavBar[TopNavButtonType.Sequence].UniqueId, groups[0].SectionId);
             Assert.Equal(new[] { "RUN", "FILE" }, groups[0].Items.Select(q => q.Text));
             Assert.Equal("Stop", Assert.Single(((LeftNavItemContainerParameters)groups[0].Items[1]).Children).Text);
             Assert.Equal(topNavBar[TopNavButtonType.Settings].UniqueId, groups[1].SectionId);
-            Assert.Equal("CONFIGURATION", Assert.Single(groups[1].Items).Text);
             Assert.Equal(groups[1].Items[0].UniqueId, groups[2].SectionId);
             Assert.Same(map.SaveConfiguration, Assert.Single(groups[2].Items));
         }
