@@ -166,8 +166,12 @@ namespace Belrador.Common.Modules.Timers
                 return false;
             }
 
-            StartTimer();
-            _Stopped.Wait();
+            // A cancel that came while the step was starting keeps it from ticking.
+            if (!IsCancelled)
+            {
+                StartTimer();
+                _Stopped.Wait();
+            }
 
             if (!_IsFinished)
                 Finish();
@@ -198,7 +202,6 @@ namespace Belrador.Common.Modules.Timers
         protected virtual bool Start()
         {
             IsSkipped = false;
-            IsCancelled = false;
             IsTimedOut = false;
             _IsFinished = false;
             ResetTimerStartTime();
