@@ -18,16 +18,16 @@ namespace Belrador.Common.Directories
 
         public abstract string ApplicationData { get; }
 
-        public virtual string SmartLabs => Combine(_Root, @"SmartLabs\");
-        public virtual string Applications => Combine(SmartLabs, @"Applications\");
-        public virtual string Data => Combine(SmartLabs, @"Data\");
+        public string SmartLabs => Combine(_Root, @"SmartLabs\");
+        public string Applications => Combine(SmartLabs, @"Applications\");
+        public string Data => Combine(SmartLabs, @"Data\");
 
-        public virtual string Calibration => Combine(ApplicationData, @"Calibration\");
-        public virtual string Configuration => Combine(ApplicationData, @"Configuration\");
-        public virtual string Database => Combine(ApplicationData, @"Database\");
-        public virtual string Logs => Combine(ApplicationData, @"Logs\");
-        public virtual string Methods => Combine(ApplicationData, @"Methods\");
-        public virtual string Sequences => Combine(ApplicationData, @"Sequences\");
+        public string Calibration => Combine(ApplicationData, @"Calibration\");
+        public string Configuration => Combine(ApplicationData, @"Configuration\");
+        public string Database => Combine(ApplicationData, @"Database\");
+        public string Logs => Combine(ApplicationData, @"Logs\");
+        public string Methods => Combine(ApplicationData, @"Methods\");
+        public string Sequences => Combine(ApplicationData, @"Sequences\");
 
         /// <summary>
         /// Creates the application's folders; folders that already exist are left as they are.
