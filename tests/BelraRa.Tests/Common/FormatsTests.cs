@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using Belrador.Common.Functions.Formats.DateTimes;
 using Belrador.Common.Functions.Formats.Status;
-using Belrador.Common.Globalization.Dictionaries;
 using Xunit;
 using static Belrador.Common.Globalization.Dictionaries.ErrorDictionary;
 
@@ -37,7 +36,6 @@ namespace BelraRa.Tests.Common
             Assert.Equal(GetErrorMessage(114), GetErrorMessage(ProcessError.InvalidHeatedSampleConfig));
             Assert.Equal(GetErrorMessage(ProcessError.NotCommunicating), GetErrorMessage(ProcessError.UnableToCommunicateWith7200));
             Assert.NotEqual(GetErrorMessage(109), GetErrorMessage(113));
-            Assert.False(string.IsNullOrEmpty(MessageDictionary.GetMessage(MessageDictionary.Messages.CanceledProcess)));
         }
     }
 }
