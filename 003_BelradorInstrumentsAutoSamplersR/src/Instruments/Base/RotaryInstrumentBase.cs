@@ -1,0 +1,142 @@
+using System;
+using System.Threading;
+using Belrador.Instruments.AutoSamplers.Rotary.Controllers;
+using Belrador.Instruments.AutoSamplers.Rotary.Enums;
+using Belrador.Instruments.AutoSamplers.Rotary.Maps;
+using Belrador.Instruments.AutoSamplers.Rotary.Models;
+using Belrador.SL2.Controllers;
+using Prism.Events;
+
+namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base
+{
+    /// <summary>
+    /// A rotary autosampler: a Unicard board with its heated zones and valves, and an IMS drive
+    /// that turns its rotary valve from port to port. Port n stands (n - 1) ports' worth of steps
+    /// from the drive's home, so the port is read back from the drive's step counter.
+    /// </summary>
+    public abstract class RotaryInstrumentBase : UnicardController<RotaryMapBase>, IDisposable
+    {
+        #region Fields
+
+        /// <summary>
+        /// How long a move may take before the port it reached is taken as final.
+        /// </summary>
+        private static readonly TimeSpan MoveTimeout = TimeSpan.FromSeconds(10);
+        private static readonly TimeSpan PollInterval = TimeSpan.FromMilliseconds(100);
+
+        private bool _Disposed;
+
+        #endregion Fields
+
+        #region Constructors
+
+        protected RotaryInstrumentBase(IEventAggregator eventAggregator, RotaryMapBase map, byte boardNumber, byte comport, byte imsComport)
+            : base(eventAggregator, map, boardNumber, comport)
+        {
+            Drive = new RotaryDrive(imsComport);
+            TemperatureZones = new TemperatureZones(this);
+        }
+
+        #endregion Constructors
+
+        #region Properties
+
+        /// <summary>
+        /// The number of ports the rotary valve has.
+        /// </summary>
+        public abstract int PositionCount { get; }
+
+        /// <summary>
+        /// Drive steps from one port to the next.
+        /// </summary>
+        public abstract int StepsPerPosition { get; }
+
+        /// <summary>
+        /// The port the rotary valve stands at, 1 to PositionCount; 0 until the drive reports.
+        /// </summary>
+        public int Position => GetPortFromSteps(Drive.ReadSteps());
+
+        public TemperatureZones TemperatureZones { get; }
+
+        /// <summary>
+        /// The encoder voltage of the rotary valve.
+        /// </summary>
+        public double Voltage => GetAnalogIn(PositionVoltageName).Value;
+
+        protected RotaryDrive Drive { get; }
+
+        protected virtual string PositionVoltageName => nameof(TowerMap.PositionVoltage);
+
+        #endregion Properties
+
+        #region Methods
+
+        /// <summary>
+        /// Turns the rotary valve to the tower port and returns whether it got there. Undefined
+        /// is no port and leaves the valve where it is.
+        /// </summary>
+        public virtual bool GotoPosition(E7016Positions position)
+        {
+            if (position == E7016Positions.Undefined) return false;
+            return MoveToPort((int)position);
+        }
+
+        /// <summary>
+        /// Turns the rotary valve by a number of steps.
+        /// </summary>
+        public void GoSteps7016(int steps)
+        {
+            Drive.MoveRelative(steps);
+        }
+
+        /// <summary>
+        /// Sends the drive to the port and waits until the drive reports it there, or the move
+        /// has timed out.
+        /// </summary>
+        protected bool MoveToPort(int port)
+        {
+            if (port < 1 || port > PositionCount)
+                throw new ArgumentOutOfRangeException(nameof(port), port, $"The rotary valve has ports 1 to {PositionCount}.");
+
+            Drive.MoveAbsolute((long)(port - 1) * StepsPerPosition);
+
+            var started = DateTime.Now;
+            while (Position != port)
+            {
+                if (DateTime.Now - started > MoveTimeout) return false;
+                Thread.Sleep(PollInterval);
+            }
+            return true;
+        }
+
+        private int GetPortFromSteps(long? steps)
+        {
+            if (steps == null) return 0;
+
+            var ports = (long)Math.Round((double)steps.Value / StepsPerPosition);
+            return (int)(((ports % PositionCount) + PositionCount) % PositionCount) + 1;
+        }
+
+        #endregion Methods
+
+        #region IDisposable
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        /// <summary>
+        /// Leaves the board with its heaters and outputs off.
+        /// </summary>
+        protected virtual void Dispose(bool disposing)
+        {
+            if (_Disposed) return;
+            if (disposing) ShutDown();
+            _Disposed = true;
+        }
+
+        #endregion IDisposable
+    }
+}
