@@ -7,7 +7,7 @@ using Belrador.IMS.Models;
 namespace Belrador.Instruments.AutoSamplers.Rotary.Controllers
 {
     /// <summary>
-    /// The IMS drive that turns an autosampler's rotary valve: moves are sent as steps and the
+    /// The IMS drive of an autosampler axis (a rotary valve, or the 7650 robot's X or Y travel): moves are sent as steps and the
     /// drive's status poll reports the step counter back, from which the port is read. Port 0
     /// is the drive stand-in.
     /// </summary>
@@ -30,6 +30,11 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Controllers
 
         public bool IsStalled => _Model.IsStalled;
 
+        /// <summary>
+        /// The drive's inputs as last reported, one bit each; 0 until reported.
+        /// </summary>
+        public int Inputs => int.TryParse(_Model.IL, NumberStyles.Integer, CultureInfo.InvariantCulture, out var inputs) ? inputs : 0;
+
         public void WriteCommand(IMSCommands command, string value)
         {
             lock (_Drive)
@@ -42,14 +47,21 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Controllers
         /// </summary>
         public long? ReadSteps()
         {
+            Poll();
+            if (long.TryParse(_Model.P, NumberStyles.Integer, CultureInfo.InvariantCulture, out var steps)) return steps;
+            return null;
+        }
+
+        /// <summary>
+        /// Asks the drive for its status and takes in what it reports.
+        /// </summary>
+        public void Poll()
+        {
             lock (_Drive)
             {
                 _Drive.Write(_Model.ConvertToBuffer(IMSCommands.GB, STATUS_LABEL, false));
                 _Model.Process(_Drive.ReadExisting, false);
             }
-
-            if (long.TryParse(_Model.P, NumberStyles.Integer, CultureInfo.InvariantCulture, out var steps)) return steps;
-            return null;
         }
 
         public void MoveAbsolute(long steps)

@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using Belrador.Instruments.AutoSamplers.E7650.Models.Trays;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Configuration.Models;
 
