@@ -24,15 +24,6 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Enums
         }
 
         /// <summary>
-        /// The tower a 7032 port sits on.
-        /// </summary>
-        public static TowerSelect GetTower(E7032Positions position)
-        {
-            if (position == E7032Positions.Undefined || (int)position > 2 * POSITIONS_PER_TOWER) return TowerSelect.Error;
-            return (int)position > POSITIONS_PER_TOWER ? TowerSelect.Two : TowerSelect.One;
-        }
-
-        /// <summary>
         /// The 7032 port of a tower port as the sequence names it on inlet one (tower one) or
         /// inlet two (tower two).
         /// </summary>

@@ -1,17 +1,53 @@
 using System;
+using System.IO;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
+using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7016D;
+using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
+using Belrador.Instruments.AutoSamplers.Rotary.Maps;
 using Xunit;
 
 namespace BelraRa.Tests.AutoSamplers
 {
-    public class RotaryPositionsTests
+    /// <summary>
+    /// Inlets on port 0: the board and drive stand-ins, which take every move as done.
+    /// </summary>
+    public class RotaryPositionsTests : IDisposable
     {
+        private readonly string _Directory = Directory.CreateTempSubdirectory("belrara-rotary-").FullName;
+
+        public void Dispose() => Directory.Delete(_Directory, true);
+
         [Theory]
-        [InlineData("1", E7016Positions.Position1)]
-        [InlineData("16", E7016Positions.Position16)]
-        public void ASequencePositionNamesTheTowerPortOfThatNumber(string position, E7016Positions expected)
+        [InlineData("1", 1)]
+        [InlineData("5", 5)]
+        [InlineData("16", 16)]
+        public void A7016DGoesToTheSequencesPosition(string sequencePosition, int port)
         {
-            Assert.Equal(expected, E7016PositionsConverter.GetE7016PositionFromString(position));
+            var tower = new Instrument7016D(null, new TowerMap(_Directory, _Directory), 7, 0, 0);
+
+            Assert.True(tower.GotoPosition(E7016PositionsConverter.GetE7016PositionFromString(sequencePosition)));
+            Assert.Equal(port, tower.Position);
+        }
+
+        [Theory]
+        [InlineData("1", 1)]
+        [InlineData("12", 12)]
+        public void A7032DOnInletOneTakesTheSequencesPositionAsItsStreamPort(string sequencePosition, int port)
+        {
+            var sampler = new Instrument7032D(null, new E7032DMap(_Directory, _Directory), 7, 0, 0);
+
+            Assert.True(sampler.GotoPosition(E7016PositionsConverter.GetE7016PositionFromString(sequencePosition)));
+            Assert.Equal(port, sampler.Position);
+        }
+
+        [Fact]
+        public void A7032DReachesItsSecondTowersPorts()
+        {
+            var sampler = new Instrument7032D(null, new E7032DMap(_Directory, _Directory), 7, 0, 0);
+
+            Assert.True(sampler.SetStreamPositionAndGetSuccess(E7032Positions.Position21, true));
+            Assert.Equal(21, sampler.Position);
+            Assert.Equal(E7016Positions.Position5, E7032PositionsConverter.GetE7016PositionFromE7032Position(E7032Positions.Position21));
         }
 
         [Theory]
@@ -21,17 +57,6 @@ namespace BelraRa.Tests.AutoSamplers
         public void APositionOutsideTheTowersRangeIsRefused(string position)
         {
             Assert.ThrowsAny<ArgumentException>(() => E7016PositionsConverter.GetE7016PositionFromString(position));
-        }
-
-        [Theory]
-        [InlineData(E7032Positions.Position5, E7016Positions.Position5, TowerSelect.One)]
-        [InlineData(E7032Positions.Position21, E7016Positions.Position5, TowerSelect.Two)]
-        [InlineData(E7032Positions.Position32, E7016Positions.Position16, TowerSelect.Two)]
-        public void A7032PortIsThePortOfTheSameNumberOnItsTower(E7032Positions position, E7016Positions port, TowerSelect tower)
-        {
-            Assert.Equal(port, E7032PositionsConverter.GetE7016PositionFromE7032Position(position));
-            Assert.Equal(tower, E7032PositionsConverter.GetTower(position));
-            Assert.Equal(position, E7032PositionsConverter.GetE7032Position(port, tower));
         }
     }
 }
