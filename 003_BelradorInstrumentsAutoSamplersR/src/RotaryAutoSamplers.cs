@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 using Belrador.Common.Directories;
 using Belrador.Instruments.AutoSamplers.Rotary.Configuration;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
@@ -21,6 +21,8 @@ namespace Belrador.Instruments.AutoSamplers.Rotary
     public sealed class RotaryAutoSamplers : MultiUnicardController
     {
         private const byte FIRST_BOARD = 7;
+
+        private readonly List<RotaryInstrumentBase> _AssignedInlets = new List<RotaryInstrumentBase>();
 
         public RotaryAutoSamplers(IEventAggregator eventAggregator, InletConfiguration configuration, PathsBase paths, bool disableDataEventBroadcasts)
             : base(eventAggregator)
@@ -68,6 +70,16 @@ namespace Belrador.Instruments.AutoSamplers.Rotary
             }
         }
 
+        /// <summary>
+        /// Publishes every component's value, and where each assigned inlet's valve stands.
+        /// </summary>
+        public override void Refresh()
+        {
+            base.Refresh();
+            foreach (var inlet in new[] { Inlet1, Inlet2, Inlet3 })
+                if (_AssignedInlets.Contains(inlet)) inlet.PublishPosition();
+        }
+
         private RotaryInstrumentBase CreateInlet(IEventAggregator eventAggregator, ConfigurationItem item, TowerSelect tower, PathsBase paths)
         {
             var inletType = item?.InletType ?? RotaryInletTypes.NotAssigned;
@@ -83,7 +95,11 @@ namespace Belrador.Instruments.AutoSamplers.Rotary
             else
                 instrument = new Instrument7016D(eventAggregator, new TowerMap(paths.Calibration, paths.Configuration), address, comport, imsComport);
 
-            if (inletType != RotaryInletTypes.NotAssigned) AddUnicard(instrument);
+            if (inletType != RotaryInletTypes.NotAssigned)
+            {
+                AddUnicard(instrument);
+                _AssignedInlets.Add(instrument);
+            }
             return instrument;
         }
     }

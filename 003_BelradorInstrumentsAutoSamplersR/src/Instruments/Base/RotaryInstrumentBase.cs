@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using Belrador.Instruments.AutoSamplers.Rotary.Controllers;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
+using Belrador.Instruments.AutoSamplers.Rotary.Events;
 using Belrador.Instruments.AutoSamplers.Rotary.Maps;
 using Belrador.Instruments.AutoSamplers.Rotary.Models;
 using Belrador.SL2.Controllers;
@@ -101,12 +102,29 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base
             Drive.MoveAbsolute((long)(port - 1) * StepsPerPosition);
 
             var started = DateTime.Now;
-            while (Position != port)
+            var reached = Position;
+            while (reached != port && DateTime.Now - started <= MoveTimeout)
             {
-                if (DateTime.Now - started > MoveTimeout) return false;
                 Thread.Sleep(PollInterval);
+                reached = Position;
             }
-            return true;
+
+            PublishPosition(reached);
+            return reached == port;
+        }
+
+        /// <summary>
+        /// Tells the subscribers of this board where the rotary valve stands.
+        /// </summary>
+        public void PublishPosition()
+        {
+            PublishPosition(Position);
+        }
+
+        private void PublishPosition(int position)
+        {
+            EventAggregator?.GetEvent<RotaryPositionChangedEvent>().Publish(
+                new RotaryPositionChangedEventArgs(position, BoardNumber, nameof(Position), this));
         }
 
         private int GetPortFromSteps(long? steps)
