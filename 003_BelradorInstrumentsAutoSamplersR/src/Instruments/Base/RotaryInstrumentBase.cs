@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Belrador.Instruments.AutoSamplers.Rotary.Controllers;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
@@ -6,6 +8,8 @@ using Belrador.Instruments.AutoSamplers.Rotary.Events;
 using Belrador.Instruments.AutoSamplers.Rotary.Maps;
 using Belrador.Instruments.AutoSamplers.Rotary.Models;
 using Belrador.SL2.Controllers;
+using Belrador.SL2.Interfaces;
+using Belrador.SLX.Events;
 using Prism.Events;
 
 namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base
@@ -25,6 +29,8 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base
         private static readonly TimeSpan MoveTimeout = TimeSpan.FromSeconds(10);
         private static readonly TimeSpan PollInterval = TimeSpan.FromMilliseconds(100);
 
+        private readonly HashSet<object> _Zones;
+        private SubscriptionToken _ZoneToken;
         private bool _Disposed;
 
         #endregion Fields
@@ -36,6 +42,10 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base
         {
             Drive = new RotaryDrive(imsComport);
             TemperatureZones = new TemperatureZones(this);
+
+            _Zones = new HashSet<object>(GetTemperatureZones().Cast<object>());
+            _ZoneToken = EventAggregator?.GetEvent<TemperatureZoneEvent>()
+                .Subscribe(OnTemperatureZone, ThreadOption.PublisherThread, false, args => _Zones.Contains(args.Sender));
         }
 
         #endregion Constructors
@@ -127,6 +137,15 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base
                 new RotaryPositionChangedEventArgs(position, BoardNumber, nameof(Position), this));
         }
 
+        /// <summary>
+        /// Passes the temperatures of this board's zones on under its board number.
+        /// </summary>
+        private void OnTemperatureZone(TemperatureZoneEventArgs args)
+        {
+            EventAggregator.GetEvent<RotaryTemperatureZoneChangedEvent>().Publish(
+                new RotaryTemperatureZoneChangedEventArgs(args.Value, BoardNumber, args.PropertyName, this));
+        }
+
         private int GetPortFromSteps(long? steps)
         {
             if (steps == null) return 0;
@@ -151,7 +170,11 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base
         protected virtual void Dispose(bool disposing)
         {
             if (_Disposed) return;
-            if (disposing) ShutDown();
+            if (disposing)
+            {
+                if (_ZoneToken != null) EventAggregator?.GetEvent<TemperatureZoneEvent>().Unsubscribe(_ZoneToken);
+                ShutDown();
+            }
             _Disposed = true;
         }
 
