@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Windows;
 using Belrador.IMS.Enums;
 using Belrador.Instruments.AutoSamplers.E7650.Enums;
 using Belrador.Instruments.AutoSamplers.E7650.Interfaces;
@@ -238,20 +237,14 @@ namespace Belrador.Instruments.AutoSamplers.E7650
             var taught = _TaughtPositions();
             switch (letter)
             {
-                case "A": return TrayFactory.Create(_Configuration.TrayA, GetOrigin(taught, "A1"), false);
-                case "B": return TrayFactory.Create(_Configuration.TrayB, GetOrigin(taught, "B1"), true);
+                case "A": return TrayFactory.Create(_Configuration.TrayA, taught?.GetItem("A1")?.X ?? 0, taught?.GetItem("A1")?.Y ?? 0, false);
+                case "B": return TrayFactory.Create(_Configuration.TrayB, taught?.GetItem("B1")?.X ?? 0, taught?.GetItem("B1")?.Y ?? 0, true);
                 case "F": return new FixedPositions(taught);
                 case "C" when _Configuration.IsFixedCEnabled: return new FixedCPositions(taught);
                 case "D" when _Configuration.IsFixedDEnabled: return new FixedDPositions(taught);
                 case "O" when _Configuration.OvenType != OvenTypes.None: return new FixedOvenPositions(taught);
                 default: throw new ArgumentException($"No tray or fixture '{letter}' is fitted to the 7650.", nameof(letter));
             }
-        }
-
-        private static Point GetOrigin(FixedPositionsModel taught, string name)
-        {
-            var item = taught?.GetItem(name);
-            return item == null ? new Point(0, 0) : new Point(item.X, item.Y);
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using System.Windows;
 using Belrador.Instruments.AutoSamplers.E7650.Enums;
 using Belrador.Instruments.AutoSamplers.E7650.Models.FixedPositions;
 
@@ -12,7 +11,7 @@ namespace Belrador.Instruments.AutoSamplers.E7650.Models.Trays
     public abstract class FixedTrayBase : TrayBase
     {
         protected FixedTrayBase(TrayOptions trayOption, string prefix, int count, FixedPositionsModel taughtPositions)
-            : base(trayOption, new Point(0, 0), false, prefix, 0, 1, 0)
+            : base(trayOption, 0, 0, false, prefix, 0, 1, 0)
         {
             for (int i = 1; i <= count; i++)
             {

@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using System.Windows;
 using Belrador.Instruments.AutoSamplers.E7650.Enums;
 
 namespace Belrador.Instruments.AutoSamplers.E7650.Models.Trays
@@ -50,8 +49,8 @@ namespace Belrador.Instruments.AutoSamplers.E7650.Models.Trays
         private void Relist()
         {
             Clear();
-            AddTray(TrayFactory.Create(_TrayA, new Point(0, 0), false));
-            AddTray(TrayFactory.Create(_TrayB, new Point(0, 0), true));
+            AddTray(TrayFactory.Create(_TrayA, 0, 0, false));
+            AddTray(TrayFactory.Create(_TrayB, 0, 0, true));
             AddTray(new FixedPositions());
             if (_IsFixedCEnabled) AddTray(new FixedCPositions());
             if (_IsFixedDEnabled) AddTray(new FixedDPositions());

@@ -20,26 +20,32 @@ namespace Belrador.Instruments.AutoSamplers.E7650.Models.Trays
         private readonly List<Position> _Positions = new List<Position>();
 
         public TrayBase(TrayOptions trayOption, Point origin, bool isTrayB)
-            : this(trayOption, origin, isTrayB, isTrayB ? "B" : "A", 0, 0, 0) { }
+            : this(trayOption, (int)Math.Round(origin.X), (int)Math.Round(origin.Y), isTrayB) { }
 
-        protected TrayBase(TrayOptions trayOption, Point origin, bool isTrayB, string prefix, int count, int columns, double pitchMM)
+        public TrayBase(TrayOptions trayOption, int originX, int originY, bool isTrayB)
+            : this(trayOption, originX, originY, isTrayB, isTrayB ? "B" : "A", 0, 0, 0) { }
+
+        protected TrayBase(TrayOptions trayOption, int originX, int originY, bool isTrayB, string prefix, int count, int columns, double pitchMM)
         {
             TrayOption = trayOption;
-            Origin = origin;
+            OriginX = originX;
+            OriginY = originY;
             IsTrayB = isTrayB;
             Prefix = prefix;
 
             var pitch = pitchMM * STEPS_PER_MM;
             for (int i = 0; i < count; i++)
             {
-                var x = origin.X + (i % columns) * pitch;
-                var y = origin.Y + (i / columns) * pitch;
+                var x = originX + (i % columns) * pitch;
+                var y = originY + (i / columns) * pitch;
                 AddPosition(new Position($"{prefix}{i + 1}", (int)Math.Round(x), (int)Math.Round(y)));
             }
         }
 
         public TrayOptions TrayOption { get; }
-        public Point Origin { get; }
+        /// <summary>The X and Y of the first vial, in drive steps.</summary>
+        public int OriginX { get; }
+        public int OriginY { get; }
         public bool IsTrayB { get; }
         public string Prefix { get; }
 
