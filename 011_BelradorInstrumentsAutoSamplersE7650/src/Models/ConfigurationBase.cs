@@ -12,6 +12,11 @@ namespace Belrador.Instruments.AutoSamplers.E7650.Models
     [Serializable]
     public class ConfigurationBase : BindableBase, IConfiguration
     {
+        /// <summary>
+        /// Percent of the drives' full current.
+        /// </summary>
+        public const int DEFAULT_RUN_CURRENT = 50;
+
         private bool _DontTurnOff4way2wayValves;
         private GCType _GCType;
         private bool _IsFixedCEnabled;
@@ -203,10 +208,5 @@ namespace Belrador.Instruments.AutoSamplers.E7650.Models
             ZAxisNoSample = 0;
             ZAxisOven = 0;
         }
-
-        /// <summary>
-        /// Percent of the drives' full current.
-        /// </summary>
-        public const int DEFAULT_RUN_CURRENT = 50;
     }
 }
