@@ -1,5 +1,3 @@
-using Belrador.Instruments.AutoSamplers.Rotary.Enums;
-
 namespace Belrador.Instruments.AutoSamplers.Rotary.Configuration
 {
     /// <summary>
@@ -10,23 +8,6 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Configuration
         public ConfigurationItem InletOne { get; set; }
         public ConfigurationItem InletTwo { get; set; }
         public ConfigurationItem InletThree { get; set; }
-
-        /// <summary>
-        /// The item of a tower; Error and an unset inlet give null.
-        /// </summary>
-        public ConfigurationItem this[TowerSelect tower]
-        {
-            get
-            {
-                switch (tower)
-                {
-                    case TowerSelect.One: return InletOne;
-                    case TowerSelect.Two: return InletTwo;
-                    case TowerSelect.Three: return InletThree;
-                    default: return null;
-                }
-            }
-        }
 
         public override string ToString()
         {
