@@ -24,7 +24,7 @@ namespace Belrador.Instruments.AutoSamplers.Rotary
 
         private readonly List<RotaryInstrumentBase> _AssignedInlets = new List<RotaryInstrumentBase>();
 
-        public RotaryAutoSamplers(IEventAggregator eventAggregator, InletConfiguration configuration, PathsBase paths, bool disableDataEventBroadcasts)
+        public RotaryAutoSamplers(IEventAggregator eventAggregator, InletConfiguration configuration, IPaths paths, bool disableDataEventBroadcasts)
             : base(eventAggregator)
         {
             Inlet1 = CreateInlet(eventAggregator, configuration.InletOne, TowerSelect.One, paths);
@@ -80,7 +80,7 @@ namespace Belrador.Instruments.AutoSamplers.Rotary
                 if (_AssignedInlets.Contains(inlet)) inlet.PublishPosition();
         }
 
-        private RotaryInstrumentBase CreateInlet(IEventAggregator eventAggregator, ConfigurationItem item, TowerSelect tower, PathsBase paths)
+        private RotaryInstrumentBase CreateInlet(IEventAggregator eventAggregator, ConfigurationItem item, TowerSelect tower, IPaths paths)
         {
             var inletType = item?.InletType ?? RotaryInletTypes.NotAssigned;
             var address = item == null || item.Address == 0 ? (byte)(FIRST_BOARD + (int)tower - 1) : item.Address;
