@@ -89,11 +89,11 @@ namespace Belrador.Instruments.AutoSamplers.Rotary
 
             RotaryInstrumentBase instrument;
             if (tower == TowerSelect.One && inletType.Is7032D())
-                instrument = new Instrument7032D(eventAggregator, new E7032DMap(paths.Calibration, paths.Configuration), address, comport, imsComport);
+                instrument = new Instrument7032D(eventAggregator, new E7032DMap(paths.Calibration, paths.Configuration), address, comport, imsComport, paths.Logs);
             else if (tower == TowerSelect.One && inletType.Is7032())
-                instrument = new Instrument7032(eventAggregator, new TowerMap(paths.Calibration, paths.Configuration), address, comport, imsComport);
+                instrument = new Instrument7032(eventAggregator, new TowerMap(paths.Calibration, paths.Configuration), address, comport, imsComport, paths.Logs);
             else
-                instrument = new Instrument7016D(eventAggregator, new TowerMap(paths.Calibration, paths.Configuration), address, comport, imsComport);
+                instrument = new Instrument7016D(eventAggregator, new TowerMap(paths.Calibration, paths.Configuration), address, comport, imsComport, paths.Logs);
 
             if (inletType != RotaryInletTypes.NotAssigned)
             {

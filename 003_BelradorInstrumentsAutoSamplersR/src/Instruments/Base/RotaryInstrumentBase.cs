@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Belrador.Instruments.AutoSamplers.Rotary.Constants;
 using Belrador.Instruments.AutoSamplers.Rotary.Controllers;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.Instruments.AutoSamplers.Rotary.Events;
@@ -9,6 +10,7 @@ using Belrador.Instruments.AutoSamplers.Rotary.Maps;
 using Belrador.Instruments.AutoSamplers.Rotary.Models;
 using Belrador.SL2.Controllers;
 using Belrador.SL2.Interfaces;
+using Belrador.SL2.Models;
 using Belrador.SLX.Events;
 using Prism.Events;
 
@@ -37,11 +39,20 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base
 
         #region Constructors
 
-        protected RotaryInstrumentBase(IEventAggregator eventAggregator, RotaryMapBase map, byte boardNumber, byte comport, byte imsComport)
+        /// <param name="logPath">The folder of the zones' safety log.</param>
+        protected RotaryInstrumentBase(IEventAggregator eventAggregator, RotaryMapBase map, byte boardNumber, byte comport, byte imsComport, string logPath)
             : base(eventAggregator, map, boardNumber, comport)
         {
             Drive = new RotaryDrive(imsComport);
             TemperatureZones = new TemperatureZones(this);
+
+            // The rotary valve, transfer line and sample zones share the tower's shutoff band.
+            ConfigureTemperatureZone(nameof(TowerMap.RotaryValve)).SetSafetyConfig(GetSafetyConfig(
+                HeaterConstantsTower.ROTARYVALVE_SHUTOFF_TEMPERATURE_LOW, HeaterConstantsTower.ROTARYVALVE_SHUTOFF_TEMPERATURE_HIGH, logPath));
+            ConfigureTemperatureZone(nameof(TowerMap.TransferLine)).SetSafetyConfig(GetSafetyConfig(
+                HeaterConstantsTower.TRANSFERLINE_SHUTOFF_TEMPERATURE_LOW, HeaterConstantsTower.TRANSFERLINE_SHUTOFF_TEMPERATURE_HIGH, logPath));
+            ConfigureTemperatureZone(nameof(TowerMap.Sample)).SetSafetyConfig(GetSafetyConfig(
+                HeaterConstantsTower.SAMPLE_SHUTOFF_TEMPERATURE_LOW, HeaterConstantsTower.SAMPLE_SHUTOFF_TEMPERATURE_HIGH, logPath));
 
             _Zones = new HashSet<object>(GetTemperatureZones().Cast<object>());
             _ZoneToken = EventAggregator?.GetEvent<TemperatureZoneEvent>()
@@ -135,6 +146,14 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base
         {
             EventAggregator?.GetEvent<RotaryPositionChangedEvent>().Publish(
                 new RotaryPositionChangedEventArgs(position, BoardNumber, nameof(Position), this));
+        }
+
+        /// <summary>
+        /// A zone that stays outside its band for a minute trips, and is logged.
+        /// </summary>
+        private static SafetyConfig GetSafetyConfig(double minimum, double maximum, string logPath)
+        {
+            return new SafetyConfig(true, minimum, maximum, TimeSpan.FromMinutes(1), 2, 5, 3.75, false, true, logPath, 30);
         }
 
         /// <summary>

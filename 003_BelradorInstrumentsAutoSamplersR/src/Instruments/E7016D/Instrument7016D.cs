@@ -13,8 +13,8 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7016D
         public const int POSITIONS = 16;
         public const int STEPS_PER_POSITION = 4300;
 
-        public Instrument7016D(IEventAggregator eventAggregator, TowerMap map, byte boardNumber, byte comport, byte imsComport)
-            : base(eventAggregator, map, boardNumber, comport, imsComport) { }
+        public Instrument7016D(IEventAggregator eventAggregator, TowerMap map, byte boardNumber, byte comport, byte imsComport, string logPath)
+            : base(eventAggregator, map, boardNumber, comport, imsComport, logPath) { }
 
         public byte IMSComport => Drive.Comport;
 

@@ -11,8 +11,8 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032
     /// </summary>
     public class Instrument7032 : Instrument7016D
     {
-        public Instrument7032(IEventAggregator eventAggregator, TowerMap map, byte boardNumber, byte comport, byte imsComport)
-            : base(eventAggregator, map, boardNumber, comport, imsComport)
+        public Instrument7032(IEventAggregator eventAggregator, TowerMap map, byte boardNumber, byte comport, byte imsComport, string logPath)
+            : base(eventAggregator, map, boardNumber, comport, imsComport, logPath)
         {
             Valves = new TowerValves(this);
         }

@@ -26,8 +26,8 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D
 
         private int _Attempts;
 
-        public Instrument7032D(IEventAggregator eventAggregator, E7032DMap map, byte boardNumber, byte comport, byte imsStreamComport)
-            : base(eventAggregator, map, boardNumber, comport, imsStreamComport)
+        public Instrument7032D(IEventAggregator eventAggregator, E7032DMap map, byte boardNumber, byte comport, byte imsStreamComport, string logPath)
+            : base(eventAggregator, map, boardNumber, comport, imsStreamComport, logPath)
         {
             Valves = new E7032DValves(this);
             TemperatureZones = new E7032DTemperatureZones(this);
