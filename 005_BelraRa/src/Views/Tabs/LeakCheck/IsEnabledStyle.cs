@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Belrador.Common.Modules.Sequence.Models;
-using BelraRa.Infrastructure.Helpers;
 
 namespace BelraRa.Views.Tabs.LeakCheck
 {
