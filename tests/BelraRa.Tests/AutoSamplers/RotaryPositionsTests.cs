@@ -42,6 +42,32 @@ namespace BelraRa.Tests.AutoSamplers
             Assert.Null(_AutoSamplers[TowerSelect.Error]);
         }
 
+        [Fact]
+        public void OnlyInletsWithASamplerAreCommunicatedWith()
+        {
+            var autoSamplers = new RotaryAutoSamplers(null, new InletConfiguration
+            {
+                InletOne = new ConfigurationItem(RotaryInletTypes.E7016D, false, 0, 0, 0),
+                InletTwo = new ConfigurationItem(RotaryInletTypes.NotAssigned, false, 0, 0, 0)
+            }, new TestPaths(_Directory), false);
+
+            autoSamplers.Start();
+            try
+            {
+                var started = DateTime.Now;
+                while (!autoSamplers.Inlet1.IsCommunicating && DateTime.Now - started < TimeSpan.FromSeconds(5))
+                    System.Threading.Thread.Sleep(50);
+
+                Assert.True(autoSamplers[TowerSelect.One].IsCommunicating);
+                Assert.False(autoSamplers[TowerSelect.Two].IsCommunicating);
+                Assert.False(autoSamplers[TowerSelect.Three].IsCommunicating);
+            }
+            finally
+            {
+                autoSamplers.ShutDown();
+            }
+        }
+
         [Theory]
         [InlineData(TowerSelect.Two, "1", 1)]
         [InlineData(TowerSelect.Three, "16", 16)]
