@@ -32,7 +32,7 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base
         private static readonly TimeSpan PollInterval = TimeSpan.FromMilliseconds(100);
 
         private readonly HashSet<object> _Zones;
-        private SubscriptionToken _ZoneToken;
+        private readonly SubscriptionToken _ZoneToken;
         private bool _Disposed;
 
         #endregion Fields
