@@ -6,7 +6,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Belrador.Common.Data.Reporting;
 using BelraRa.Data.Enums;
-using BelraRa.Data.Properties;
 
 namespace BelraRa.Data.Models.DataSource
 {

@@ -1,8 +1,6 @@
 using BelraRa.Data.Enums;
-using BelraRa.Data.LocalTelerikReporting.Models;
 using BelraRa.Data.Models;
 using BelraRa.Data.Models.DataSource;
-using BelraRa.Data.Models.ListSource;
 using Entity.Model;
 using System;
 using System.Collections.Generic;
