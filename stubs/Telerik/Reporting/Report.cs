@@ -3,8 +3,8 @@
 // program's report designers and report models set. It only holds what it is given;
 // Telerik.Reporting.Processing.ReportProcessor writes a report's text items out.
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using Telerik.Reporting.Drawing;
@@ -72,9 +72,13 @@ namespace Telerik.Reporting
         public string Expression { get; }
     }
 
-    public class TableGroup
+    public abstract class GroupBase
     {
         public string Name { get; set; }
+    }
+
+    public class TableGroup : GroupBase
+    {
         public ReportItemBase ReportItem { get; set; }
         public List<TableGroup> ChildGroups { get; } = new List<TableGroup>();
         public List<Grouping> Groupings { get; } = new List<Grouping>();
@@ -98,8 +102,8 @@ namespace Telerik.Reporting
     {
         private readonly Dictionary<(int Row, int Column), ReportItem> _Cells = new Dictionary<(int Row, int Column), ReportItem>();
 
-        public List<TableBodyColumn> Columns { get; } = new List<TableBodyColumn>();
-        public List<TableBodyRow> Rows { get; } = new List<TableBodyRow>();
+        public Collection<TableBodyColumn> Columns { get; } = new Collection<TableBodyColumn>();
+        public Collection<TableBodyRow> Rows { get; } = new Collection<TableBodyRow>();
 
         public void SetCellContent(int rowIndex, int columnIndex, ReportItem item)
         {

@@ -4,7 +4,9 @@ using System.Linq;
 using Telerik.Reporting;
 using Telerik.Reporting.Drawing;
 
+using BelraRa.Data.Reports.QAQC;
 using BelraRa.Data.Models.DataSource;
+using Belrador.Common.Extensions.Mathematics;
 using BelraRa.Data.Enums;
 
 namespace BelraRa.Data.Models.Reports.QAQCs

@@ -1,5 +1,7 @@
+using Belrador.Common.Extensions.Mathematics;
 using BelraRa.Data.Enums;
 using BelraRa.Data.Models.DataSource;
+using BelraRa.Data.Reports.QAQC;
 using System;
 using System.Collections.Generic;
 using System.Linq;

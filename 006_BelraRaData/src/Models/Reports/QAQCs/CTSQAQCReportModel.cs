@@ -1,8 +1,10 @@
 using BelraRa.Data.Models.DataSource;
+using BelraRa.Data.Reports.QAQC;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telerik.Reporting;
+using static Belrador.Common.Extensions.Mathematics.MathematicsExtensions;
 using BelraRa.Data.Enums;
 
 namespace BelraRa.Data.Models.Reports.QAQCs
