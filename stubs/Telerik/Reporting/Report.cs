@@ -142,9 +142,13 @@ namespace Telerik.Reporting
 
     public class PageSettings
     {
+        // Kept as a number, so that a report whose designer sets no paper can be made where
+        // System.Drawing.Printing is not at hand.
+        private int _PaperKind;
+
         public bool Landscape { get; set; }
         public MarginsU Margins { get; set; }
-        public System.Drawing.Printing.PaperKind PaperKind { get; set; }
+        public System.Drawing.Printing.PaperKind PaperKind { get => (System.Drawing.Printing.PaperKind)_PaperKind; set => _PaperKind = (int)value; }
     }
 
     public class Report : ReportItemBase, IReportDocument, ISupportInitialize
