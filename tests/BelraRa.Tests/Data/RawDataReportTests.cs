@@ -8,7 +8,6 @@ using BelraRa.Data.Models.Reports.Raw;
 using BelraRa.Data.Modules.Sequence.Models;
 using Telerik.Reporting;
 using Telerik.Reporting.Processing;
-using Telerik.Windows.Data;
 using Xunit;
 
 namespace BelraRa.Tests.Data
@@ -42,8 +41,10 @@ namespace BelraRa.Tests.Data
             // The keys that tie the rows together are left out.
             Assert.DoesNotContain(rows, x => x.PropertyName == "HeaderId" || x.PropertyName == "Step" || x.PropertyName == "FlowTypeId");
 
+            // The program hands the rows over in a QueryableCollectionView, a WPF view, which
+            // cannot be made here.
             var report = new RawDataReport();
-            report.objectDataSource1.DataSource = new QueryableCollectionView(rows);
+            report.objectDataSource1.DataSource = rows;
             report.DocumentName = "7200CTSRawDataReport";
             RenderingResult result = new ReportProcessor().RenderReport("XLS", new InstanceReportSource { ReportDocument = report }, null);
 

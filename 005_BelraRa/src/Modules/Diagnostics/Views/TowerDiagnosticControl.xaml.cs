@@ -1,3 +1,4 @@
+using Belrador.Logging;
 using Belrador.MVVM.Commands;
 using BelraRa.Views;
 using System.Windows;

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using Belrador.Common.Modules.Sequence.Models;
 
 namespace BelraRa.Views.Tabs.LeakCheck
 {
