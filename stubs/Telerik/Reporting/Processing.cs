@@ -46,9 +46,16 @@ namespace Telerik.Reporting.Processing
     /// <summary>Works out the text of a report's items.</summary>
     internal static class ReportText
     {
+        private static readonly Type[] SectionOrder =
+        {
+            typeof(ReportHeaderSection), typeof(PageHeaderSection), typeof(GroupHeaderSection),
+            typeof(DetailSection), typeof(GroupFooterSection), typeof(PageFooterSection)
+        };
+
         internal static IEnumerable<string> Lines(Report report)
         {
-            foreach (SectionBase section in report.Items.OfType<SectionBase>())
+            // Sections in the order a page shows them, whatever order the designer added them in.
+            foreach (SectionBase section in report.Items.OfType<SectionBase>().OrderBy(x => Array.IndexOf(SectionOrder, x.GetType())))
             {
                 if (section is DetailSection && Rows(report.DataSource) is IEnumerable rows)
                 {
