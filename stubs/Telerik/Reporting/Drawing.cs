@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace Telerik.Reporting.Drawing
 {
-    public enum UnitType { Inch, Point, Pixel, Cm, Mm }
+    public enum UnitType { Inch, Point }
 
     public struct Unit
     {
@@ -17,9 +17,6 @@ namespace Telerik.Reporting.Drawing
 
         public static Unit Inch(double value) => new Unit(value, UnitType.Inch);
         public static Unit Point(double value) => new Unit(value, UnitType.Point);
-        public static Unit Pixel(double value) => new Unit(value, UnitType.Pixel);
-        public static Unit Cm(double value) => new Unit(value, UnitType.Cm);
-        public static Unit Mm(double value) => new Unit(value, UnitType.Mm);
     }
 
     public struct SizeU
@@ -68,8 +65,6 @@ namespace Telerik.Reporting.Drawing
 
     public class BorderWidth : Sides<Unit> { }
 
-    public class BorderColor : Sides<System.Drawing.Color> { }
-
     public class Padding : Sides<Unit> { }
 
     public class Font
@@ -77,7 +72,6 @@ namespace Telerik.Reporting.Drawing
         public string Name { get; set; }
         public Unit Size { get; set; }
         public bool Bold { get; set; }
-        public bool Italic { get; set; }
         public bool Underline { get; set; }
         public bool Strikeout { get; set; }
     }
@@ -88,7 +82,6 @@ namespace Telerik.Reporting.Drawing
         public System.Drawing.Color Color { get; set; }
         public BorderStyle BorderStyle { get; } = new BorderStyle();
         public BorderWidth BorderWidth { get; } = new BorderWidth();
-        public BorderColor BorderColor { get; } = new BorderColor();
         public Padding Padding { get; } = new Padding();
         public Font Font { get; } = new Font();
         public HorizontalAlign TextAlign { get; set; }

@@ -121,17 +121,14 @@ namespace Telerik.Reporting
         public List<TableGroup> RowGroups { get; } = new List<TableGroup>();
         public bool ColumnHeadersPrintOnEveryPage { get; set; }
         public bool RowHeadersPrintOnEveryPage { get; set; }
-        public object DataSource { get; set; }
     }
 
     public class ReportParameter
     {
         public string Name { get; set; }
-        public string Text { get; set; }
         public object Value { get; set; }
         public bool AllowNull { get; set; }
         public bool Mergeable { get; set; }
-        public bool Visible { get; set; }
     }
 
     public class ReportParameterCollection : List<ReportParameter>
@@ -189,7 +186,6 @@ namespace Telerik.Reporting
     {
         public string Name { get; set; }
         public object DataSource { get; set; }
-        public string DataMember { get; set; }
         public ObjectDataSourceParameterCollection Parameters { get; } = new ObjectDataSourceParameterCollection();
     }
 
