@@ -7,6 +7,8 @@ namespace Belrador.Common.Enums
     {
         Open,
 
-        Closed
+        Closed,
+
+        None
     }
 }

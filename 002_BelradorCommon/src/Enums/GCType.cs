@@ -17,6 +17,8 @@ namespace Belrador.Common.Enums
 
         ThermoGCUltra,
 
-        Varian
+        Varian,
+
+        Agilent6890
     }
 }

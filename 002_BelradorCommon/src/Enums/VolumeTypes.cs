@@ -16,6 +16,13 @@ namespace Belrador.Common.Enums
         Canister6L,
         Canister15L,
         Custom,
-        Canister1_4LREV2
+        Canister1_4LREV2,
+        Reservoir1L,
+        Reservoir3L,
+        Reservoir4L,
+        Reservoir10L,
+        Torr,
+        Milliliters,
+        Unknown = Error
     }
 }

@@ -9,7 +9,8 @@ namespace Belrador.Common.Extensions
         /// <summary>
         /// The volume the canister really holds, in milliliters. Where a size has a true and a
         /// masked value the true one is returned (1290 for the 1.4 L canister, 3000 for the 3.2 L).
-        /// Error and Custom have no fixed volume and throw.
+        /// The reservoirs hold their size in liters. Error, Custom and the
+        /// units (Torr, Milliliters) have no fixed volume and throw.
         /// </summary>
         public static double GetTrueVolumeML(this VolumeTypes volumeType)
         {
@@ -33,6 +34,14 @@ namespace Belrador.Common.Extensions
                     return VolumeConstants.VOLUME_ML_6L_CANISTER;
                 case VolumeTypes.Canister15L:
                     return VolumeConstants.VOLUME_ML_15L_CANISTER;
+                case VolumeTypes.Reservoir1L:
+                    return 1 * VolumeConstants.LITER_TO_MILLILITER;
+                case VolumeTypes.Reservoir3L:
+                    return 3 * VolumeConstants.LITER_TO_MILLILITER;
+                case VolumeTypes.Reservoir4L:
+                    return 4 * VolumeConstants.LITER_TO_MILLILITER;
+                case VolumeTypes.Reservoir10L:
+                    return 10 * VolumeConstants.LITER_TO_MILLILITER;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(volumeType), volumeType, "The volume type has no fixed volume.");
             }
