@@ -8,6 +8,7 @@ using BelraRa.Data.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Extensions;
 using Belrador.MVVM.Attributes;
+using Belrador.MVVM.Models;
 
 namespace BelraRa.Modules.Configuration.Models
 {
@@ -17,7 +18,7 @@ namespace BelraRa.Modules.Configuration.Models
     /// backing field plus a read/write property here.
     /// </summary>
     [Serializable]
-    public class ConfigurationModel : ConfigurationBase, IConfigurationModel
+    public class ConfigurationModel : ConfigurationBase, IConfigurationModel, IFileModel<ConfigurationModel>
     {
         /// <summary>
         /// Backing fields hold the stored values. Assigning them directly skips SetProperty, so no

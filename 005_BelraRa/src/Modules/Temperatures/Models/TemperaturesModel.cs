@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using Belrador.MVVM.Interfaces;
 using Belrador.MVVM.Models;
 using Belrador.Common.Utils;
-using Belrador.MVVM.Validators;
 
 using Prism.Mvvm;
 
