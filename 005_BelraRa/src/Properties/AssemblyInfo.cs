@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests reach the sequence validator and other internal types of the program.
+[assembly: InternalsVisibleTo("BelraRa.Tests")]
