@@ -42,6 +42,11 @@ namespace BelraRa.Modules.Override
       public OverrideItem this[InletTypes inletType, byte boardNumber] { get { return GetOverrideItem(inletType.GetInstrumentName(), boardNumber); } }
 
       /// <summary>
+      /// Looks up a top-level item by the name it has in the override map and its board number.
+      /// </summary>
+      public OverrideItem this[string name, byte boardNumber] { get { return GetOverrideItem(name, boardNumber); } }
+
+      /// <summary>
       /// Looks up a child item by instrument name and channel only, with no board number.
       /// </summary>
       public OverrideItem this[InletTypes inletType, FtdiChannel port] { get { return GetChildItem(inletType.GetInstrumentName(), port); } }
