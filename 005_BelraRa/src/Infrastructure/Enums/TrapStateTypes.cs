@@ -1,0 +1,11 @@
+namespace BelraRa.Infrastructure.Enums
+{
+    /// <summary>
+    /// The state of a trap written to the run's CSV record.
+    /// </summary>
+    public enum TrapStateTypes
+    {
+        Trapping,
+        Cooling
+    }
+}
