@@ -1,15 +1,12 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using Belrador.Common.Logging;
 using Belrador.IMS.RotaryValvePositions.EightPort;
 using Belrador.Instruments.AutoSamplers.Rotary.Events;
 using Belrador.SL2.Controllers;
-using Belrador.SL2.Errors;
 using Belrador.SLX.Events;
 using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models.Base;
-using Belrador.SL2.Requests;
 using Belrador.SL2.ViewModels.Base;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Events;
