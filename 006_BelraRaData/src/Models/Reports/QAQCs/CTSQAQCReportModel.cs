@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Telerik.Reporting;
 using static Belrador.Common.Extensions.Mathematics.MathematicsExtensions;
-using static BelraRa.Data.Enums;
+using BelraRa.Data.Enums;
 
 namespace BelraRa.Data.Models.Reports.QAQCs
 {
