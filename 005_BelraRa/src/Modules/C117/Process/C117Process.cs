@@ -456,11 +456,11 @@ namespace BelraRa.Modules.C117.Process
             bool hasPosition = IsPositionValid(parameters);
             bool hasSampleVolume = parameters.SequenceItem.SampleVolume > 0;
             bool parameterHasHeatedSample = parameters.Method.IsSampleHeated;
-            // Any oven type other than Cold counts as a heated setup.
-            bool configurationHasHeatedSample = parameters.Configuration.OvenType != C2OvenType.Cold;
+            // Any oven type other than None counts as a heated setup.
+            bool configurationHasHeatedSample = parameters.Configuration.OvenType != Belrador.Instruments.AutoSamplers.E7650.Enums.OvenTypes.None;
 
             if (hasPosition && parameterHasHeatedSample && configurationHasHeatedSample && hasSampleVolume) return true;
-            else throw new Exception(ErrorDictionary.GetErrorMessage(ErrorDictionary.ErrorMessages.InvalidHeatedSampleConfig));
+            else throw new Exception(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.InvalidHeatedSampleConfig));
         }
 
         /// <summary>
@@ -469,7 +469,7 @@ namespace BelraRa.Modules.C117.Process
         private bool IsMethodValid(SequenceItem item)
         {
             if (string.IsNullOrEmpty(item.MethodName) == false) return true;
-            else throw new Exception(ErrorDictionary.GetErrorMessage(ErrorDictionary.ErrorMessages.InvalidMethod));
+            else throw new Exception(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.InvalidMethod));
         }
 
         /// <summary>
@@ -481,7 +481,7 @@ namespace BelraRa.Modules.C117.Process
             if ((parameters.SequenceItem.SampleVolume > 0) && (string.IsNullOrEmpty(parameters.SequenceItem.Position) == false)) return true;
             else if (parameters.SequenceItem.IntStdVolume > 0) return true;
             else if (parameters.SequenceItem.CalStdVolume > 0) return true;
-            else throw new Exception(ErrorDictionary.GetErrorMessage(ErrorDictionary.ErrorMessages.InvalidPosition));
+            else throw new Exception(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.InvalidPosition));
         }
 
         /// <summary>

@@ -450,7 +450,7 @@ namespace BelraRa.Modules.C2.Process
             var isPositionSelected = IsPositionValid(parameters);
             var isSampleVolumeGreaterThanZero = parameters.SequenceItem.SampleVolume > V_000_00;
             var isHeatedMethod = parameters.Method.IsSampleHeated;
-            var isOvenIsPresent = parameters.Configuration.OvenType != Infrastructure.Enums.IMSOvenTypes.None;
+            var isOvenIsPresent = parameters.Configuration.OvenType != Belrador.Instruments.AutoSamplers.E7650.Enums.OvenTypes.None;
 
             if (isPositionSelected && isHeatedMethod && isOvenIsPresent && isSampleVolumeGreaterThanZero)
                 return true;

@@ -388,19 +388,19 @@ namespace BelraRa.Modules.Cts.Process
             var hasSampleVolume = parameters.SequenceItem.SampleVolume > 0;
 
             var isHeatedAnalysis = parameters.Method.IsSampleHeated;
-            var isHeatedInjectorValid = parameters.Configuration.OvenType != OvenConfigurationTypes.None;
+            var isHeatedInjectorValid = parameters.Configuration.OvenType != Belrador.Instruments.AutoSamplers.E7650.Enums.OvenTypes.None;
 
             if (isPositionValid && isHeatedAnalysis && isHeatedInjectorValid && hasSampleVolume)
                 return true;
 
-            throw new Exception(ErrorDictionary.GetErrorMessage(ErrorCodes.HeatedPortWithoutHeatedSampleLoop));
+            throw new Exception(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.HeatedPortWithoutHeatedSampleLoop));
         }
 
         private bool IsMethodValid(SequenceItem item)
         {
             if (!String.IsNullOrEmpty(item.MethodName))
                 return true;
-            throw new Exception(ErrorDictionary.GetErrorMessage(ErrorCodes.SequenceWithoutMethod));
+            throw new Exception(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.SequenceWithoutMethod));
         }
 
         /// <summary>
@@ -416,7 +416,7 @@ namespace BelraRa.Modules.Cts.Process
             if (parameters.SequenceItem.CalStdVolume > 0)
                 return true;
 
-            throw new Exception(ErrorDictionary.GetErrorMessage(ErrorCodes.InvalidSampleItem));
+            throw new Exception(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.InvalidSampleItem));
         }
 
         private void OnCallBack(object obj)

@@ -34,8 +34,8 @@ namespace BelraRa.Modules.MorningSystem.Process
          // message.
          if (_Core.Communication.Is7200Communicating == false)
          {
-            SetStatus(ErrorDictionary.GetErrorMessage(ErrorValue.UnableToCommunicateWith7200));
-            SetError(ErrorDictionary.GetErrorMessage(ErrorValue.UnableToCommunicateWith7200));
+            SetStatus(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.UnableToCommunicateWith7200));
+            SetError(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.UnableToCommunicateWith7200));
 
             isCancelled = true;
             return isCancelled;

@@ -76,13 +76,13 @@ namespace BelraRa.Modules.SixLTray.Process
             }
             else if (!_Core.Communication.Is7200Communicating)
             {
-                SetStatus(ErrorDictionary.GetErrorMessage(ErrorType.NotCommunicating7200));
+                SetStatus(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.NotCommunicating7200));
                 result = true;
                 return result;
             }
             else if (!_Core.Communication.Is7650Communicating)
             {
-                SetStatus(ErrorDictionary.GetErrorMessage(ErrorType.NotCommunicating7650));
+                SetStatus(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.NotCommunicating7650));
                 result = true;
                 return result;
             }
@@ -245,7 +245,7 @@ namespace BelraRa.Modules.SixLTray.Process
                 }
                 else
                 {
-                    SetError(ErrorDictionary.GetErrorMessage(ErrorType.NotCommunicating7650));
+                    SetError(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.NotCommunicating7650));
                     return true;
                 }
             }
