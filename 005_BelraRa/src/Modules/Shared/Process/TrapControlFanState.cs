@@ -1,11 +1,13 @@
 namespace BelraRa.Modules.Shared.Process
 {
     /// <summary>
-    /// Fan state the trap control methods take as their lower band offset.
+    /// Lower offset of a trap's temperature band (setpoint - offset), passed as min_offset. On
+    /// lets the trap sit up to 3 below the setpoint before the heater is raised; Off starts the
+    /// band 3 above the setpoint.
     /// </summary>
-    public static class TrapControlFanState
+    internal static class TrapControlFanState
     {
-        public const int Off = 0;
-        public const int On = 1;
+        internal const int On = 3;
+        internal const int Off = -3;
     }
 }

@@ -1,11 +1,13 @@
 namespace BelraRa.Modules.Shared.Process
 {
     /// <summary>
-    /// Split valve state the trap control methods take as their upper band offset.
+    /// Upper offset of a trap's temperature band (setpoint + offset), passed as max_offset. On
+    /// lets the trap run 1 above the setpoint before the heater is capped; Off caps it from 1
+    /// below.
     /// </summary>
-    public static class TrapControlSplitValveState
+    internal static class TrapControlSplitValveState
     {
-        public const int Off = 0;
-        public const int On = 1;
+        internal const int On = 1;
+        internal const int Off = -1;
     }
 }
