@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Belrador.Common.Logging;
 using BelraRa.Data.Enums;
 using BelraRa.Infrastructure.Collections;
 

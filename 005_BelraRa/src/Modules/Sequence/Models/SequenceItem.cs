@@ -3,7 +3,6 @@ using Belrador.MVVM.Models.Base;
 using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.C2.RTMode;
-using BelraRa.Modules.Valves.Models;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
