@@ -55,6 +55,10 @@ using Belrador.Common.Modules.Navigation.Item.Base;
 
 namespace BelraRa.Infrastructure.Maps
 {
+    // The enum, not the BelraRa.Views namespace of the program's views, which an unqualified
+    // Views would name from here.
+    using Views = BelraRa.Infrastructure.Enums.Views;
+
     /// <summary>
     /// Left-hand menu for every top-level section. Each section gets its own factory from
     /// GetNewTopNavChildSectionFactory, and items join the map through AddMapItem. A section's

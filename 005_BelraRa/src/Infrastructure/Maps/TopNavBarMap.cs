@@ -4,6 +4,10 @@ using BelraRa.Infrastructure.Enums;
 
 namespace BelraRa.Infrastructure.Maps
 {
+    // The enum, not the BelraRa.Views namespace of the program's views, which an unqualified
+    // Views would name from here.
+    using Views = BelraRa.Infrastructure.Enums.Views;
+
     /// <summary>
     /// Registers the buttons of the top navigation bar, linking most of them to a view.
     /// </summary>

@@ -24,6 +24,10 @@ using Prism.Events;
 
 namespace BelraRa.Infrastructure.Maps
 {
+    // The enum, not the BelraRa.Views namespace of the program's views, which an unqualified
+    // Views would name from here.
+    using Views = BelraRa.Infrastructure.Enums.Views;
+
     /// <summary>
     /// Builds the view model for each view once, at start-up, so switching views keeps their state.
     /// </summary>

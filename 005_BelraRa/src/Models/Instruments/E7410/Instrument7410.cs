@@ -3,7 +3,6 @@ using Belrador.Ftdi;
 using Belrador.IMS.Controllers;
 using Belrador.IMS.Enums;
 using Belrador.IMS.Models;
-using Belrador.IMS.Protocols;
 using Belrador.Logging;
 using BelraRa.Infrastructure.Directories;
 using Prism.Mvvm;
@@ -14,6 +13,7 @@ using System.IO.Ports;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
+using Range = Belrador.Common.Functions.Mathematics.Range;
 
 namespace BelraRa.Models.Instruments.E7410
 {
