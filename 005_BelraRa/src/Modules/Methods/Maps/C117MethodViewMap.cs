@@ -4,6 +4,10 @@ using MethodItemViewMapBase = Belrador.Common.Modules.Method.Maps.MethodItemView
 
 namespace BelraRa.Modules.Methods.Maps
 {
+    // The enum, not the BelraRa.Views namespace of the program's views, which an unqualified
+    // Views would name from here.
+    using Views = BelraRa.Infrastructure.Enums.Views;
+
     /// <summary>
     /// Method view map for C117 methods: registers the tabs shown when a C117 method is edited, in
     /// the order they are added.

@@ -4,6 +4,10 @@ using MethodItemViewMapBase = Belrador.Common.Modules.Method.Maps.MethodItemView
 
 namespace BelraRa.Modules.Methods.Maps
 {
+    // The enum, not the BelraRa.Views namespace of the program's views, which an unqualified
+    // Views would name from here.
+    using Views = BelraRa.Infrastructure.Enums.Views;
+
     /// <summary>
     /// Method view map for MIL methods, which have a single view.
     /// </summary>

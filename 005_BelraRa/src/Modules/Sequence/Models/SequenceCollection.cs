@@ -13,9 +13,10 @@ namespace BelraRa.Modules.Sequence.Models {
 
         /// <summary>
         /// Appends numbered single-can rows on tray S, named 1 to amountToAdd; zero or a negative
-        /// count adds nothing.
+        /// count adds nothing. Without a count it adds the 100 rows of a sequence without real
+        /// time.
         /// </summary>
-        public void AddSingleCanItems(Int32 amountToAdd) {
+        public void AddSingleCanItems(Int32 amountToAdd = 100) {
             for (int index = 0; index < amountToAdd; index++) {
                 SequenceItem item = new SequenceItem {
                     Name = (index + 1).ToString(),

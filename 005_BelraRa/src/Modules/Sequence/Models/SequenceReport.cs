@@ -5,7 +5,7 @@ namespace BelraRa.Modules.Sequence.Models
 {
     /// <summary>
     /// The sequence report: one row per run of the sequence, with the rows that
-    /// SequenceObjectDataSource.GetSequenceData picks from the model given as parameter "obj".
+    /// SequenceObjectDataSource.GetSequenceData picks from the model given as its parameter "obj".
     /// </summary>
     public class SequenceReport : Telerik.Reporting.Report
     {
@@ -22,7 +22,7 @@ namespace BelraRa.Modules.Sequence.Models
 
         private void InitializeComponent()
         {
-            objectDataSource1 = new ObjectDataSource { Name = "objectDataSource1", DataSource = typeof(SequenceObjectDataSource), DataMember = nameof(SequenceObjectDataSource.GetSequenceData) };
+            objectDataSource1 = new ObjectDataSource { Name = "objectDataSource1", DataSource = typeof(SequenceObjectDataSource) };
             objectDataSource1.Parameters.Add(new ObjectDataSourceParameter { Name = "obj" });
             pageHeaderSection1 = new PageHeaderSection { Name = "pageHeaderSection1", Height = Unit.Inch(0.4D) };
             titleTextBox = new TextBox { Name = "titleTextBox", Value = "Sequence", Size = new SizeU(Unit.Inch(7.5D), Unit.Inch(0.3D)) };
