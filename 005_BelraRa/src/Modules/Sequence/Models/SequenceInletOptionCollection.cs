@@ -1,100 +1,40 @@
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Modules.Configuration.ViewModels;
 using Prism.Events;
-using System;
-using System.Collections.ObjectModel;
-using System.ComponentModel;
 
 namespace BelraRa.Modules.Sequence.Models
 {
     /// <summary>
     /// The inlet positions a sequence row can pick. A position is visible while the configuration
-    /// has an inlet on it, and follows later configuration changes.
+    /// has an inlet on it.
     /// </summary>
-    public sealed class SequenceInletOptionCollection : ObservableCollection<SequenceInletOption>, IDisposable
+    public sealed class SequenceInletOptionCollection : SequenceOptionCollectionBase<SequenceInletOption, InletPositionTypes>
     {
-        #region Fields
-
-        private readonly ConfigurationSub _ConfigSub;
-
-        #endregion Fields
-
-        #region Constructors
-
         public SequenceInletOptionCollection(IEventAggregator eventAggregator)
+            : base(eventAggregator, new[]
+            {
+                new SequenceInletOption(InletPositionTypes.One),
+                new SequenceInletOption(InletPositionTypes.Two),
+                new SequenceInletOption(InletPositionTypes.Three),
+                new SequenceInletOption(InletPositionTypes.Four)
+            })
         {
-            Add(new SequenceInletOption(InletPositionTypes.One));
-            Add(new SequenceInletOption(InletPositionTypes.Two));
-            Add(new SequenceInletOption(InletPositionTypes.Three));
-            Add(new SequenceInletOption(InletPositionTypes.Four));
-
-            foreach (var item in this)
-                item.PropertyChanged += Item_PropertyChanged;
-
-            _ConfigSub = new ConfigurationSub(eventAggregator);
-            _ConfigSub.PropertyChanged += ConfigSub_PropertyChanged;
-            SetVisibility();
         }
 
-        #endregion Constructors
-
-        #region Events
-
-        /// <summary>
-        /// Raised when a property of an option changes; the sender is the option.
-        /// </summary>
-        public event PropertyChangedEventHandler CollectionItemPropertyChanged;
-
-        #endregion Events
-
-        #region Methods
-
-        public void Dispose()
-        {
-            _ConfigSub.PropertyChanged -= ConfigSub_PropertyChanged;
-            _ConfigSub.Dispose();
-
-            foreach (var item in this)
-                item.PropertyChanged -= Item_PropertyChanged;
-        }
-
-        private void ConfigSub_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            SetVisibility();
-        }
-
-        private void Item_PropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            CollectionItemPropertyChanged?.Invoke(sender, e);
-        }
-
-        private InletTypes GetInletValue(InletPositionTypes position)
+        protected override bool GetIsVisible(InletPositionTypes position)
         {
             switch (position)
             {
                 case InletPositionTypes.One:
-                    return _ConfigSub.InletOneValue;
+                    return ConfigSub.InletOneValue != InletTypes.Error;
                 case InletPositionTypes.Two:
-                    return _ConfigSub.InletTwoValue;
+                    return ConfigSub.InletTwoValue != InletTypes.Error;
                 case InletPositionTypes.Three:
-                    return _ConfigSub.InletThreeValue;
+                    return ConfigSub.InletThreeValue != InletTypes.Error;
                 case InletPositionTypes.Four:
-                    return _ConfigSub.InletFourValue;
+                    return ConfigSub.InletFourValue != InletTypes.Error;
                 default:
-                    return InletTypes.Error;
+                    return false;
             }
         }
-
-        private void SetVisibility()
-        {
-            foreach (var item in this)
-            {
-                bool isVisible = GetInletValue(item.Value) != InletTypes.Error;
-                if (item.IsVisible != isVisible)
-                    item.IsVisible = isVisible;
-            }
-        }
-
-        #endregion Methods
     }
 }
