@@ -83,6 +83,9 @@ namespace BelraRa.Infrastructure.Enums {
     /// <summary>Is Not  7200</summary>
     IsNot7200 = 0,
 
+    /// <summary>E7200 CTS unit, run without its boards (all ports 0)</summary>
+    E7200CTS = 1,
+
     /// <summary>Is7200Cts</summary>
     Is7200Cts = 3,
 
