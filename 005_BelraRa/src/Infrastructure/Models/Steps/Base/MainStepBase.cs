@@ -27,6 +27,10 @@ using System.Linq;
 
 namespace BelraRa.Infrastructure.Models.Steps.Base
 {
+    // The rotary autosamplers' zones, not the 7200's TemperatureZones of BelraRa.Infrastructure.Models,
+    // which an unqualified TemperatureZones would name from here.
+    using TemperatureZones = Belrador.Instruments.AutoSamplers.Rotary.Models.TemperatureZones;
+
     internal abstract class MainStepBase<TofParameters, TofMethod> : StepBase<TofParameters>
         where TofParameters : ParametersBase<TofMethod>
     {
