@@ -13,6 +13,7 @@ namespace BelraRa.Tests.Instrument
     /// resources) are in the form the boards read and write: a board reading its file and saving
     /// its calibration again writes the same lines.
     /// </summary>
+    [Collection("Program folders")]
     public sealed class BoardFilesTests : System.IDisposable
     {
         private sealed class Board<TMap> : UnicardController<TMap> where TMap : Belrador.SL2.Models.Base.MapBase
