@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
 
-// The tests drive the instrument, its boards and the core through the program's internal classes.
+// The tests reach the instrument, its boards, the core, the sequence validator and other internal
+// types of the program.
 [assembly: InternalsVisibleTo("BelraRa.Tests")]
