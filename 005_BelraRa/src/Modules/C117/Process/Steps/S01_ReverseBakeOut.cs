@@ -20,6 +20,24 @@ namespace BelraRa.Modules.C117.Process.Steps
 			{ TimeOutMinutes = 5; }
 		}
 
+		protected override void UpdateCSVStepValues()
+		{
+			UpdateCSVItem( "Duration", "Bake out time" );
+			UpdateCSV_IMSValvePositions( EightPortValvePositions.Standby, TrapValvePositions.M1M2, LoopValvePositions.Inline );
+			UpdateCSVItem( "Trap1", "Bake Out" );
+			UpdateCSVItem( "Trap2", "Bake Out" );
+			UpdateCSVItem( "C2Trap", 25 );
+			UpdateCSVItem( "C2F", 25 );
+			UpdateCSVItem( "WaterTrap", 25 );
+			UpdateCSVItem( "M1BulkHead", "Bake Out" );
+			UpdateCSVItem( "M2BulkHead", "Bake Out" );
+			UpdateCSVItem( "FrontRotary", "Bake Out" );
+			UpdateCSVItem( "BackRotary", "Bake Out" );
+			UpdateCSVItem( "M1BakeOut", ConvertTrueFalseToOnOff( true ) );
+			UpdateCSVItem( "M1DesorbIn", ConvertTrueFalseToOnOff( true ) );
+			UpdateCSVItem( "M2DesorbIn", ConvertTrueFalseToOnOff( true ) );
+		}
+
 		protected override bool Finish()
 		{
 			// Only Trap2 is returned to idle on finish; Trap1 keeps its last setpoint.

@@ -21,6 +21,21 @@ namespace BelraRa.Modules.C117.Process.Steps
 			{ TimeOutMinutes = 5; }
 		}
 
+		protected override void UpdateCSVStepValues()
+		{
+			UpdateCSVItem( "Duration", "Bake out time" );
+			UpdateCSV_IMSValvePositions( EightPortValvePositions.Standby, TrapValvePositions.M1M2, LoopValvePositions.Inline );
+			UpdateCSVItem( "Trap1", "Bake Out" );
+			UpdateCSVItem( "Trap2", "Idle" );
+			UpdateCSVItem( "C2Trap", "Bake Out" );
+			UpdateCSVItem( "C2F", 25 );
+			UpdateCSVItem( "WaterTrap", 25 );
+			UpdateCSVItem( "M1BulkHead", "Bake Out" );
+			UpdateCSVItem( "M2BulkHead", "Bake Out" );
+			UpdateCSVItem( "FrontRotary", "Bake Out" );
+			UpdateCSVItem( "BackRotary", "Bake Out" );
+		}
+
 		protected override bool Finish()
 		{
 			// Trap1 and the C2 trap are set back to idle before the valves close, so they don't

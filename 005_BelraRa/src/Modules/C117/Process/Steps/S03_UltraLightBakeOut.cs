@@ -16,6 +16,21 @@ namespace BelraRa.Modules.C117.Process.Steps
 			Description		= "UltraLight Bake Out";
 		}
 
+		protected override void UpdateCSVStepValues()
+		{
+			UpdateCSVItem( "Duration", "Bake out time" );
+			UpdateCSV_IMSValvePositions( EightPortValvePositions.Standby, TrapValvePositions.M1M2, LoopValvePositions.Inline );
+			UpdateCSVItem( "Trap1", "Idle" );
+			UpdateCSVItem( "Trap2", "Idle" );
+			UpdateCSVItem( "C2Trap", "Idle" );
+			UpdateCSVItem( "C2F", "Bake Out" );
+			UpdateCSVItem( "WaterTrap", "Bake Out" );
+			UpdateCSVItem( "M1BulkHead", "Bake Out" );
+			UpdateCSVItem( "M2BulkHead", "Bake Out" );
+			UpdateCSVItem( "FrontRotary", "Bake Out" );
+			UpdateCSVItem( "BackRotary", "Bake Out" );
+		}
+
 		protected override bool Finish()
 		{
 			// The card-four valves are shut, then the carrier is turned back on before the
