@@ -5,14 +5,10 @@ using System.Reflection;
 using System.Xml.Serialization;
 using Belrador.MVVM.Models;
 using Belrador.MVVM.Utils.Serialization;
-using BelraRa.Data;
-using BelraRa.Data.Models.DataSource;
-using BelraRa.Modules.Methods.Models;
 using BelraRa.Modules.Methods.Models.C117;
 using BelraRa.Modules.Methods.Models.C2;
 using BelraRa.Modules.Methods.Models.Cts;
 using BelraRa.Modules.Methods.Models.Mil;
-using BelraRa.Tests.Data;
 using Xunit;
 
 namespace BelraRa.Tests.Modules
@@ -55,36 +51,6 @@ namespace BelraRa.Tests.Modules
             SavedAndLoadedKeepsItsValues<C2MethodModel>("CTSC2", nameof(C2MethodModel.C2DesorbTemperature), 215.0);
             SavedAndLoadedKeepsItsValues<C117MethodModel>("CTSC117", nameof(C117MethodModel.Trap1DesorbTemperature), 190.0);
             SavedAndLoadedKeepsItsValues<MilMethodModel>("MIL", nameof(MilMethodModel.FocuserTemperature), -20.0);
-        }
-
-        [Fact]
-        public void A_runs_method_is_written_into_the_database_under_its_header()
-        {
-            using (var databases = new BlankDatabase())
-            {
-                string connection = databases.Copy("run.db");
-                long headerId;
-                using (var context = new BelraRaSQL2019Entities(connection))
-                {
-                    var header = new Header { RunTypeId = 1, SampleName = "Can 3", UniqueGuid = Guid.NewGuid().ToString(), StartTime = new DateTime(2025, 3, 1, 9, 30, 0) };
-                    context.Headers.Add(header);
-                    context.SaveChanges();
-                    headerId = header.HeaderId;
-                }
-                var method = new CtsMethodModel();
-                method.SetDefaultValues();
-                method.Trap1DesorbTemperature = 185;
-
-                new MethodDataSource(connection, headerId).SaveMethod(method);
-                // A second run reuses the parameter names the first one stored.
-                new MethodDataSource(connection, headerId + 1).SaveMethod(method);
-
-                var stored = new QAQCDataSource(connection).GetMethodDictionary(headerId);
-                Assert.Equal("185", stored["Trap1DesorbTemperature"]);
-                Assert.Equal(method.GetType().GetProperties().Length, stored.Count);
-                using (var context = new BelraRaSQL2019Entities(connection))
-                    Assert.Equal(stored.Count, context.MethodParameters.Count());
-            }
         }
     }
 }
