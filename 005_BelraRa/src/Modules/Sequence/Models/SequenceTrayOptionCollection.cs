@@ -6,7 +6,7 @@ namespace BelraRa.Modules.Sequence.Models
 {
     /// <summary>
     /// The trays a sequence row can pick. A tray is visible while one of the configured inlets
-    /// takes it (the same pairs SequenceItem.ValidateTrayValue accepts).
+    /// takes it (the pairs SequenceItem.ValidateTrayValue accepts; an inlet left unset takes none).
     /// </summary>
     public sealed class SequenceTrayOptionCollection : SequenceOptionCollectionBase<SequenceTrayOption, TrayTypes>
     {
@@ -26,7 +26,6 @@ namespace BelraRa.Modules.Sequence.Models
         {
             switch (inlet)
             {
-                case InletTypes.Error:
                 case InletTypes.SingleCan:
                     return tray == TrayTypes.S;
                 case InletTypes.E7016CA2:
