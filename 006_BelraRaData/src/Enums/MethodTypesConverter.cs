@@ -59,7 +59,7 @@ namespace BelraRa.Data.Enums
         /// <summary>
         /// MIL and NONE both give "NONE".
         /// </summary>
-        public static string GetExtensionsString(MethodTypes methodType)
+        public static string GetExtensionsString(this MethodTypes methodType)
         {
             switch (methodType)
             {

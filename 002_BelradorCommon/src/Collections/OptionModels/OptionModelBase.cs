@@ -11,6 +11,7 @@ namespace Belrador.Common.Collections.OptionModels
     public abstract class OptionModelBase<T> : BindableBase
     {
         private string _DisplayName;
+        private bool _IsVisible = true;
         private T _Value;
 
         protected OptionModelBase()
@@ -27,6 +28,15 @@ namespace Belrador.Common.Collections.OptionModels
         {
             get { return _DisplayName; }
             set { SetProperty(ref _DisplayName, value); }
+        }
+
+        /// <summary>
+        /// Whether the option is offered in its list; a new option is.
+        /// </summary>
+        public bool IsVisible
+        {
+            get { return _IsVisible; }
+            set { SetProperty(ref _IsVisible, value); }
         }
 
         public T Value

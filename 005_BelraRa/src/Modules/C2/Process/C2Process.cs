@@ -1,10 +1,8 @@
 using Belrador.Common.Modules.Process;
-using Belrador.Common.Modules.Process.Base;
 using Belrador.Logging;
 using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Extensions;
 using BelraRa.Infrastructure.Utils;
-using BelraRa.Infrastructure.Utils.Lifetime;
 using BelraRa.Models.Core;
 using BelraRa.Modules.C2.Process.Parameters;
 using BelraRa.Modules.C2.Process.Steps;
@@ -16,8 +14,6 @@ using BelraRa.Modules.Methods.ViewModels.C2;
 using BelraRa.Modules.Sequence.Models;
 using Prism.Events;
 using System;
-using static BelraRa.Infrastructure.Constants.MaxValues;
-using static BelraRa.Infrastructure.Constants.Volumes;
 
 namespace BelraRa.Modules.C2.Process
 {

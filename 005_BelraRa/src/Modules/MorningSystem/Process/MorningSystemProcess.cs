@@ -7,7 +7,6 @@ using BelraRa.Models.Core;
 using BelraRa.Modules.MorningSystem.Process.Parameters;
 using BelraRa.Modules.MorningSystem.Process.Steps;
 using Prism.Events;
-using static Belrador.Common.Utils.Variables;
 
 namespace BelraRa.Modules.MorningSystem.Process
 {

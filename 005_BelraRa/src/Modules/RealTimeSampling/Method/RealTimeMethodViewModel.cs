@@ -1,5 +1,6 @@
 using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Models;
+using BelraRa.Modules.C117.Runs;
 using Belrador.MVVM.Interfaces;
 using Belrador.MVVM.ViewModels;
 using Belrador.MVVM.ViewModels.Base;
