@@ -36,14 +36,14 @@ namespace Belrador.Instruments.AutoSamplers.Rotary.Enums
         }
 
         /// <summary>
-        /// The instrument name: 7016CA-2, 7016D, 7032, 7032D, 16-position for a bare tower board
+        /// The instrument name the override settings are keyed by: E7016, 7016D, 7032, 7032D, 16-position for a bare tower board
         /// and an empty name when no sampler is assigned.
         /// </summary>
         public static string GetInstrumentName(this RotaryInletTypes inletType)
         {
             switch (inletType)
             {
-                case RotaryInletTypes.E7016CA2: return "7016CA-2";
+                case RotaryInletTypes.E7016CA2: return "E7016";
                 case RotaryInletTypes.E7016D: return "7016D";
                 case RotaryInletTypes.E7032: return "7032";
                 case RotaryInletTypes.E7032D: return "7032D";

@@ -52,6 +52,7 @@ namespace BelraRa.Tests.Modules
             Assert.Same(settings.BlankOverrideItem, settings.GetRotaryASOverrideItem(InletTypes.SingleCan, 7));
             Assert.Same(settings.BlankOverrideItem, settings.GetRotaryASOverrideItem(InletTypes.E7032, 8));
             Assert.Same(settings.BlankOverrideItem, settings.GetRotaryASOverrideItem(InletTypes.E7016CA2, 7, FtdiChannel.E));
+            Assert.Same(settings.E7016CA2Board9, settings[InletTypes.E7016CA2, 9]);
             Assert.Same(settings.E7016DBoard8.Children.Single(q => Equals(q.Port, FtdiChannel.B)), settings.GetRotaryASOverrideItem(InletTypes.E7016D, 8, FtdiChannel.B));
         }
     }

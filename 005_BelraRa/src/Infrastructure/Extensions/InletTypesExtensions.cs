@@ -90,7 +90,7 @@ public static class InletTypesExtensions
     /// <summary>
     /// Gets thel instrument name for this inlet.
     /// </summary>
-    /// <returns>(16-position, 7016CA-2, 7016D, 7032, 7032D, 32-position)</returns>
+    /// <returns>(16-position, E7016, 7016D, 7032, 7032D, 32-position)</returns>
     public static string GetInstrumentName(this InletTypes inletValue)
     {
         // Types outside the four rotary ones are passed on as NotAssigned, so their name comes
