@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using Belrador.Common.Directories;
+using BelraRa.Infrastructure.Symbols;
 using BelraRa.Modules.Configuration.ViewModels;
 
 namespace BelraRa

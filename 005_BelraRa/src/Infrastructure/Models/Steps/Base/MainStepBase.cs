@@ -3,7 +3,6 @@ using Belrador.Common.Modules.FlowControl;
 using Belrador.Common.Modules.StepStatus.Enums;
 using Belrador.Common.Modules.StepStatus.Events;
 using Belrador.Instruments.AutoSamplers.E7650.Controllers;
-using Belrador.Instruments.AutoSamplers.E7650.Instruments.Base;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base;
 using Belrador.Instruments.AutoSamplers.Rotary.Models;
