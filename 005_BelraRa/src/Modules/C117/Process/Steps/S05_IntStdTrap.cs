@@ -198,7 +198,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         {
             FlowController.StopFlowing();
 
-            RecordFlowRateData(FlowTypes.IntStd);
+            RecordFlowRateData(FlowTypes.InternalStandard);
             FlowController.Clear();
 
             // The DAC is saved before it is zeroed so the next int std trap can start from it.

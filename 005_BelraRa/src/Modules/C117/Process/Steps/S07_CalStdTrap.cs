@@ -218,7 +218,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         {
             FlowController.StopFlowing();
 
-            RecordFlowRateData(FlowTypes.CalStd);
+            RecordFlowRateData(FlowTypes.CalibrationStandard);
             FlowController.Clear();   //prepares for the next flow set
 
             Valves.ProportionalValveDAC = 0;

@@ -477,7 +477,7 @@ namespace BelraRa.Modules.C117.Process.Steps
                 Parameters.RTEvacController.SetExtractStopTime(DateTime.Now);
 
             FlowController.StopFlowing();
-            RecordFlowRateData(Data.Enums.FlowTypes.Trapping);
+            RecordFlowRateData(Data.Enums.FlowTypes.Sample);
             FlowController.Clear();
             Valves.ProportionalValveDAC = 0;
             StopFlow();

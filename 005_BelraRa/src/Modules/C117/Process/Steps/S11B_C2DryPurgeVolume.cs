@@ -193,7 +193,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         private void FlowEnding()
         {
             FlowController.StopFlowing();
-            RecordFlowRateData(FlowTypes.C2PurgeFlowRate);
+            RecordFlowRateData(FlowTypes.C2Purge);
             FlowController.Clear();
             Valves.ProportionalValveDAC = 0;
             StopFlow();

@@ -166,7 +166,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         private void FlowEnding()
         {
             FlowController.StopFlowing();
-            RecordFlowRateData(FlowTypes.M1PurgeFlowRate);
+            RecordFlowRateData(FlowTypes.CoolPurge);
             FlowController.Clear();
             Valves.ProportionalValveDAC = 0;
             StopFlow();

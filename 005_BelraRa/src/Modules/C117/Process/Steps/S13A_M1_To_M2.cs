@@ -200,7 +200,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         private void FlowEnding()
         {
             FlowController.StopFlowing();
-            RecordFlowRateData(FlowTypes.M1M2FlowRate);
+            RecordFlowRateData(FlowTypes.M1M2);
             FlowController.Clear();
             Valves.ProportionalValveDAC = 0;
             StopFlow();

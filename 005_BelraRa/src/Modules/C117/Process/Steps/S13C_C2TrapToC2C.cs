@@ -147,7 +147,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         {
             FlowController.StopFlowing();
 
-            RecordFlowRateData(FlowTypes.C2ToC2SFlow); // Chooses C2F to C2S, since it is more specific (C2CM2 to C2SM2 could be confusing)
+            RecordFlowRateData(FlowTypes.C2TrapToC2C); // Chooses C2F to C2S, since it is more specific (C2CM2 to C2SM2 could be confusing)
 
             FlowController.Clear();
 

@@ -142,7 +142,7 @@ namespace BelraRa.Modules.C117.Process.Steps
 
             // Flow data is recorded after flow stops but before Clear, because Clear resets the
             // controller state being recorded.
-            RecordFlowRateData(FlowTypes.C2ReservoirPurge);
+            RecordFlowRateData(FlowTypes.C2CPurge);
 
             FlowController.Clear();
 

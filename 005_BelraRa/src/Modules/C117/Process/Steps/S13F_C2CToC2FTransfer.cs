@@ -161,7 +161,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         {
             FlowController.StopFlowing();
 
-            RecordFlowRateData(FlowTypes.C2CToC2SFlow);
+            RecordFlowRateData(FlowTypes.C2CToC2F);
 
             FlowController.Clear();
 

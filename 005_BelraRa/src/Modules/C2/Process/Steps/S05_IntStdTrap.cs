@@ -255,7 +255,7 @@ namespace BelraRa.Modules.C2.Process.Steps
         private void FlowEnding()
         {
             FlowController.StopFlowing();
-            RecordFlowRateData(FlowTypes.IntStd);
+            RecordFlowRateData(FlowTypes.InternalStandard);
             FlowController.Clear();
 
             Parameters.IntStdDAC = Valves.ProportionalValveDAC;

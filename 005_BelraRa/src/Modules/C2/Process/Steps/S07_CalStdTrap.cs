@@ -315,7 +315,7 @@ namespace BelraRa.Modules.C2.Process.Steps
         private void FlowEnding()
         {
             FlowController.StopFlowing();
-            RecordFlowRateData(FlowTypes.CalStd);
+            RecordFlowRateData(FlowTypes.CalibrationStandard);
             FlowController.Clear();
 
             Valves.ProportionalValveDAC = 0;

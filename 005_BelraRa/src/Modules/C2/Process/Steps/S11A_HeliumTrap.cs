@@ -215,7 +215,7 @@ namespace BelraRa.Modules.C2.Process.Steps
         private void FlowEnding()
         {
             FlowController.StopFlowing();
-            RecordFlowRateData(FlowTypes.Helium);
+            RecordFlowRateData(FlowTypes.Flush);
             FlowController.Clear();
             // The final valve DAC is saved before the valve is zeroed. The next purge flow's
             // starting DAC depends on this order.

@@ -176,7 +176,7 @@ namespace BelraRa.Modules.C2.Process.Steps
         private void FlowEnding()
         {
             FlowController.StopFlowing();
-            RecordFlowRateData(Data.Enums.FlowTypes.ContainmentVacuumSystemPathPurge);
+            RecordFlowRateData(Data.Enums.FlowTypes.C2Purge);
             FlowController.Clear();
             Valves.ProportionalValveDAC = 0;
             StopFlow();

@@ -196,7 +196,7 @@ namespace BelraRa.Modules.Cts.Process.Steps
         private void FlowEnding()
         {
             FlowController.StopFlowing();
-            RecordFlowRateData( FlowTypes.IntStdTrapping );
+            RecordFlowRateData( FlowTypes.InternalStandard );
             FlowController.Clear();
             // The final DAC is kept in Parameters.IntStdDAC to seed the next run's starting DAC,
             // and it must be read before the DAC is zeroed below.

@@ -309,7 +309,7 @@ namespace BelraRa.Modules.Cts.Process.Steps
         private void FlowEnding()
         {
             FlowController.StopFlowing();
-            RecordFlowRateData(FlowTypes.CalStdTrapping);
+            RecordFlowRateData(FlowTypes.CalibrationStandard);
             FlowController.Clear();
 
             // Unlike step 5, the final DAC is not saved here before it is zeroed.
@@ -323,7 +323,7 @@ namespace BelraRa.Modules.Cts.Process.Steps
         /// </summary>
         private void Record1ccFlowRateData()
         {
-            RecordFlowRateData(FlowTypes.CalStdTrapping);
+            RecordFlowRateData(FlowTypes.CalibrationStandard);
             // The QAQC record reports the sample volume rounded to 2 places as both the volume and
             // its setpoint, and a flow rate of 0, because no flow was metered.
             double calAmount = Math.Round(Parameters.SequenceItem.SampleVolume, 2);

@@ -158,7 +158,7 @@ namespace BelraRa.Modules.Cts.Process.Steps
         private void FlowEnding()
         {
             FlowController.StopFlowing();
-            RecordFlowRateData(FlowTypes.Helium);
+            RecordFlowRateData(FlowTypes.Flush);
             FlowController.Clear();
             // Saved before the DAC is zeroed. Reversing these two lines would store 0.
             Parameters.HeliumDAC = Valves.ProportionalValveDAC;
