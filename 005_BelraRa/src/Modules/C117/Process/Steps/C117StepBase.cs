@@ -77,7 +77,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         /// fan stays off, because the fan only starts once the reading is more than 1 degree above
         /// the band.
         /// </summary>
-        protected void ControlC2Trap(double setpoint, byte heatermax, int min_offset, int max_offset  )
+        protected void ControlC2Trap(double setpoint, byte heatermax, int min_offset = 3, int max_offset = -1)
         {
             
             // The setpoint is written on every call, so the controller target follows the method
@@ -126,7 +126,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         /// <summary>
         /// Uses the same band and fan rule as ControlC2Trap, applied to the water trap zone.
         /// </summary>
-        protected void ControlWaterTrap(double setpoint, byte heatermax, int min_offset, int max_offset)
+        protected void ControlWaterTrap(double setpoint, byte heatermax = 25, int min_offset = 3, int max_offset = -1)
         {
 
             Instrument.Instrument7200.TemperatureZones.WaterTrap.Controller.SetSetpoint(setpoint);
@@ -175,7 +175,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         /// <summary>
         /// Uses the same band and fan rule as ControlC2Trap, applied to the C2F zone.
         /// </summary>
-        protected void ControlC2FTrap(double setpoint, byte heatermax, int min_offset, int max_offset)
+        protected void ControlC2FTrap(double setpoint, byte heatermax = 25, int min_offset = 3, int max_offset = -1)
         {
 
             Instrument.Instrument7200.TemperatureZones.C2F.Controller.SetSetpoint(setpoint);

@@ -26,6 +26,10 @@ namespace BelraRa.Modules.C2.Process.Steps
         private readonly Dictionary<int, object> _CSVStepValuesByIndex;
         private bool _CSVRowInserted;
 
+        /// <summary>Number formats of the values the steps show in their status and error lines.</summary>
+        protected const string _0DecimalPlaceFormat = "N0";
+        protected const string _2DecimalPlaces = "N2";
+
         #endregion
 
         #region Ctor
@@ -54,8 +58,8 @@ namespace BelraRa.Modules.C2.Process.Steps
         protected void ControlC2Trap(
                 double setpoint,
                 byte heatermax,
-                int min_offset,
-                int max_offset)
+                int min_offset = 3,
+                int max_offset = -1)
         {
             Instrument.Instrument7200.TemperatureZones.C2Trap.Controller.SetSetpoint(setpoint);
 
@@ -276,9 +280,9 @@ namespace BelraRa.Modules.C2.Process.Steps
 
         protected void ControlWaterTrap(
                 double setpoint,
-                byte heatermax,
-                int min_offset,
-                int max_offset)
+                byte heatermax = 25,
+                int min_offset = 3,
+                int max_offset = -1)
         {
             Instrument.Instrument7200.TemperatureZones.WaterTrap.Controller.SetSetpoint(setpoint);
 
@@ -315,9 +319,9 @@ namespace BelraRa.Modules.C2.Process.Steps
 
         protected void ControlC2F(
                 double setpoint,
-                byte heatermax,
-                int min_offset,
-                int max_offset)
+                byte heatermax = 25,
+                int min_offset = 3,
+                int max_offset = -1)
         {
             Instrument.Instrument7200.TemperatureZones.C2F.Controller.SetSetpoint(setpoint);
 
