@@ -33,7 +33,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         private readonly Dictionary<int, object> _CSVStepValuesByIndex;
 
 
-        internal C117StepBase(CoreBase core, C117Parameters parameters, string id) : base(core, parameters, id)
+        internal C117StepBase(CoreBase core, C117Parameters parameters, string stepId) : base(core, parameters, stepId)
         {           
             _CSVStepValuesByIndex = CreateCSV_ValueRepository();
             
