@@ -68,7 +68,7 @@ namespace BelraRa.Infrastructure.Models.Steps.Base
         /// For setpoint 100, min_offset 2 and max_offset 3 the band is 98 to 103, and the fan runs
         /// from 104 upward.
         /// </summary>
-        protected void ControlHeater1(double setpoint, byte heatermax, int min_offset, int max_offset)
+        protected void ControlHeater1(double setpoint, byte heatermax = 25, int min_offset = 3, int max_offset = -1)
         {
             Instrument.Instrument7200.TemperatureZones.Trap1.Controller.SetSetpoint(setpoint);
 
@@ -113,7 +113,7 @@ namespace BelraRa.Infrastructure.Models.Steps.Base
         /// <summary>
         /// Same band logic as ControlHeater1 applied to Trap2 and Fan2.
         /// </summary>
-        protected void ControlHeater2(double setpoint, byte heatermax, int min_offset, int max_offset)
+        protected void ControlHeater2(double setpoint, byte heatermax = 25, int min_offset = 3, int max_offset = -1)
         {
             Instrument.Instrument7200.TemperatureZones.Trap2.Controller.SetSetpoint(setpoint);
 

@@ -32,6 +32,12 @@ namespace BelraRa.Modules.C117.Process.Steps
         /// </summary>
         private readonly Dictionary<int, object> _CSVStepValuesByIndex;
 
+        /// <summary>
+        /// Heater limit of a trap that is held at its setpoint while the sample moves on (the 25
+        /// the other steps hold their traps with).
+        /// </summary>
+        protected const byte PreReachTemperature = 25;
+
 
         internal C117StepBase(CoreBase core, C117Parameters parameters, string stepId) : base(core, parameters, stepId)
         {           

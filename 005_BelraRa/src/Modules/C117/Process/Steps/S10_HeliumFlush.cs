@@ -1,3 +1,4 @@
+using Belrador.IMS.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.C117.Process.Parameters;

@@ -1,4 +1,5 @@
 using System;
+using Belrador.IMS.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.C117.Process.Parameters;

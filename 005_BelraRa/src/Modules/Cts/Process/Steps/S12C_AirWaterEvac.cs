@@ -1,3 +1,4 @@
+using Belrador.IMS.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Instruments;
 using BelraRa.Models.Core.Base;
