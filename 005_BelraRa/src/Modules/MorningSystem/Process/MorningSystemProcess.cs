@@ -27,7 +27,7 @@ namespace BelraRa.Modules.MorningSystem.Process
       {
          bool isCancelled = false;
 
-         SetStatus(MessageDictionary.GetMessage(Message.AcquiringInstrumentStatus));
+         SetStatus(MessageDictionary.GetMessage(MessageDictionary.Messages.AcquiringInstrumentStatus));
          SetError(string.Empty);
 
          // Without 7200 communication no step runs; the status and error lines show the same
