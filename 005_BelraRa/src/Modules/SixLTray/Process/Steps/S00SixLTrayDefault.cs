@@ -37,9 +37,9 @@ namespace BelraRa.Modules.SixLTray.Process.Steps
         protected override void Tick()
         {
             if (!SetValvesAndGetSuccess(
-                sixLTrayValvePosition: EightPortValvePositions.Position5,
-                trapValvePosition: TrapValvePositions.Off,
-                loopValvePosition: LoopValvePositions.Off)) return;
+                EightPortValvePositions.Position5,
+                TrapValvePositions.Off,
+                LoopValvePositions.Off)) return;
 
             StopTimer();
         }
