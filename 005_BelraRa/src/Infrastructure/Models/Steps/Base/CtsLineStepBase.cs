@@ -1,6 +1,5 @@
 using Belrador.IMS.Enums;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Modules.Methods.Entities.TOF;
 using BelraRa.Modules.Methods.Interfaces;
 using BelraRa.Models.Core.Base;
 using Belrador.MVVM.Events;
