@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using Belrador.Common.Events;
 using BelraRa.Data.Enums;
+using Belrador.IMS.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Instruments;
 using BelraRa.Models.Core.Base;
@@ -158,7 +159,7 @@ namespace BelraRa.Modules.Cts.Process.Steps
         private void FlowEnding()
         {
             FlowController.StopFlowing();
-            RecordFlowRateData(FlowTypes.Helium);
+            RecordFlowRateData(FlowTypes.Flush);
             FlowController.Clear();
             // Saved before the DAC is zeroed. Reversing these two lines would store 0.
             Parameters.HeliumDAC = Valves.ProportionalValveDAC;
