@@ -3,16 +3,13 @@ using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using Belrador.IMS.Extensions;
-using BelraRa.Configurations.Defaults;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Interfaces;
 using BelraRa.Infrastructure.Models.Steps.Base;
 using BelraRa.Models.Core.Base;
-using BelraRa.Models.Default;
 using BelraRa.Modules.C117.Process.Parameters;
 using BelraRa.Modules.Display.Views.Cts;
 using BelraRa.Modules.Methods.Models.C117;
-using BelraRa.Resources;
  
 
 

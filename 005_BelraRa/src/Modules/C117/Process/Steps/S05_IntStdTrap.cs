@@ -1,7 +1,6 @@
 using Belrador.Common.Extensions.Format;
 using Belrador.IMS.Enums;
 using BelraRa.Data.Enums;
-using BelraRa.Data.Repositories;
 using BelraRa.Infrastructure.Extensions;
 using BelraRa.Infrastructure.Utils;
 using BelraRa.Modules.C117.Process.Parameters;

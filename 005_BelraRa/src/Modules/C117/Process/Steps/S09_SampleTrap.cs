@@ -1,6 +1,5 @@
 using System;
 using Belrador.Common.Extensions;
-using Belrador.Common.Extensions.Collections;
 using Belrador.IMS.Enums;
 using Belrador.SL2.Models.Base;
 using BelraRa.Infrastructure.Enums;

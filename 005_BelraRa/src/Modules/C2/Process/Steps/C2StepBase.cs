@@ -6,13 +6,11 @@ using System.Windows;
 using Belrador.IMS.Enums;
 using Belrador.IMS.Extensions;
 using Belrador.SL2.Enums;
-using Belrador.SL2.Extensions;
 using BelraRa.Data;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Models.Steps.Base;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.C2.Process.Parameters;
-using BelraRa.Modules.C2.Views;
 using BelraRa.Modules.Display.Views.Cts;
 using BelraRa.Modules.Methods.Models.C2;
 

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using Belrador.IMS.Enums;
-using Belrador.SL2.Models.Enums;
 using BelraRa.Data.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Utils;

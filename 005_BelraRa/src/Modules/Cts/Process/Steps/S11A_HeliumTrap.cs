@@ -1,10 +1,8 @@
 using System;
 using System.Diagnostics;
-using Belrador.Common.Events;
 using BelraRa.Data.Enums;
 using Belrador.IMS.Enums;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Instruments;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.Cts.Process.Parameters;
 
