@@ -1,4 +1,5 @@
 using Belrador.Instruments.AutoSamplers.E7650.Enums;
+using Belrador.Instruments.AutoSamplers.E7650.Models.Trays;
 
 namespace Belrador.Instruments.AutoSamplers.E7650.Interfaces
 {

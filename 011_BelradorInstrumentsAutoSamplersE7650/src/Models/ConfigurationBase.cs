@@ -1,6 +1,7 @@
 using System;
 using Belrador.Common.Enums;
 using Belrador.Instruments.AutoSamplers.E7650.Enums;
+using Belrador.Instruments.AutoSamplers.E7650.Models.Trays;
 using Belrador.Instruments.AutoSamplers.E7650.Interfaces;
 using Prism.Mvvm;
 

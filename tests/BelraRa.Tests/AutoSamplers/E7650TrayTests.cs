@@ -3,6 +3,7 @@ using Belrador.Instruments.AutoSamplers.E7650;
 using Belrador.Instruments.AutoSamplers.E7650.Enums;
 using Belrador.Instruments.AutoSamplers.E7650.Models;
 using Belrador.Instruments.AutoSamplers.E7650.Models.FixedPositions;
+using Belrador.Instruments.AutoSamplers.E7650.Models.Trays;
 using Belrador.Instruments.AutoSamplers.Rotary.Controllers;
 using Xunit;
 

@@ -1,5 +1,4 @@
 using Belrador.Common.Modules.FlowControl.ViewModel;
-using Belrador.Common.Modules.ViewModel.Base;
 using System;
 using System.Linq;
 using Prism.Events;

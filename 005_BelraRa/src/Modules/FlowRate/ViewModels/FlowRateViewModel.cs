@@ -1,8 +1,6 @@
 using Belrador.MVVM.Commands;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.FlowRate.Process.Parameters;
-using BelraRa.Modules.FlowRate.Properties;
-using BelraRa.Resources;
 using Prism.Events;
 using Belrador.Common.Modules.FlowControl.ViewModel;
 

@@ -7,9 +7,7 @@ using System.Text;
 using Belrador.Common.Modules.Process;
 
 using BelraRa.Infrastructure.Models;
-using BelraRa.Models.Configuration;
 using BelraRa.Modules.C2.RTMode;
-using BelraRa.Modules.Configuration.Extensions;
 using BelraRa.Modules.Configuration.Models;
 using BelraRa.Modules.Methods.Models.C2;
 

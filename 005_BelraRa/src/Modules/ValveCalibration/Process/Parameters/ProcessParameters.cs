@@ -1,6 +1,5 @@
 using Belrador.Common.Modules.Process;
 using BelraRa.Infrastructure.Models;
-using BelraRa.Infrastructure.Models.Commons;
 using BelraRa.Modules.Configuration.Models;
 using BelraRa.Modules.ValveCalibration.ViewModels;
 

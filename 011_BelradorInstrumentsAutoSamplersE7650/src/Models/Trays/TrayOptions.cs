@@ -1,4 +1,4 @@
-namespace Belrador.Instruments.AutoSamplers.E7650.Enums
+namespace Belrador.Instruments.AutoSamplers.E7650.Models.Trays
 {
     /// <summary>
     /// The trays that can stand in the A and B places of the 7650. A tray name gives its vial
