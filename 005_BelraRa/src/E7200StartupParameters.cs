@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Belrador.Common.Directories;
-using BelraRa.Infrastructure.Symbols;
 using BelraRa.Modules.Configuration.ViewModels;
 
 namespace BelraRa

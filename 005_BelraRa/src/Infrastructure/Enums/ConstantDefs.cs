@@ -35,7 +35,10 @@ namespace BelraRa.Infrastructure.Enums {
     v252 = 4,
 
     /// <summary>v253</summary>
-    v253 = 5
+    v253 = 5,
+
+    /// <summary>Pcie, the first backplane that is not legacy hardware</summary>
+    Pcie = 6
   }
 
   /// <summary>Bake Out Mode Types</summary>
