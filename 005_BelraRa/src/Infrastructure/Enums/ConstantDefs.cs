@@ -533,6 +533,10 @@ namespace BelraRa.Infrastructure.Enums {
     /// as the small tray. Value 13 is not assigned to any member.
     /// </summary>
     None = 16,
+
+    /// <summary>Other names of None: no tray</summary>
+    Undefined = None,
+    N = None,
   }
 
   /// <summary>Unicard Types</summary>

@@ -1,4 +1,3 @@
-using Belrador.Common.Extensions.Guard;
 using Belrador.Common.Extensions.Information;
 using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.Common.Modules.Sequence.Enums;
@@ -10,10 +9,8 @@ using BelraRa.Data.Enums;
 using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Extensions;
-using BelraRa.Modules.Configuration.Events;
 using BelraRa.Modules.Configuration.Models;
 using BelraRa.Modules.Configuration.ViewModels;
-using BelraRa.Modules.Sequence.Events;
 using BelraRa.Modules.Sequence.Models;
 using Prism.Events;
 using System;
