@@ -35,7 +35,13 @@ namespace BelraRa.Infrastructure.Enums {
     v252 = 4,
 
     /// <summary>v253</summary>
-    v253 = 5
+    v253 = 5,
+
+    /// <summary>
+    /// The first backplane with the fans on their own solenoids (2.51 and later, as the fan and
+    /// valve interfaces give it); a backplane before it is legacy hardware.
+    /// </summary>
+    Pcie = v251
   }
 
   /// <summary>Bake Out Mode Types</summary>
