@@ -37,8 +37,11 @@ namespace BelraRa.Infrastructure.Enums {
     /// <summary>v253</summary>
     v253 = 5,
 
-    /// <summary>Pcie, the first backplane that is not legacy hardware</summary>
-    Pcie = 6
+    /// <summary>
+    /// The first backplane with the fans on their own solenoids (2.51 and later, as the fan and
+    /// valve interfaces give it); a backplane before it is legacy hardware.
+    /// </summary>
+    Pcie = v251
   }
 
   /// <summary>Bake Out Mode Types</summary>
