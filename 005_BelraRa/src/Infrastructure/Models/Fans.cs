@@ -1,4 +1,3 @@
-using Belrador.SL2.Controllers;
 using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models.Base;
 using BelraRa.Infrastructure.Enums;

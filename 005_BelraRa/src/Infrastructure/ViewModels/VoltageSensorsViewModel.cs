@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Belrador.IMS.RotaryValvePositions.EightPort;
 using Belrador.Instruments.AutoSamplers.Rotary.Events;
-using Belrador.SL2.Controllers;
 using Belrador.SLX.Events;
 using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models.Base;

@@ -1,10 +1,13 @@
+using System.ComponentModel;
+
 namespace Belrador.SL2.Models.Base
 {
 	/// <summary>
 	/// A component whose raw board reading is turned into its value through a gain and a zero.
+	/// It tells when its value changes.
 	/// </summary>
 	/// <typeparam name="T">The type of the component's value.</typeparam>
-	public interface ICalibration<T> : IComponentValue<T>, ICalibrationItems
+	public interface ICalibration<T> : IComponentValue<T>, ICalibrationItems, INotifyPropertyChanged
 	{
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models.Base;
 
@@ -15,7 +16,10 @@ namespace Belrador.SL2.Models.Components
 		internal DigitalTemperatureZone(TemperatureZone zone)
 		{
 			_Zone = zone;
+			_Zone.PropertyChanged += (sender, e) => PropertyChanged?.Invoke(this, e);
 		}
+
+		public event PropertyChangedEventHandler PropertyChanged;
 
 		public String Name => _Zone.Name;
 		public Boolean Value => _Zone.IsOutputOn;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models.Base;
 
@@ -9,8 +10,10 @@ namespace Belrador.SL2.Models.Components
 	/// A component on one physical channel of a Unicard board. It is named by the board's map, or
 	/// by its channel when the map gives the channel no name (a virtual component).
 	/// </summary>
-	public abstract class UnicardComponent<T> : IComponentValue<T>, IVirtualUnicardComponent, IUnicardComponent
+	public abstract class UnicardComponent<T> : IComponentValue<T>, IVirtualUnicardComponent, IUnicardComponent, INotifyPropertyChanged
 	{
+		public event PropertyChangedEventHandler PropertyChanged;
+
 		#region Fields
 
 		private T _Value;
@@ -43,13 +46,14 @@ namespace Belrador.SL2.Models.Components
 		#region Methods
 
 		/// <summary>
-		/// Takes a new value and publishes it when it differs from the last one.
+		/// Takes a new value, tells of the change and publishes it when it differs from the last one.
 		/// </summary>
 		protected void SetCurrentValue(T value)
 		{
 			if (EqualityComparer<T>.Default.Equals(_Value, value))
 				return;
 			_Value = value;
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
 			if (Publisher.IsBroadcasting)
 				Publish();
 		}
