@@ -4,6 +4,8 @@ using BelraRa.Infrastructure.Enums;
 
 namespace BelraRa.Infrastructure.Maps
 {
+    using Views = BelraRa.Infrastructure.Enums.Views;
+
     /// <summary>
     /// Assigns views to tab groups; only views listed here are placed in the main tab group.
     /// </summary>

@@ -4,6 +4,8 @@ using BelraRa.Infrastructure.Enums;
 
 namespace BelraRa.Infrastructure.Maps
 {
+    using Views = BelraRa.Infrastructure.Enums.Views;
+
     /// <summary>
     /// Registers the buttons of the top navigation bar, linking most of them to a view.
     /// </summary>

@@ -24,6 +24,8 @@ using Prism.Events;
 
 namespace BelraRa.Infrastructure.Maps
 {
+    using Views = BelraRa.Infrastructure.Enums.Views;
+
     /// <summary>
     /// Builds the view model for each view once, at start-up, so switching views keeps their state.
     /// </summary>

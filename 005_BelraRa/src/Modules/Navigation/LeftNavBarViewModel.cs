@@ -9,6 +9,8 @@ using System.Collections.Generic;
 
 namespace BelraRa.Modules.Navigation
 {
+   using Views = BelraRa.Infrastructure.Enums.Views;
+
    public sealed class LeftNavBarViewModel : LeftNavBarViewModelBase<Views>
    {
       internal LeftNavBarViewModel(IEventAggregator eventAggregator, LeftNavBarMap map, IEnumerable<TopNavButton<Views>> topNavButtons, MethodViewItemMap<MethodTypes, Views> methodViewItemMap) :

@@ -7,6 +7,8 @@ using Prism.Events;
 
 namespace BelraRa.Modules.Navigation
 {
+   using Views = BelraRa.Infrastructure.Enums.Views;
+
    public sealed class TabControlViewModel : TabControlViewModelBase<Views>
    {
       #region Constructors

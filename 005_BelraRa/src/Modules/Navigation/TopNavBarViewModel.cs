@@ -5,6 +5,8 @@ using Prism.Events;
 
 namespace BelraRa.Modules.Navigation
 {
+   using Views = BelraRa.Infrastructure.Enums.Views;
+
    public class TopNavBarViewModel : TopNavBarViewModelBase<Views>
    {
       internal TopNavBarViewModel(IEventAggregator eventAggregator)

@@ -4,6 +4,8 @@ using Belrador.Common.Modules.Process;
 
 namespace BelraRa.Modules.Diagnostics.Process
 {
+    using Models = BelraRa.Models;
+
     /// <summary>
     /// Diagnostics process that clears the status and then returns the core to its idle setpoints.
     /// </summary>

@@ -7,6 +7,8 @@ using System;
 
 namespace BelraRa.Modules.Diagnostics.ViewModels.E7200
 {
+    using Infrastructure = BelraRa.Infrastructure;
+
     /// <summary>
     /// Diagnostics view model that switches individual heater zones and fans. Each heater command
     /// takes a bool-like argument: true switches the zone on at the shared HeaterSetpoint, clamped

@@ -6,6 +6,8 @@ using Prism.Events;
 
 namespace BelraRa.Modules.Display.ViewModels.CtsC2
 {
+    using Views = BelraRa.Infrastructure.Enums.Views;
+
     /// <summary>
     /// Background view model whose only job is to register a tab for the display view.
     /// </summary>
