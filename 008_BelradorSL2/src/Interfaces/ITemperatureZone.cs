@@ -18,6 +18,9 @@ namespace Belrador.SL2.Interfaces
 		/// <summary>The cap on the heater output (0 to 255).</summary>
 		Byte HeaterMax { get; }
 
+		/// <summary>The heater output last worked out, from 0 to the heater max.</summary>
+		Double HeaterPower { get; }
+
 		/// <summary>True once the zone has stayed outside its safety band for longer than allowed.</summary>
 		Boolean IsSafetyTripped { get; }
 

@@ -59,7 +59,7 @@ namespace BelraRa.Tests.SL2
 
             Assert.Equal(75, trap1.Value);
             Assert.True(trap1.Controller.IsHeating());
-            Assert.Equal(100, trap1.HeaterOutput);
+            Assert.Equal(100, trap1.HeaterPower);
             Assert.Equal(100, _Unicard.GetBoardValue("TemperatureZone1Heater"));
 
             trap1.Zero.SetValue(5);
@@ -68,7 +68,7 @@ namespace BelraRa.Tests.SL2
 
             trap1.Controller.TurnOffHeater(0);
             _Unicard.Communicate(_T0);
-            Assert.Equal(0, trap1.HeaterOutput);
+            Assert.Equal(0, trap1.HeaterPower);
         }
 
         [Fact]
@@ -139,7 +139,7 @@ namespace BelraRa.Tests.SL2
 
             bulkHead.Controller.ShutDownHeater();
             _Unicard.Communicate(_T0.AddSeconds(32));
-            Assert.Equal(0, bulkHead.HeaterOutput);
+            Assert.Equal(0, bulkHead.HeaterPower);
 
             bulkHead.Controller.ResetSafety();
             Assert.True(bulkHead.IsSafetyTripped);
@@ -265,7 +265,7 @@ namespace BelraRa.Tests.SL2
             _Unicard.ShutDown();
             _Unicard.Communicate(_T0);
 
-            Assert.Equal(0, trap1.HeaterOutput);
+            Assert.Equal(0, trap1.HeaterPower);
             Assert.False(_Unicard.GetSolenoid("Fan1").Value);
             Assert.Equal(1, _Unicard.GetBoardValue("GCOut1"));
             Assert.Equal(0, _Unicard.GetBoardValue("GCOut2"));

@@ -22,6 +22,7 @@ namespace Belrador.SL2.Models.Components
 		public ITemperatureZoneController Controller => _Zone;
 		public Double Setpoint => _Zone.Setpoint;
 		public Byte HeaterMax => _Zone.HeaterMax;
+		public Double HeaterPower => _Zone.HeaterPower;
 		public Boolean IsSafetyTripped => _Zone.IsSafetyTripped;
 		public String Status => _Zone.Status;
 		public ICalibrationValue Gain => _Zone.Gain;

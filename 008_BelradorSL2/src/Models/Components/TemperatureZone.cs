@@ -52,7 +52,7 @@ namespace Belrador.SL2.Models.Components
 		public Byte HeaterMax => _HeaterMax;
 
 		/// <summary>The heater output last worked out, from 0 to the heater max.</summary>
-		public Double HeaterOutput { get; private set; }
+		public Double HeaterPower { get; private set; }
 
 		public Boolean IsOutputOn => _IsOutputOn;
 
@@ -165,13 +165,13 @@ namespace Belrador.SL2.Models.Components
 			Safety.Check(Value, time);
 
 			if (TemperatureZoneType == TemperatureZoneTypes.TempZoneOnly)
-				HeaterOutput = _IsOutputOn ? Byte.MaxValue : 0;
+				HeaterPower = _IsOutputOn ? Byte.MaxValue : 0;
 			else
 			{
 				Double error = HeaterConfig.IsCooling ? Value - Setpoint : Setpoint - Value;
-				HeaterOutput = error <= 0 ? 0 : Math.Min(1, error / HeaterConfig.ProportionalBand) * _HeaterMax;
+				HeaterPower = error <= 0 ? 0 : Math.Min(1, error / HeaterConfig.ProportionalBand) * _HeaterMax;
 			}
-			return HeaterOutput;
+			return HeaterPower;
 		}
 
 		protected override void Publish()

@@ -9,6 +9,8 @@ using Prism.Events;
 using System;
 
 namespace BelraRa.Modules.Diagnostics.ViewModels {
+    using Modules = BelraRa.Modules;
+
     /// <summary>
     /// Top level diagnostic 
     /// </summary>

@@ -13,6 +13,10 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
         private bool _IsViewVisible;
         private bool _Disposed;
 
+        protected LeftNavViewToggleViewModelBase() : this(null)
+        {
+        }
+
         protected LeftNavViewToggleViewModelBase(IEventAggregator eventAggregator)
             : base(eventAggregator)
         {
