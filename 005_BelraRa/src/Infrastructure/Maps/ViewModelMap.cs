@@ -1,3 +1,4 @@
+using Belrador.Common.Models;
 using Belrador.Common.Modules.Map.Base;
 using Belrador.Common.Modules.Navigation.Maps;
 using Belrador.Instruments.AutoSamplers.E7650.ViewModels;
@@ -23,6 +24,8 @@ using Prism.Events;
 
 namespace BelraRa.Infrastructure.Maps
 {
+    // The enum, not the BelraRa.Views namespace of the program's views, which an unqualified
+    // Views would name from here.
     using Views = BelraRa.Infrastructure.Enums.Views;
 
     /// <summary>
