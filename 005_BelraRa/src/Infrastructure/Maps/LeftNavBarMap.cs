@@ -1,6 +1,4 @@
-using Belrador.Common.Data.Enums;
 using Belrador.Common.Modules.HideBehavior;
-using Belrador.Common.Modules.Logging.Model;
 using Belrador.Common.Modules.Method.ViewModels;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Button.Navigation;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Factory.Parameters;
@@ -13,14 +11,11 @@ using Belrador.Common.Modules.Navigation.TopNavBar.Enums;
 using Belrador.Common.Modules.Navigation.TopNavBar.Map;
 using Belrador.Common.Modules.Navigation.Utils;
 using Belrador.Common.Modules.Override;
-using Belrador.Controls;
-using Belrador.Instruments.AutoSamplers.E7650.Models.FixedPositions.Queue;
 using Belrador.Instruments.AutoSamplers.E7650.Models.Trays;
 using Belrador.MVVM.Commands;
 using Belrador.MVVM.ViewModels.Base;
 using BelraRa.Data.Enums;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Infrastructure.Maps.Queries;
 using BelraRa.Modules;
 using BelraRa.Modules.BakeOut.Process;
 using BelraRa.Modules.Cts.Process;
@@ -50,8 +45,6 @@ using System.Diagnostics;
 using System.Windows.Input;
 using System;
 using System.Linq;
-using BelraRa.Modules.SixLTray.ViewModels;
-using Belrador.Common.Modules.Navigation.Item.Base;
 
 namespace BelraRa.Infrastructure.Maps
 {

@@ -1,4 +1,3 @@
-using Belrador.Common.Models;
 using Belrador.Common.Modules.Map.Base;
 using Belrador.Common.Modules.Navigation.Maps;
 using Belrador.Instruments.AutoSamplers.E7650.ViewModels;
