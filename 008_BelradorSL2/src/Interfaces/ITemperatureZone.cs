@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using Belrador.SL2.Models.Base;
 
 namespace Belrador.SL2.Interfaces
@@ -6,9 +7,10 @@ namespace Belrador.SL2.Interfaces
 	/// <summary>
 	/// A heated zone of a Unicard board: its calibrated temperature, its setpoint, the controller
 	/// that drives its heater, and the state of its safety.
+	/// It raises PropertyChanged when its heater power changes.
 	/// </summary>
 	/// <typeparam name="T">The type of the zone's value: the temperature, or whether its output is on.</typeparam>
-	public interface ITemperatureZone<T> : ICalibration<T>
+	public interface ITemperatureZone<T> : ICalibration<T>, INotifyPropertyChanged
 	{
 		ITemperatureZoneController Controller { get; }
 

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models.Base;
 
@@ -15,6 +16,13 @@ namespace Belrador.SL2.Models.Components
 		internal DigitalTemperatureZone(TemperatureZone zone)
 		{
 			_Zone = zone;
+		}
+
+		/// <summary>The zone's own changes, with the zone as sender.</summary>
+		public event PropertyChangedEventHandler PropertyChanged
+		{
+			add { _Zone.PropertyChanged += value; }
+			remove { _Zone.PropertyChanged -= value; }
 		}
 
 		public String Name => _Zone.Name;

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using Belrador.SL2.Enums;
 using Belrador.SL2.Interfaces;
 using Belrador.SLX.Events;
@@ -21,8 +22,11 @@ namespace Belrador.SL2.Models.Components
 		private Boolean _IsSetpointAliasEnabled;
 		private Byte _HeaterMax;
 		private Boolean _IsOutputOn;
+		private Double _HeaterPower;
 
 		#endregion Fields
+
+		public event PropertyChangedEventHandler PropertyChanged;
 
 		public TemperatureZone(String physicalName, String logicalName, ComponentPublisher publisher)
 			: base(physicalName, logicalName, publisher)
@@ -52,7 +56,17 @@ namespace Belrador.SL2.Models.Components
 		public Byte HeaterMax => _HeaterMax;
 
 		/// <summary>The heater output last worked out, from 0 to the heater max.</summary>
-		public Double HeaterPower { get; private set; }
+		public Double HeaterPower
+		{
+			get { return _HeaterPower; }
+			private set
+			{
+				if (_HeaterPower == value)
+					return;
+				_HeaterPower = value;
+				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(HeaterPower)));
+			}
+		}
 
 		public Boolean IsOutputOn => _IsOutputOn;
 
