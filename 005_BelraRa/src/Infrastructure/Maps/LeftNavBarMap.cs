@@ -374,7 +374,7 @@ namespace BelraRa.Infrastructure.Maps
 
             // This one guid is shared by all four diagnostics toggles, which groups them together.
             Guid rotaryGuid = GlobalGuidPool.Instance.GetNextUniqueGuid();
-            AddMapItem( factory.CreateViewToggleCommand(Views.Diagnostics7016, "ROTARY AS.", GetViewModel<MasterDisplayViewModel>().DisplayViewModel.E7016DiagnosticsViewModel.ViewToggleCommand, isAnyTower, rotaryGuid));
+            AddMapItem( factory.CreateViewToggleCommand(Views.DiagnosticsTowers, "ROTARY AS.", GetViewModel<MasterDisplayViewModel>().DisplayViewModel.E7016DiagnosticsViewModel.ViewToggleCommand, isAnyTower, rotaryGuid));
 
             // The 7200 toggle has no monitor, so it is available on every model.
             AddMapItem( factory.CreateViewToggleCommand(Views.Diagnostics7200, "7200", GetViewModel<MasterDisplayViewModel>().DisplayViewModel.E7200DiagnosticsViewModel.ViewToggleCommand, rotaryGuid) );

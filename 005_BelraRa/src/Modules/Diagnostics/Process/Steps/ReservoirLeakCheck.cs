@@ -9,6 +9,7 @@ using BelraRa.Modules.Diagnostics.Modules.Automated.Infrastructure.Events;
 using BelraRa.Modules.Diagnostics.Process.Parameters;
 using BelraRa.Modules.Diagnostics.Process.Steps.Base;
 using Belrador.Common.Functions.Mathematics;
+using Range = Belrador.Common.Functions.Mathematics.Range;
 using Belrador.Common.Extensions;
 
 namespace BelraRa.Modules.Diagnostics.Process.Steps

@@ -160,7 +160,7 @@ namespace BelraRa.Modules.Diagnostics.ViewModels.E7650
                     PositionsCollection.SetIsFixedDEnabled(false);
 
                 // Oven positions are shown for any cooling type except None.
-                if (_ConfigSub.OvenType != BelraRa.Data.E7200Method.ECoolType.None)
+                if (_ConfigSub.OvenType != Belrador.Instruments.AutoSamplers.E7650.Enums.OvenTypes.None)
                     PositionsCollection.SetOvenPositions(true);
                 else
                     PositionsCollection.SetOvenPositions(false);
