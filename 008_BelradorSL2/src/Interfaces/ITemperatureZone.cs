@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using Belrador.SL2.Models.Base;
 
 namespace Belrador.SL2.Interfaces
@@ -7,10 +6,10 @@ namespace Belrador.SL2.Interfaces
 	/// <summary>
 	/// A heated zone of a Unicard board: its calibrated temperature, its setpoint, the controller
 	/// that drives its heater, and the state of its safety.
-	/// It raises PropertyChanged when its heater power changes.
+	/// Its PropertyChanged also tells when its heater power changes.
 	/// </summary>
 	/// <typeparam name="T">The type of the zone's value: the temperature, or whether its output is on.</typeparam>
-	public interface ITemperatureZone<T> : ICalibration<T>, INotifyPropertyChanged
+	public interface ITemperatureZone<T> : ICalibration<T>
 	{
 		ITemperatureZoneController Controller { get; }
 

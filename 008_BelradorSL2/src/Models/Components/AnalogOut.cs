@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using Belrador.SL2.Models.Base;
 using Belrador.SLX.Events;
 
@@ -42,6 +43,13 @@ namespace Belrador.SL2.Models.Components
 		internal DigitalAnalogOut(AnalogOut analogOut)
 		{
 			_AnalogOut = analogOut;
+		}
+
+		/// <summary>The analog output's own changes, with the analog output as sender.</summary>
+		public event PropertyChangedEventHandler PropertyChanged
+		{
+			add { _AnalogOut.PropertyChanged += value; }
+			remove { _AnalogOut.PropertyChanged -= value; }
 		}
 
 		public String Name => _AnalogOut.Name;

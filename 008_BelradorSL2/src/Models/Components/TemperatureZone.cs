@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using Belrador.SL2.Enums;
 using Belrador.SL2.Interfaces;
 using Belrador.SLX.Events;
@@ -25,8 +24,6 @@ namespace Belrador.SL2.Models.Components
 		private Double _HeaterPower;
 
 		#endregion Fields
-
-		public event PropertyChangedEventHandler PropertyChanged;
 
 		public TemperatureZone(String physicalName, String logicalName, ComponentPublisher publisher)
 			: base(physicalName, logicalName, publisher)
@@ -64,7 +61,7 @@ namespace Belrador.SL2.Models.Components
 				if (_HeaterPower == value)
 					return;
 				_HeaterPower = value;
-				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(HeaterPower)));
+				RaisePropertyChanged(nameof(HeaterPower));
 			}
 		}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using Belrador.SL2.Interfaces;
 using Belrador.SL2.Models.Base;
 
@@ -16,6 +17,8 @@ namespace Belrador.SL2.Models.Components
 		private T _Value;
 
 		#endregion Fields
+
+		public event PropertyChangedEventHandler PropertyChanged;
 
 		protected UnicardComponent(String physicalName, String logicalName, ComponentPublisher publisher)
 		{
@@ -50,8 +53,14 @@ namespace Belrador.SL2.Models.Components
 			if (EqualityComparer<T>.Default.Equals(_Value, value))
 				return;
 			_Value = value;
+			RaisePropertyChanged(nameof(Value));
 			if (Publisher.IsBroadcasting)
 				Publish();
+		}
+
+		protected void RaisePropertyChanged(String propertyName)
+		{
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 		}
 
 		public void Refresh()
