@@ -3,7 +3,6 @@ using Belrador.Common.Modules.FlowControl;
 using Belrador.Common.Modules.StepStatus.Enums;
 using Belrador.Common.Modules.StepStatus.Events;
 using Belrador.Instruments.AutoSamplers.E7650.Controllers;
-using Belrador.Instruments.AutoSamplers.E7650.Instruments.Base;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 using Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base;
 using Belrador.Instruments.AutoSamplers.Rotary.Models;
@@ -27,6 +26,10 @@ using System.Linq;
 
 namespace BelraRa.Infrastructure.Models.Steps.Base
 {
+    // The rotary autosamplers' zones, not the 7200's TemperatureZones of BelraRa.Infrastructure.Models,
+    // which an unqualified TemperatureZones would name from here.
+    using TemperatureZones = Belrador.Instruments.AutoSamplers.Rotary.Models.TemperatureZones;
+
     internal abstract class MainStepBase<TofParameters, TofMethod> : StepBase<TofParameters>
         where TofParameters : ParametersBase<TofMethod>
     {
