@@ -9,6 +9,8 @@ using System.Collections.Generic;
 
 namespace BelraRa.Modules.Navigation
 {
+   // The enum, not the BelraRa.Views namespace of the program's views, which an unqualified
+   // Views would name from here.
    using Views = BelraRa.Infrastructure.Enums.Views;
 
    public sealed class LeftNavBarViewModel : LeftNavBarViewModelBase<Views>

@@ -7,6 +7,8 @@ using Prism.Events;
 
 namespace BelraRa.Modules.Navigation
 {
+   // The enum, not the BelraRa.Views namespace of the program's views, which an unqualified
+   // Views would name from here.
    using Views = BelraRa.Infrastructure.Enums.Views;
 
    public sealed class TabControlViewModel : TabControlViewModelBase<Views>

@@ -4,6 +4,8 @@ using Belrador.Common.Modules.Process;
 
 namespace BelraRa.Modules.Diagnostics.Process
 {
+    // The program's models, not BelraRa.Modules.Diagnostics.Models, which an unqualified Models
+    // would name from here.
     using Models = BelraRa.Models;
 
     /// <summary>

@@ -9,6 +9,8 @@ using Prism.Events;
 using System;
 
 namespace BelraRa.Modules.Diagnostics.ViewModels {
+    // The program's modules, not BelraRa.Modules.Diagnostics.Modules, which an unqualified
+    // Modules would name from here.
     using Modules = BelraRa.Modules;
 
     /// <summary>

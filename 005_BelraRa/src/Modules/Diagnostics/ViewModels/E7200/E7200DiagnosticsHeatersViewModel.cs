@@ -7,6 +7,8 @@ using System;
 
 namespace BelraRa.Modules.Diagnostics.ViewModels.E7200
 {
+    // The program's infrastructure, not BelraRa.Modules.Diagnostics.Infrastructure, which an
+    // unqualified Infrastructure would name from here.
     using Infrastructure = BelraRa.Infrastructure;
 
     /// <summary>

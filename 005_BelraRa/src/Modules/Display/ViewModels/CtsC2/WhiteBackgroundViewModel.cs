@@ -6,6 +6,8 @@ using Prism.Events;
 
 namespace BelraRa.Modules.Display.ViewModels.CtsC2
 {
+    // The enum, not the BelraRa.Views namespace of the program's views, which an unqualified
+    // Views would name from here.
     using Views = BelraRa.Infrastructure.Enums.Views;
 
     /// <summary>
