@@ -35,7 +35,13 @@ namespace BelraRa.Infrastructure.Enums {
     v252 = 4,
 
     /// <summary>v253</summary>
-    v253 = 5
+    v253 = 5,
+
+    /// <summary>
+    /// The first backplane with the fans on their own solenoids (2.51 and later, as the fan and
+    /// valve interfaces give it); a backplane before it is legacy hardware.
+    /// </summary>
+    Pcie = v251
   }
 
   /// <summary>Bake Out Mode Types</summary>
@@ -530,6 +536,10 @@ namespace BelraRa.Infrastructure.Enums {
     /// as the small tray. Value 13 is not assigned to any member.
     /// </summary>
     None = 16,
+
+    /// <summary>Other names of None: no tray</summary>
+    Undefined = None,
+    N = None,
   }
 
   /// <summary>Unicard Types</summary>
