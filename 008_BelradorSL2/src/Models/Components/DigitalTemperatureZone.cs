@@ -16,16 +16,21 @@ namespace Belrador.SL2.Models.Components
 		internal DigitalTemperatureZone(TemperatureZone zone)
 		{
 			_Zone = zone;
-			_Zone.PropertyChanged += (sender, e) => PropertyChanged?.Invoke(this, e);
 		}
 
-		public event PropertyChangedEventHandler PropertyChanged;
+		/// <summary>The zone's own changes, with the zone as sender.</summary>
+		public event PropertyChangedEventHandler PropertyChanged
+		{
+			add { _Zone.PropertyChanged += value; }
+			remove { _Zone.PropertyChanged -= value; }
+		}
 
 		public String Name => _Zone.Name;
 		public Boolean Value => _Zone.IsOutputOn;
 		public ITemperatureZoneController Controller => _Zone;
 		public Double Setpoint => _Zone.Setpoint;
 		public Byte HeaterMax => _Zone.HeaterMax;
+		public Double HeaterPower => _Zone.HeaterPower;
 		public Boolean IsSafetyTripped => _Zone.IsSafetyTripped;
 		public String Status => _Zone.Status;
 		public ICalibrationValue Gain => _Zone.Gain;

@@ -10,15 +10,15 @@ namespace Belrador.SL2.Models.Components
 	/// A component on one physical channel of a Unicard board. It is named by the board's map, or
 	/// by its channel when the map gives the channel no name (a virtual component).
 	/// </summary>
-	public abstract class UnicardComponent<T> : IComponentValue<T>, IVirtualUnicardComponent, IUnicardComponent, INotifyPropertyChanged
+	public abstract class UnicardComponent<T> : IComponentValue<T>, IVirtualUnicardComponent, IUnicardComponent
 	{
-		public event PropertyChangedEventHandler PropertyChanged;
-
 		#region Fields
 
 		private T _Value;
 
 		#endregion Fields
+
+		public event PropertyChangedEventHandler PropertyChanged;
 
 		protected UnicardComponent(String physicalName, String logicalName, ComponentPublisher publisher)
 		{
@@ -46,16 +46,21 @@ namespace Belrador.SL2.Models.Components
 		#region Methods
 
 		/// <summary>
-		/// Takes a new value, tells of the change and publishes it when it differs from the last one.
+		/// Takes a new value and publishes it when it differs from the last one.
 		/// </summary>
 		protected void SetCurrentValue(T value)
 		{
 			if (EqualityComparer<T>.Default.Equals(_Value, value))
 				return;
 			_Value = value;
-			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
+			RaisePropertyChanged(nameof(Value));
 			if (Publisher.IsBroadcasting)
 				Publish();
+		}
+
+		protected void RaisePropertyChanged(String propertyName)
+		{
+			PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 		}
 
 		public void Refresh()

@@ -4,6 +4,10 @@ using Belrador.Common.Modules.Process;
 
 namespace BelraRa.Modules.Diagnostics.Process
 {
+    // The program's models, not BelraRa.Modules.Diagnostics.Models, which an unqualified Models
+    // would name from here.
+    using Models = BelraRa.Models;
+
     /// <summary>
     /// Diagnostics process that clears the status and then returns the core to its idle setpoints.
     /// </summary>

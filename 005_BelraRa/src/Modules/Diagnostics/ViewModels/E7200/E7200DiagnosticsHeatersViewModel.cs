@@ -7,6 +7,10 @@ using System;
 
 namespace BelraRa.Modules.Diagnostics.ViewModels.E7200
 {
+    // The program's infrastructure, not BelraRa.Modules.Diagnostics.Infrastructure, which an
+    // unqualified Infrastructure would name from here.
+    using Infrastructure = BelraRa.Infrastructure;
+
     /// <summary>
     /// Diagnostics view model that switches individual heater zones and fans. Each heater command
     /// takes a bool-like argument: true switches the zone on at the shared HeaterSetpoint, clamped
