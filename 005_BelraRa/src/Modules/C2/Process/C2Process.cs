@@ -14,6 +14,7 @@ using BelraRa.Modules.Methods.ViewModels.C2;
 using BelraRa.Modules.Sequence.Models;
 using Prism.Events;
 using System;
+using static BelraRa.Infrastructure.Constants.Volumes;
 
 namespace BelraRa.Modules.C2.Process
 {
