@@ -1,5 +1,4 @@
 using System;
-using Belrador.Instruments.AutoSamplers.E7650.Logic.MovementServices.Infrastructure;
 using Belrador.SL2.Models.Base;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core.Base;
@@ -9,6 +8,7 @@ using BelraRa.Modules.Diagnostics.Modules.Automated.Infrastructure.Events;
 using BelraRa.Modules.Diagnostics.Process.Parameters;
 using BelraRa.Modules.Diagnostics.Process.Steps.Base;
 using Belrador.Common.Functions.Mathematics;
+using Range = Belrador.Common.Functions.Mathematics.Range;
 using Belrador.Common.Extensions;
 
 namespace BelraRa.Modules.Diagnostics.Process.Steps
