@@ -17,6 +17,7 @@ using BelraRa.Modules;
 using BelraRa.Modules.ApplicationStatus.ViewModels;
 using BelraRa.Modules.Configuration.ViewModels;
 using BelraRa.Modules.Display.ViewModels;
+using BelraRa.Modules.Display.ViewModels.CtsC2;
 using BelraRa.Modules.Navigation;
 using BelraRa.Modules.Sequence.ViewModels;
 using System.Threading.Tasks;
@@ -30,7 +31,6 @@ using Belrador.Common.Modules.Sequence.Enums;
 using BelraRa.Properties;
 
 using Belrador.Instruments.AutoSamplers.E7650.ViewModels;
-using BelraRa.Modules.Configuration.ViewModels.Base;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
 
 namespace BelraRa

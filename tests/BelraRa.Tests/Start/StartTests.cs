@@ -1,0 +1,63 @@
+using System.IO;
+using Belrador.Instruments.AutoSamplers.E7650.ViewModels;
+using BelraRa.Data.Support.Database;
+using BelraRa.Infrastructure.Directories;
+using BelraRa.Infrastructure.Maps;
+using BelraRa.Models.Core;
+using BelraRa.Models.Instruments;
+using BelraRa.Modules.ApplicationStatus.ViewModels;
+using BelraRa.Modules.Configuration.ViewModels;
+using BelraRa.Modules.Display.ViewModels.CtsC2;
+using BelraRa.Modules.Navigation;
+using BelraRa.Modules.Sequence.ViewModels;
+using Prism.Events;
+using Xunit;
+
+namespace BelraRa.Tests.Start
+{
+    /// <summary>
+    /// The start of the program: the pieces InstrumentViewModel.Initialize joins, in its order,
+    /// with the device stand-ins behind the boards and drives. (The splash screen and the logo
+    /// are WPF and are left out here.)
+    /// </summary>
+    [Collection("Program folders")]
+    public sealed class StartTests
+    {
+        [Fact]
+        public void TheStartLeavesEveryViewModelTheMainWindowShowsSetAndOpensOnTheSequenceTab()
+        {
+            var eventAggregator = new EventAggregator();
+
+            Paths.Current.CreateDirectories();
+            Files.Current.InstallUnicards();
+            Files.Current.InstallFiles();
+            FileSupport.CreateNewDatabase(Paths.Current.Database, "BelraRaSQL2019.db");
+            new ApplicationStatusViewModel(eventAggregator);
+
+            var configurationViewModel = new ConfigurationViewModel(eventAggregator);
+            configurationViewModel.LoadDefaultFile();
+            var positionsViewModel = new FixedPositionsViewModel(eventAggregator,
+                new ConfigurationSub(eventAggregator, configurationViewModel.ShallowCloneOfUnderLyingModel()));
+            positionsViewModel.LoadDefaultFile();
+
+            var instrument = new Instrument(eventAggregator, configurationViewModel, positionsViewModel);
+            I7200StartupParameters startupParameters = StartupParametersFactory.Create(eventAggregator, configurationViewModel, false);
+            var navigationBuilder = new NavigationBuilder(eventAggregator, instrument,
+                new Core(eventAggregator, instrument, startupParameters), positionsViewModel);
+            navigationBuilder.Build();
+            new WhiteBackgroundViewModel(eventAggregator);
+
+            Assert.True(File.Exists(Path.Combine(Paths.Current.Database, "BelraRaSQL2019.db")));
+            Assert.NotNull(navigationBuilder.LeftNavBarViewModel);
+            Assert.NotNull(navigationBuilder.TopNavBarViewModel);
+            Assert.NotNull(navigationBuilder.SequenceViewModel);
+
+            // Every view that has a tab has its view model to show.
+            foreach (var view in TabItemViewMap.Instance.Keys)
+                Assert.True(navigationBuilder.ViewModelMap.ContainsKey(view), view.ToString());
+
+            // The top bar's default button opens the sequence tab.
+            Assert.IsType<TabSequenceViewModel>(navigationBuilder.TabControlViewModel.SelectedTab.ViewModel);
+        }
+    }
+}
