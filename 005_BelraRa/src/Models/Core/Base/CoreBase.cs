@@ -6,7 +6,6 @@ using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Events;
 using BelraRa.Infrastructure.Models;
 using BelraRa.Modules.Sequence.Models;
-using BelraRa.Models.CoolDown.Models;
 using BelraRa.Models.Instruments;
 using Prism.Events;
 using System;

@@ -2,7 +2,6 @@ using BelraRa.Infrastructure.Extensions;
 using BelraRa.Infrastructure.ViewModels;
 using BelraRa.Models.Instruments;
 using BelraRa.Modules.Diagnostics.ViewModels;
-using BelraRa.Modules.Diagnostics.ViewModels.E7016;
 using BelraRa.Modules.Diagnostics.ViewModels.E7200;
 using BelraRa.Modules.Diagnostics.ViewModels.E7650;
 using BelraRa.Modules.FlowRate.ViewModels;

@@ -1,9 +1,6 @@
 using BelraRa.Infrastructure.Directories;
 using Belrador.MVVM.Interfaces;
 using Belrador.MVVM.Models;
-using Belrador.MVVM.Models.CollectionModels;
-using Belrador.MVVM.Models.CollectionModels.Elements;
-using Belrador.MVVM.Utilities;
 using BelraRa.Infrastructure.Models;
 using BelraRa.Modules.C117.Process.Parameters;
 using Prism.Mvvm;

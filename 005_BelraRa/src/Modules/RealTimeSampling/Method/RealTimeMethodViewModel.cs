@@ -1,6 +1,5 @@
 using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Models;
-using BelraRa.Modules.C117.Runs;
 using Belrador.MVVM.Interfaces;
 using Belrador.MVVM.ViewModels;
 using Belrador.MVVM.ViewModels.Base;

@@ -2,7 +2,6 @@ using BelraRa.Infrastructure.Models.Steps.Base;
 using Belrador.IMS.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Models;
-using BelraRa.Infrastructure.Models.Steps.Steps;
 using BelraRa.Models.Core.Base;
 
 namespace BelraRa.Modules.SafetyProcess.Steps

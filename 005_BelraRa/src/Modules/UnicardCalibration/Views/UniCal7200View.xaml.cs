@@ -1,4 +1,3 @@
-using Belrador.MVVM.Views.Base;
 using BelraRa.Modules.UnicardCalibration.ViewModels;
 using System.Windows.Controls;
 

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using Belrador.IMS.Enums;
 using Belrador.Logging;
-using Belrador.SL2.Utilities;
 using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.CoolDown.Process.Parameters;

@@ -1,4 +1,3 @@
-using Belrador.Instruments.AutoSamplers.E7650.Logic.MovementServices.Infrastructure;
 using Belrador.SL2.Models.Base;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core.Base;

@@ -1,4 +1,3 @@
-using Belrador.Instruments.AutoSamplers.E7650.Logic.MovementServices.Infrastructure;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.Diagnostics.Modules.Automated.Infrastructure.Events;

@@ -1,7 +1,4 @@
 using System;
-using Belrador.Instruments.AutoSamplers.E7650.Logic;
-using Belrador.Instruments.AutoSamplers.E7650.Logic.TrapServices.Infrastructure;
-using Belrador.Instruments.AutoSamplers.E7650.Logic.MovementServices.Infrastructure;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Diagnostics.Infrastructure.Enums;
 using BelraRa.Modules.Diagnostics.Modules.Automated.Infrastructure.Events;
@@ -9,8 +6,6 @@ using BelraRa.Modules.Diagnostics.Process.Parameters;
 using BelraRa.Modules.Diagnostics.Process.Steps.Base;
 using BelraRa.Models.Core.Base;
 using Belrador.SL2.Models.Base;
-using BelraRa.Data.Models.Serialized;
-using Belrador.IMS.LogicServices.DCValve;
 
 namespace BelraRa.Modules.Diagnostics.Process.Steps
 {

@@ -1,16 +1,11 @@
 using Belrador.Common.Extensions;
 using Belrador.Common.Modules.FlowControl;
 using Belrador.IMS.Enums;
-using Belrador.Model;
-using Belrador.SL2.Exceptions;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Models.Steps.Base;
 using BelraRa.Models.Core.Base;
-using BelraRa.Models.Sealeds.Valves;
-using BelraRa.Models.Toplevel;
 using BelraRa.Modules.FlowRate.Process.Parameters;
 using Prism.Events;
-using BelraRa.Models.Sealeds.PressureSensors;
 
 namespace BelraRa.Modules.FlowRate.Process.Steps
 {

@@ -1,31 +1,16 @@
 using Belrador.Common.Extensions;
 using Belrador.Common.Modules.FlowControl;
 using Belrador.IMS.Enums;
-using Belrador.Model;
 using Belrador.SL2.Enums;
-using Belrador.SL2.Exceptions;
-using Belrador.SL2.Modules.Enums;
-using Belrador.SL2.Pumps;
-using Belrador.SL2.Thermometers;
-using Belrador.SL2.Ups;
-using BelraRa.Infrastructure.Contexts;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Events;
-using BelraRa.Infrastructure.Events.Base;
-using BelraRa.Infrastructure.Models.Enumerations.Base;
 using BelraRa.Infrastructure.Models.Steps.Base;
-using BelraRa.Infrastructure.Modules.ProcessSequencer;
 using BelraRa.Models.Core.Base;
-using BelraRa.Models.Sealeds.Valves;
-using BelraRa.Models.Toplevel;
 using BelraRa.Modules.FlowRate.Process.Parameters;
 using Prism.Events;
 using System;
 using Telerik.Windows.Data;
-using BelraRa.Models.Sealeds.TemperatureSensors;
-using BelraRa.Models.Sealeds.Pumps;
 using Belrador.Common;
-using BelraRa.Models.Sealeds.PressureSensors;
 
 namespace BelraRa.Modules.FlowRate.Process.Steps
 {

@@ -2,7 +2,6 @@ using Belrador.Common.Core;
 using Belrador.Common.Modules.StepStatus.Events;
 using Belrador.SL2.Models.Base;
 using BelraRa.Infrastructure.Events;
-using BelraRa.Infrastructure.Process;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Modules.IdleSetpoints.Process.Parameters;

@@ -1,11 +1,7 @@
-using Belrador.Common.Modules.Sequence.Commands;
-using Belrador.Instruments.PressureSensors.MKS925;
-using BelraRa.Infrastructure.Controllers;
 using BelraRa.Models;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.Configuration.Models;
 using BelraRa.Modules.LeakCheck.Process.Parameters;
-using BelraRa.Modules.Service.Models;
 using System;
 
 namespace BelraRa.Modules.LeakCheck.Process.Steps

@@ -4,11 +4,9 @@ using Belrador.Common.Modules.Process;
 
 using BelraRa.Infrastructure.Models;
 using BelraRa.Infrastructure.Models.Steps.Base;
-using BelraRa.Infrastructure.Structs;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Methods.Models.Mil;
 using BelraRa.Modules.Configuration.Models;
-using BelraRa.Modules.Methods.Models.Mil.MilStreamModels;
 
 #endregion Includes
 
