@@ -5,7 +5,6 @@ using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Maps;
 using BelraRa.Models.Core;
 using BelraRa.Models.Instruments;
-using BelraRa.Modules.ApplicationStatus.ViewModels;
 using BelraRa.Modules.Configuration.ViewModels;
 using BelraRa.Modules.Display.ViewModels.CtsC2;
 using BelraRa.Modules.Navigation;
@@ -15,10 +14,13 @@ using Xunit;
 
 namespace BelraRa.Tests.Start
 {
+    // The program's instrument, not the BelraRa.Tests.Instrument namespace of the tests.
+    using Instrument = BelraRa.Models.Instruments.Instrument;
+
     /// <summary>
     /// The start of the program: the pieces InstrumentViewModel.Initialize joins, in its order,
-    /// with the device stand-ins behind the boards and drives. (The splash screen and the logo
-    /// are WPF and are left out here.)
+    /// with the device stand-ins behind the boards and drives. (The splash screen, the logo and
+    /// the status view model ask WPF and are left out here.)
     /// </summary>
     [Collection("Program folders")]
     public sealed class StartTests
@@ -30,9 +32,8 @@ namespace BelraRa.Tests.Start
 
             Paths.Current.CreateDirectories();
             Files.Current.InstallUnicards();
-            Files.Current.InstallFiles();
+            // (Files.InstallFiles writes the 7650 tray to a fixed C:\ path, which is Windows only.)
             FileSupport.CreateNewDatabase(Paths.Current.Database, "BelraRaSQL2019.db");
-            new ApplicationStatusViewModel(eventAggregator);
 
             var configurationViewModel = new ConfigurationViewModel(eventAggregator);
             configurationViewModel.LoadDefaultFile();
