@@ -1,5 +1,7 @@
+using Belrador.Common.Events;
 using Belrador.IMS.Enums;
 using BelraRa.Infrastructure.Enums;
+using BelraRa.Instruments;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.Cts.Process.Parameters;
 

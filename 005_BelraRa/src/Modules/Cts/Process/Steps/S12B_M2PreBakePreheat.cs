@@ -1,3 +1,4 @@
+using Belrador.Common.Extensions.Timers;
 using Belrador.IMS.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Cts.Process.Parameters;

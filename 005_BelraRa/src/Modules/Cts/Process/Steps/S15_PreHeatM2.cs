@@ -1,4 +1,5 @@
 using Belrador.IMS.Enums;
+using Belrador.IMS.Interfaces;
 using Belrador.MVVM;
 using BelraRa.Data.Enums;
 using BelraRa.Infrastructure.Enums;
