@@ -19,8 +19,8 @@ namespace BelraRa.Tests.Start
 
     /// <summary>
     /// The start of the program: the pieces InstrumentViewModel.Initialize joins, in its order,
-    /// with the device stand-ins behind the boards and drives. (The splash screen, the logo and
-    /// the status view model ask WPF and are left out here.)
+    /// with the device stand-ins behind the boards and drives. (The splash window and the logo
+    /// are WPF and are left out, and so is the status view model, which nothing below reads.)
     /// </summary>
     [Collection("Program folders")]
     public sealed class StartTests
