@@ -1,4 +1,6 @@
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
+using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7016D;
+using Belrador.Instruments.AutoSamplers.Rotary.Instruments.E7032D;
 using Belrador.Instruments.AutoSamplers.Rotary.ViewModels.Position.Base;
 using Prism.Events;
 
