@@ -257,7 +257,7 @@ namespace BelraRa.Modules.C117.Process
                     if (isError == false && parameters.IsSampleErrored == false && PerformWork(new S13A_M1_To_M2(_Core, parameters), OnCallBack) == false) isError = true;
                     // The M1/M2 ending DAC is saved per method type, and only when no error has
                     // occurred so far.
-                    if (isError == false) M1M2DACHelper.SaveDAC(MethodTypes.CTSC117, parameters.M1M2PVEndingDAC);
+                    if (isError == false) M1M2DACHelper.SaveDAC(MethodTypes.C117, parameters.M1M2PVEndingDAC);
                 }
 
                 // preheat c2 - for transfer to c2f

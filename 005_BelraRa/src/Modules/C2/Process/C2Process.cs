@@ -243,7 +243,7 @@ namespace BelraRa.Modules.C2.Process
                     // Saves the ending DAC from the M1 to M2 transfer only when no error has
                     // occurred so far.
                     if (!isError)
-                        M1M2DACHelper.SaveDAC(BelraRa.Data.Enums.MethodTypes.CTSC2, parameters.M1M2PVEndingDAC);
+                        M1M2DACHelper.SaveDAC(BelraRa.Data.Enums.MethodTypes.C2, parameters.M1M2PVEndingDAC);
                 }
 
                 if (!isError && !parameters.IsSampleErrored && !PerformWork(new S13B_PreHeatC2(_Core, parameters), OnCallBack))
