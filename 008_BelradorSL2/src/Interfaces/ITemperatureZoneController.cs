@@ -19,6 +19,9 @@ namespace Belrador.SL2.Interfaces
 		/// <summary>True while the temperature is outside the zone's dead band around its setpoint.</summary>
 		Boolean IsHeating();
 
+		/// <summary>True while the temperature is below the setpoint plus the offset (a negative offset lets a zone pass short of its setpoint).</summary>
+		Boolean IsHeating(Double offset);
+
 		/// <summary>A status line for the zone, headed by the given display name.</summary>
 		String GetStatus(String name);
 

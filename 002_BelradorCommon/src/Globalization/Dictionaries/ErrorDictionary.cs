@@ -14,7 +14,7 @@ namespace Belrador.Common.Globalization.Dictionaries
         /// </summary>
         public enum ProcessError
         {
-            NotCommunicating = 101,
+            NotCommunicating = 2,
             NotCommunicating7200 = NotCommunicating,
             UnableToCommunicateWith7200 = NotCommunicating,
             Process7650NotCommunicating = 102,

@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using Belrador.Common.Modules.Process;
+using Prism.Mvvm;
 
 namespace Belrador.Common.Modules.Timers
 {
@@ -10,7 +11,7 @@ namespace Belrador.Common.Modules.Timers
     /// ticks, then Finish. An error, a cancel or a timeout also ends the ticks. Status and error
     /// text go out through the process status publisher.
     /// </summary>
-    public abstract class TimerBase : IDisposable
+    public abstract class TimerBase : BindableBase, IDisposable
     {
         #region Fields
         private readonly object _Lock = new object();

@@ -1,6 +1,5 @@
 using Belrador.MVVM.ViewModels.Base;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Modules.Configuration.Enums;
 using BelraRa.Modules.Configuration.ViewModels;
 using Prism.Events;
 using System;

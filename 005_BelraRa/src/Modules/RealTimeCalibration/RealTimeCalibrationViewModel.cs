@@ -14,7 +14,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using BelraRa.Infrastructure.Events;
 using Belrador.Common.Modules;
-using BelraRa.Data.Models.Database;
 
 namespace BelraRa.Modules.RealTimeCalibration
 {

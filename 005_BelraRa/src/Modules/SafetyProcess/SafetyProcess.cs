@@ -1,9 +1,6 @@
-using BelraRa.Infrastructure.Models.Steps.Steps;
 using BelraRa.Models.Instruments;
 using BelraRa.Modules.C117.Process;
-using BelraRa.Modules.C117.Process.Steps.Steps;
 using BelraRa.Modules.Configuration.ViewModels;
-using BelraRa.Modules.ReservoirGeneration;
 using Prism.Events;
 using Belrador.Common.Modules.Process;
 using BelraRa.Infrastructure.Models;

@@ -1,3 +1,5 @@
+using Belrador.SL2.Models.Components;
+
 namespace Belrador.SL2.Models.Base
 {
 	/// <summary>
@@ -6,5 +8,7 @@ namespace Belrador.SL2.Models.Base
 	/// <typeparam name="T">The type of the component's value.</typeparam>
 	public interface ICalibration<T> : IComponentValue<T>, ICalibrationItems
 	{
+		/// <summary>The name the component is shown under.</summary>
+		DisplayName DisplayName { get; }
 	}
 }

@@ -18,7 +18,10 @@ namespace Belrador.SL2.Models.Components
 		{
 			Gain = new CalibrationValue(UnityGain, v => Publisher.EventAggregator?.GetEvent<GainEvent>().Publish(new GainEventArgs(v, Name, this)));
 			Zero = new CalibrationValue(0, v => Publisher.EventAggregator?.GetEvent<ZeroEvent>().Publish(new ZeroEventArgs(v, Name, this)));
+			DisplayName = new DisplayName(Name);
 		}
+
+		public DisplayName DisplayName { get; }
 
 		public ICalibrationValue Gain { get; }
 

@@ -26,6 +26,7 @@ namespace Belrador.SL2.Models.Components
 		}
 
 		public String Name => _Zone.Name;
+		public DisplayName DisplayName => _Zone.DisplayName;
 		public Boolean Value => _Zone.IsOutputOn;
 		public ITemperatureZoneController Controller => _Zone;
 		public Double Setpoint => _Zone.Setpoint;

@@ -118,6 +118,11 @@ namespace Belrador.SL2.Models.Components
 			return Math.Abs(Value - Setpoint) > HeaterConfig.DeadBand;
 		}
 
+		public Boolean IsHeating(Double offset)
+		{
+			return Value < Setpoint + offset;
+		}
+
 		public String GetStatus(String name)
 		{
 			return name + ": " + Status;

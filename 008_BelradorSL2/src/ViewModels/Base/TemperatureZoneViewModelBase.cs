@@ -18,5 +18,11 @@ namespace Belrador.SL2.ViewModels.Base
 			: base(eventAggregator, interfaceType, null, keepSubscriberReferenceAlive)
 		{
 		}
+
+		/// <summary>Shows the zone with the name under the display name.</summary>
+		public void SetDisplayName(String name, String displayName)
+		{
+			GetComponent(name)?.DisplayName.SetValue(displayName);
+		}
 	}
 }

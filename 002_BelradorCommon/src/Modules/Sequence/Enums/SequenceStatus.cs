@@ -3,7 +3,8 @@ namespace Belrador.Common.Modules.Sequence.Enums
     /// <summary>
     /// The state of a row of a sequence or leak check table. The programs use several spellings
     /// for some states (Cancelled and Canceled, Complete, COMPLETE and Completed, Running and
-    /// RUNNING); each is its own value.
+    /// RUNNING); each is its own value,
+    /// but for Next, which is what some callers call Queued.
     /// </summary>
     public enum SequenceStatus
     {
@@ -13,7 +14,7 @@ namespace Belrador.Common.Modules.Sequence.Enums
         Queued,
         NotQueued,
         Repeat,
-        Next,
+        Next = Queued,
         Pending,
         Scheduled,
         Started,

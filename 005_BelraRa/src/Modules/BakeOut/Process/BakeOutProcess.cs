@@ -1,16 +1,15 @@
 using System;
 using System.Threading.Tasks;
 using BelraRa.Infrastructure.Extensions;
-using BelraRa.Infrastructure.Models.Locators;
 using BelraRa.Models.Core;
 using BelraRa.Modules.C117.Process.Parameters;
 using BelraRa.Modules.BakeOut.Process.Steps;
+using BelraRa.Modules.C117.Process.Steps;
 using BelraRa.Modules.BakeOut.Process.Parameters;
 using Belrador.Common.Modules.Process;
 using Prism.Events;
 using Belrador.Logging;
 using Belrador.Common.Modules.Timers;
-using Belrador.Common.Events;
 using BelraRa.Infrastructure.Enums;
 
 namespace BelraRa.Modules.BakeOut.Process

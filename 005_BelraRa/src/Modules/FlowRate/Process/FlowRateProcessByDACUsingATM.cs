@@ -1,20 +1,12 @@
 using System.Diagnostics;
 using Belrador.Common.Modules.Process;
-using Belrador.Common.Modules.Process.Events;
 using Belrador.Common.Modules.Timers;
-using BelraRa.Data.Convert;
 using BelraRa.Models.Core;
-using BelraRa.Modules.FlowRate.Process.DalController.Model;
-using BelraRa.Modules.FlowRate.Process.DalController.Repositories;
-using BelraRa.Resources;
 using Prism.Events;
 
 namespace BelraRa.Modules.FlowRate.Process
 {
     using BelraRa.Modules.FlowRate.Process.Parameters;
-    using BelraRa.Modules.FlowRate.Process.Reporting.Factory;
-    using BelraRa.Modules.FlowRate.Process.Reporting.Modules;
-    using BelraRa.Modules.FlowRate.Process.Reporting.Outputs;
     using BelraRa.Modules.FlowRate.Process.Steps;
 
     /// <summary>

@@ -1,6 +1,3 @@
-using Belrador.Common.MVVM.Commands.Base;
-using Belrador.Common.Modules.Process.Events;
-using Belrador.Common.Modules.ViewModel.Base;
 using Belrador.MVVM.Commands;
 using Belrador.MVVM.ViewModels.Base;
 using BelraRa.Models.Core;

@@ -13,8 +13,6 @@ using BelraRa.Infrastructure.Extensions;
 using BelraRa.Modules.Sequence.ViewModels;
 using BelraRa.Modules.Sequence.Models;
 using BelraRa.Modules.LeakCheck.Models;
-using BelraRa.Modules.LeakCheck.Enums;
-using BelraRa.Modules.LeakCheck.Process.Subscribers;
 using BelraRa.Modules.LeakCheck.Process.Parameters;
 using BelraRa.Modules.LeakCheck.Process.Steps;
 using BelraRa.ViewModels.LeakCheck;

@@ -841,6 +841,24 @@ namespace BelraRa.Modules.Sequence.ViewModels
             return Collection.Any(q => q.RealTime != null && q.Status == Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Blank);
         }
 
+        public bool GetHasQueuedOrRepeatItems()
+        {
+            return Collection.Any(q => q.GetIsQueuedOrRepeat());
+        }
+
+        /// <summary>
+        /// The first queued or repeat row in table order, or a new blank row when there is none.
+        /// </summary>
+        public SequenceItem GetFirstQueuedOrRepeatItem()
+        {
+            return Collection.FirstOrDefault(q => q.GetIsQueuedOrRepeat()) ?? BlankItemModel();
+        }
+
+        /// <summary>
+        /// The rows still to run: the queued and repeat rows.
+        /// </summary>
+        public int ItemsToComplete => Collection.Count(q => q.GetIsQueuedOrRepeat());
+
         public SequenceItem GetFirstRealTimeItem(bool isFirstRun, double rtSamplingDuration, double rtEvacDuration)
         {
             if (GetHasRealTimeItems())

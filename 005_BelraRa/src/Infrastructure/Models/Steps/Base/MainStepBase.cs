@@ -3,6 +3,7 @@ using Belrador.Common.Modules.FlowControl;
 using Belrador.Common.Modules.StepStatus.Enums;
 using Belrador.Common.Modules.StepStatus.Events;
 using Belrador.Instruments.AutoSamplers.Rotary.Enums;
+using Belrador.Instruments.AutoSamplers.Rotary.Instruments.Base;
 using Belrador.Instruments.AutoSamplers.Rotary.Models;
 using Belrador.Logging;
 using Belrador.IMS.Enums;

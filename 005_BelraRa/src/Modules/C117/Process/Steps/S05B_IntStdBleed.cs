@@ -1,6 +1,5 @@
 using Belrador.Common.Extensions.Format;
 using Belrador.IMS.Enums;
-using Belrador.SL2.Enum;
 using BelraRa.Infrastructure.Extensions;
 using BelraRa.Modules.C117.Process.Parameters;
 using BelraRa.Models.Core.Base;

@@ -2,7 +2,6 @@ using Belrador.IMS.Enums;
 using Belrador.SL2.Models.Base;
 using BelraRa.Data.Enums;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Main.Shell;
 using BelraRa.Modules.C117.Process.Parameters;
 using BelraRa.Modules.C117.Process.Steps;
 using BelraRa.Models.Core.Base;

@@ -1,6 +1,5 @@
 using Belrador.SL2.Controllers;
 using Belrador.SL2.Models.Base;
-using BelraRa.Data.Core.Enums;
 using BelraRa.Infrastructure.Constants;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Extensions;

@@ -1,5 +1,4 @@
 using Belrador.IMS.Enums;
-using Belrador.SL2.Components;
 using Belrador.SL2.Controllers;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core.Base;

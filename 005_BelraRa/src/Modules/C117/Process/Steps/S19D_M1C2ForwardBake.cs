@@ -1,4 +1,3 @@
-using Belrador.Instruments.AutoSamplers.E7650.Utilities;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Models.Steps.Base;
 using BelraRa.Models.Core.Base;

@@ -1,6 +1,5 @@
 using System;
 
-using Belrador.Instruments.AutoSamplers.E7650.Utilities;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Models.Steps.Base;
 using BelraRa.Models.Core.Base;

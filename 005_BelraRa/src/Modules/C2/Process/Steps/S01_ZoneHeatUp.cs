@@ -1,6 +1,5 @@
 using System;
 using Belrador.Common.Extensions.Format;
-using Belrador.IMS.Instruments;
 using Belrador.IMS.Enums;
 using Belrador.SL2.Interfaces;
 using BelraRa.Models.Core.Base;

@@ -1,7 +1,5 @@
 using System;
 using Belrador.Common.Extensions.Format;
-using Belrador.IMS.Instruments;
-using Belrador.SL2.Common.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.C2.Process.Parameters;

@@ -1,6 +1,4 @@
 using Belrador.Common.Extensions.Format;
-using Belrador.IMS.Instruments;
-using Belrador.SL2.Common;
 using Belrador.SL2.Models.Base;
 using BelraRa.Modules.C2.Process.Parameters;
 using BelraRa.Infrastructure.Enums;

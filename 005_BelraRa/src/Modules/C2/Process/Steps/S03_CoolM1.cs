@@ -1,7 +1,5 @@
 using System;
 using BelraRa.Modules.C2.Process.Parameters;
-using Belrador.IMS.Instruments;
-using Belrador.SL2.Common.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core.Base;
 using Belrador.IMS.Enums;

@@ -1,6 +1,5 @@
 using System;
 using Belrador.IMS.Enums;
-using Belrador.SL2.Components;
 using Belrador.SL2.Controllers;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core.Base;

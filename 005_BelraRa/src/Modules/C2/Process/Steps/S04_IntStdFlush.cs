@@ -1,7 +1,4 @@
 using BelraRa.Modules.C2.Process.Parameters;
-using Belrador.IMS.Instruments;
-using Belrador.SL2.Common;
-using Belrador.SL2.Common.Enums;
 using Belrador.SL2.Models.Base;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core.Base;

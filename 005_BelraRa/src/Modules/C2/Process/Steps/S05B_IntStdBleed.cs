@@ -1,11 +1,9 @@
 using System;
 using Belrador.Common.Extensions.Format;
 using BelraRa.Modules.C2.Process.Parameters;
-using Belrador.IMS.Instruments;
 using Belrador.SL2.Models.Base;
 using BelraRa.Infrastructure.Constants;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Infrastructure.Helpers;
 using BelraRa.Models.Core.Base;
 using Belrador.IMS.Enums;
 

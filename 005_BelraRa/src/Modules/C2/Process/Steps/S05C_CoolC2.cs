@@ -1,7 +1,5 @@
-using Belrador.IMS.TO15_Valve_Communication;
 using BelraRa.Modules.C2.Process.Parameters;
 using BelraRa.Models.Core.Base;
-using BelraRa.Infrastructure.Instruments;
 using BelraRa.Infrastructure.Enums;
 using Belrador.IMS.Enums;
 using Belrador.SL2.Models.Base;

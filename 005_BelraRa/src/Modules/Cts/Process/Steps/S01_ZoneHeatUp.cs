@@ -1,17 +1,10 @@
 using Belrador.IMS.Enums;
-using Belrador.SL2.Devices;
-using Belrador.SL2.Infrastructure.Temperature.Controller;
 using Belrador.SL2.Models.Base;
-using Belrador.SLX.Infrastructure.Zone;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Models.Steps.Base;
-using BelraRa.Infrastructure.Models.Temperature.Controllers.Base;
 using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Modules.Methods.Models.Cts;
-using BelraRa.Modules.Methods.Models.SequenceRows;
-using BelraRa.Modules.ZoneControl.ViewModels;
 using BelraRa.Models.Core.Base;
-using BelraRa.Hardware.Base;
 using System;
 
 namespace BelraRa.Modules.Cts.Process.Steps {

@@ -1,5 +1,4 @@
 using System;
-using Belrador.Common.Extensions.Timers;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Models.Core.Base;

@@ -1,6 +1,5 @@
 using System;
 using Belrador.IMS.Enums;
-using Belrador.SL2.Models.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Extensions;
 using BelraRa.Models.Core.Base;

@@ -1,6 +1,5 @@
 using System;
 using Belrador.Common.Extensions.Format;
-using Belrador.Common.Extensions.Timers;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Models.Core.Base;

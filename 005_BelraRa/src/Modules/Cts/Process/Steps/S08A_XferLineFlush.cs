@@ -1,5 +1,4 @@
 using Belrador.IMS.Enums;
-using Belrador.SL2.Models.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Extensions;
 using BelraRa.Models.Core.Base;

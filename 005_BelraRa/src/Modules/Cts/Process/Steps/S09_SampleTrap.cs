@@ -1,13 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.Threading;
-using Belrador.Common.Events;
 using Belrador.Common.Functions.Formats.Numerics;
 using BelraRa.Data.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Extensions;
 using BelraRa.Infrastructure.Utils;
-using BelraRa.Instruments;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.Cts.Process.Parameters;
 

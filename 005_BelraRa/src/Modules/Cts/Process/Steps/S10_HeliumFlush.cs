@@ -1,7 +1,5 @@
-using Belrador.Common.Events;
 using Belrador.IMS.Enums;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Instruments;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.Cts.Process.Parameters;
 

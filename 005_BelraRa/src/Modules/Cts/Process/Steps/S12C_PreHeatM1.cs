@@ -2,7 +2,6 @@ using Belrador.Common.Core;
 using Belrador.IMS.Enums;
 using Belrador.SL2.Models.Base;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Infrastructure.Process;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.Cts.Process.Parameters;
 using System;

@@ -4,7 +4,6 @@ using Belrador.MVVM;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Interfaces;
 using BelraRa.Models.Core.Base;
-using BelraRa.Models.Core.Scavengers;
 using BelraRa.Modules.Cts.Process.Parameters;
 
 namespace BelraRa.Modules.Cts.Process.Steps

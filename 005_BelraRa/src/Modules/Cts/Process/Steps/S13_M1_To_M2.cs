@@ -1,7 +1,6 @@
 using System;
 using Belrador.IMS.Enums;
 using BelraRa.Data.Enums;
-using BelraRa.Data.Result;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core.Base;
 using BelraRa.Modules.Cts.Process.Parameters;

@@ -1,11 +1,9 @@
-using BelraRa.Models.Exceptions;
 using BelraRa.Infrastructure.Models.Steps.Base;
 using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Modules.Methods.Models.Cts;
 using BelraRa.Infrastructure.Enums;
 using Belrador.IMS.Enums;
 using BelraRa.Models.Core.Base;
-using BelraRa.Modules.ZoneControl.ViewModels;
 
 namespace BelraRa.Modules.Cts.Process.Steps {
     /// <summary>

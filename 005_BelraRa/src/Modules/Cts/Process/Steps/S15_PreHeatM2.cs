@@ -1,5 +1,4 @@
 using Belrador.IMS.Enums;
-using Belrador.IMS.Interfaces;
 using Belrador.MVVM;
 using BelraRa.Data.Enums;
 using BelraRa.Infrastructure.Enums;

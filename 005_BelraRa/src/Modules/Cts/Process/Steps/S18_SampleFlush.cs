@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Belrador.IMS.Enums;
-using Belrador.SL2.Utilities;
-using BelraRa.IMS.Extensions;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Modules.Temperatures.Models;

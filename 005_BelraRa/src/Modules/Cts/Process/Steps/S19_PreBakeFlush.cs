@@ -1,10 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Belrador.IMS.Enums;
-using Belrador.SL2.Utilities;
-using BelraRa.Gas.Enums;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Infrastructure.Helpers;
 using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Modules.Temperatures.Models;
 

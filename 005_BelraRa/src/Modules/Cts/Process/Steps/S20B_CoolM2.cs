@@ -1,4 +1,3 @@
-using Belrador.Common.Extensions.Timers;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Models.Core.Base;

@@ -1,8 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Belrador.IMS.Enums;
-using Belrador.SL2.Utilities;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Infrastructure.Helpers;
 using BelraRa.Modules.Cts.Process.Parameters;
 
 namespace BelraRa.Modules.Cts.Process.Steps

@@ -3,9 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using Belrador.Instruments.AutoSamplers.E7650.Enums;
 using Belrador.SL2.Controllers;
 using Belrador.IMS.Enums;
-using Belrador.SL2.Utilities;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Infrastructure.Helpers;
 using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Modules.Temperatures.Models;
 
