@@ -15,6 +15,9 @@ namespace Belrador.Instruments.AutoSamplers.E7650.Enums
         CIA,
         CIB,
         OvenType1,
-        OvenType2
+        OvenType2,
+
+        /// <summary>The name the C117 process gives to no oven: the sample is not heated.</summary>
+        Cold = None
     }
 }

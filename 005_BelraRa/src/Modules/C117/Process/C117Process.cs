@@ -456,8 +456,8 @@ namespace BelraRa.Modules.C117.Process
             bool hasPosition = IsPositionValid(parameters);
             bool hasSampleVolume = parameters.SequenceItem.SampleVolume > 0;
             bool parameterHasHeatedSample = parameters.Method.IsSampleHeated;
-            // Any oven type other than None counts as a heated setup.
-            bool configurationHasHeatedSample = parameters.Configuration.OvenType != Belrador.Instruments.AutoSamplers.E7650.Enums.OvenTypes.None;
+            // Any oven type other than Cold counts as a heated setup.
+            bool configurationHasHeatedSample = parameters.Configuration.OvenType != Belrador.Instruments.AutoSamplers.E7650.Enums.OvenTypes.Cold;
 
             if (hasPosition && parameterHasHeatedSample && configurationHasHeatedSample && hasSampleVolume) return true;
             else throw new Exception(ErrorDictionary.GetErrorMessage(ErrorDictionary.ProcessError.InvalidHeatedSampleConfig));
