@@ -522,7 +522,7 @@ namespace BelraRa.Modules.Configuration.Models
             RTEvacPreFlushDuration = 3.0;
             RTSamplingDuration = 60.0;
             BackplaneType = BackplaneTypes.v253;
-            ReservoirVolumeType = VolumeTypes.Torr;
+            ReservoirVolumeType = VolumeTypes.Reservoir1L;
             IsIdleHeatingSequential = false;
             BypassValveType = BypassValveTypes.DC;
         }
