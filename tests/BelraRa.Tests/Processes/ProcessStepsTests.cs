@@ -13,6 +13,8 @@ using BelraRa.Modules.IdleSetpoints.Process.Steps;
 using BelraRa.Modules.LeakCheck.Process.Steps;
 using BelraRa.Modules.TrapCondition.Process.Parameters;
 using BelraRa.Modules.TrapCondition.Process.Steps;
+using BelraRa.Modules.ValveCalibration.Process.Steps.TrapValve;
+using BelraRa.Modules.ValveCalibration.ViewModels;
 using System.Threading;
 using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Modules.Methods.Models.Cts;
@@ -184,6 +186,21 @@ namespace BelraRa.Tests.Processes
             Assert.Equal(280, Zones.Trap2.Setpoint);
             Assert.True(Instrument.Valves.M1BakeOut);
             Assert.False(Instrument.Fans.Fan1);
+        }
+
+        [Fact]
+        public void Valve_calibration_finds_the_trap_valve_stall_and_keeps_its_encoder_voltage()
+        {
+            // The encoder reads (board - zero) x gain: with the stand-in's board at 0 this zero
+            // holds the valve still at a voltage above the 2 V a stall needs.
+            Instrument.VoltageSensors.Trap.Zero.SetValue(-3);
+            Assert.True(SpinWait.SpinUntil(() => Instrument.VoltageSensors.Trap.Value > 2, 5000));
+            var calibration = new ValvesCalibrationViewModel(_EventAggregator);
+
+            var process = Run(p => new S01M1M2Stall(_Core, new BelraRa.Modules.ValveCalibration.Process.Parameters.ProcessParameters(_Configuration, p, calibration)));
+
+            Assert.True(process.Result, process.Step?.Error);
+            Assert.Equal(Instrument.VoltageSensors.Trap.Value, calibration.TrapUpperStallVoltage);
         }
 
         [Fact]
