@@ -1,25 +1,25 @@
-using System;
 using System.Threading.Tasks;
+using System.Threading;
+using System;
 using Belrador.Common.Modules.Process;
 using Belrador.Common.Modules.Timers;
 using BelraRa.Modules.BakeOut.Process.Steps;
 using BelraRa.Modules.Configuration.Models;
 using BelraRa.Modules.CoolDown.Process.Parameters;
 using BelraRa.Modules.CoolDown.Process.Steps;
+using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Modules.Cts.Process.Steps;
 using BelraRa.Modules.FlowRate.Process.Steps;
 using BelraRa.Modules.IdleSetpoints.Process.Parameters;
 using BelraRa.Modules.IdleSetpoints.Process.Steps;
 using BelraRa.Modules.LeakCheck.Process.Steps;
+using BelraRa.Modules.Methods.Models.Cts;
+using BelraRa.Modules.Sequence.Models;
+using BelraRa.Modules.Temperatures.Models;
 using BelraRa.Modules.TrapCondition.Process.Parameters;
 using BelraRa.Modules.TrapCondition.Process.Steps;
 using BelraRa.Modules.ValveCalibration.Process.Steps.TrapValve;
 using BelraRa.Modules.ValveCalibration.ViewModels;
-using System.Threading;
-using BelraRa.Modules.Cts.Process.Parameters;
-using BelraRa.Modules.Methods.Models.Cts;
-using BelraRa.Modules.Sequence.Models;
-using BelraRa.Modules.Temperatures.Models;
 using BelraRa.Properties;
 using BelraRa.Tests.Instrument;
 using Prism.Events;
@@ -232,6 +232,22 @@ namespace BelraRa.Tests.Processes
             Assert.True(process.Step.IsCancelled);
             Assert.False(Instrument.Valves.CtsResIsoValve);
             Assert.Equal(0, Instrument.Valves.ProportionalValveDAC);
+        }
+
+        [Fact]
+        public async Task A_step_the_operator_skips_ends_skipped_not_errored_so_the_process_goes_on()
+        {
+            var process = new OneStepProcess(_EventAggregator, p => new S01FlowRate(_Core, new BelraRa.Modules.FlowRate.Process.Parameters.ProcessParameters(_Configuration, p) { FlowRate = 50 }));
+            Task run = Task.Run(() => process.Start(null));
+            Assert.True(SpinWait.SpinUntil(() => process.Step?.Status == "Stabilizing", 10000));
+
+            process.Skip();
+            await run.WaitAsync(TimeSpan.FromSeconds(5));
+
+            Assert.True(process.Result);
+            Assert.True(process.Step.IsSkipped);
+            Assert.Equal("Skipping", process.Step.Status);
+            Assert.False(Instrument.Valves.CtsResIsoValve);
         }
 
         [Fact]
