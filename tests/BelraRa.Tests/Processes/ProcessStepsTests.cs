@@ -1,6 +1,6 @@
-using System.Threading.Tasks;
-using System.Threading;
 using System;
+using System.Threading;
+using System.Threading.Tasks;
 using Belrador.Common.Modules.Process;
 using Belrador.Common.Modules.Timers;
 using BelraRa.Modules.BakeOut.Process.Steps;
