@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Belrador.IMS.Enums;
+using Belrador.SL2.Controllers;
+using BelraRa.Infrastructure.Enums;
+using BelraRa.Models.Instruments.E7200.Multi;
+using Devices;
+using Prism.Events;
+using Xunit;
+
+namespace BelraRa.Tests.Instrument
+{
+    /// <summary>
+    /// The 7200's rotary valve controller on the stand-ins. The test plays the three valves: the
+    /// valve selected on the drive (RV) turns by the steps the drive is given (SF), and its
+    /// encoder's voltage stands on board 6's analog input for it (Stream 1, Trap 2, Loop 3), in
+    /// board volts under the inputs' calibration (gain 1220, zero 1).
+    /// </summary>
+    [Collection("Program folders")]
+    public sealed class RotaryValveControllerTests
+    {
+        [Fact]
+        public void SetValvesTurnsTheLoopTheTrapAndTheStreamValveInTurnOneValvePerCallAndThenReportsDone()
+        {
+            var instrument = InstrumentOnStandIns.Create(new EventAggregator());
+            try
+            {
+                var valves = new ValveStandIns(instrument.Instrument7200);
+                valves.Stand(loop: 1.15, trap: 1.36, stream: 0.15625); // Flush, M2M3, port 1
+                Thread.Sleep(600);
+                var controller = instrument.Instrument7200.RotaryValveController;
+
+                var moves = new List<string>();
+                for (int call = 0; !controller.SetValves(EightPortValvePositions.Position3, TrapValvePositions.M1M2, LoopValvePositions.Inline); call++)
+                {
+                    Assert.True(call < 40, "the valves never reported done");
+                    string[] turned = valves.Turn();
+                    Assert.True(turned.Length <= 1, string.Join(",", turned));
+                    moves.AddRange(turned);
+                    Thread.Sleep(300);
+                }
+
+                Assert.Equal(new[] { "Loop", "Trap", "Stream" }, moves);
+                Assert.Equal(LoopValvePositions.Inline, controller.LoopValvePosition);
+                Assert.Equal(TrapValvePositions.M1M2, controller.TrapValvePosition);
+                Assert.Equal(EightPortValvePositions.Position3, controller.StreamSelectValvePosition);
+            }
+            finally
+            {
+                instrument.ShutDown();
+            }
+        }
+
+        private sealed class ValveStandIns
+        {
+            private const double Gain = 1.22, Zero = 1, VoltageCap = 5;
+            private static readonly Dictionary<string, (string Name, string Channel, int StepsPerTurn)> ByMotor =
+                new Dictionary<string, (string, string, int)>
+                {
+                    ["1"] = ("Stream", "AnalogIn1", 703000),
+                    ["2"] = ("Trap", "AnalogIn2", 725000),
+                    ["3"] = ("Loop", "AnalogIn3", 725000)
+                };
+
+            private readonly ImsDrive _Drive;
+            private readonly UnicardBoard _Board;
+            private readonly Dictionary<string, double> _Volts = new Dictionary<string, double>();
+            private int _Read;
+            private string _Selected;
+
+            internal ValveStandIns(Instrument7200 instrument)
+            {
+                var imsController = typeof(E7200Controller).GetProperty("IMSController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(instrument);
+                _Drive = (ImsDrive)Field(Field(imsController, "_Drive"), "_Drive");
+                var boards = (List<UnicardController>)Field(instrument, "_Unicards");
+                _Board = (UnicardBoard)Field(boards.Single(b => b.BoardNumber == 6), "_Board");
+            }
+
+            internal void Stand(double loop, double trap, double stream)
+            {
+                Set("3", loop);
+                Set("2", trap);
+                Set("1", stream);
+            }
+
+            /// <summary>Carries out the moves sent since the last call; returns the valves moved.</summary>
+            internal string[] Turn()
+            {
+                var turned = new List<string>();
+                foreach (string line in _Drive.Received.Skip(_Read).ToList())
+                {
+                    _Read++;
+                    string[] parts = line.Split(' ');
+                    if (parts[0] == "RV")
+                        _Selected = parts[1];
+                    else if (parts[0] == "SF" && ByMotor.ContainsKey(_Selected))
+                    {
+                        Set(_Selected, _Volts[_Selected] - int.Parse(parts[1]) * VoltageCap / ByMotor[_Selected].StepsPerTurn);
+                        turned.Add(ByMotor[_Selected].Name);
+                    }
+                }
+                return turned.ToArray();
+            }
+
+            private void Set(string motor, double volts)
+            {
+                // The stream valve turns all the way round; its encoder reads 0 to 5 V.
+                if (motor == "1")
+                    volts = (volts % VoltageCap + VoltageCap) % VoltageCap;
+                _Volts[motor] = volts;
+                _Board.Write(ByMotor[motor].Channel, volts / Gain + Zero);
+            }
+
+            private static object Field(object owner, string name)
+            {
+                for (var type = owner.GetType(); type != null; type = type.BaseType)
+                {
+                    var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+                    if (field != null)
+                        return field.GetValue(owner);
+                }
+                throw new MissingFieldException(owner.GetType().Name, name);
+            }
+        }
+    }
+}
