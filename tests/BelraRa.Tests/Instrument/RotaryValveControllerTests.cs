@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Belrador.IMS.Enums;
-using Belrador.SL2.Controllers;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Instruments.E7200.Multi;
 using Devices;
@@ -25,33 +24,82 @@ namespace BelraRa.Tests.Instrument
         [Fact]
         public void SetValvesTurnsTheLoopTheTrapAndTheStreamValveInTurnOneValvePerCallAndThenReportsDone()
         {
-            var instrument = InstrumentOnStandIns.Create(new EventAggregator());
-            try
+            OnTheStandIns((controller, valves) =>
             {
-                var valves = new ValveStandIns(instrument.Instrument7200);
-                valves.Stand(loop: 1.15, trap: 1.36, stream: 0.15625); // Flush, M2M3, port 1
-                Thread.Sleep(600);
-                var controller = instrument.Instrument7200.RotaryValveController;
-
-                var moves = new List<string>();
-                for (int call = 0; !controller.SetValves(EightPortValvePositions.Position3, TrapValvePositions.M1M2, LoopValvePositions.Inline); call++)
-                {
-                    Assert.True(call < 40, "the valves never reported done");
-                    string[] turned = valves.Turn();
-                    Assert.True(turned.Length <= 1, string.Join(",", turned));
-                    moves.AddRange(turned);
-                    Thread.Sleep(300);
-                }
+                var moves = SetValves(controller, valves, EightPortValvePositions.Position3, TrapValvePositions.M1M2, LoopValvePositions.Inline);
 
                 Assert.Equal(new[] { "Loop", "Trap", "Stream" }, moves);
                 Assert.Equal(LoopValvePositions.Inline, controller.LoopValvePosition);
                 Assert.Equal(TrapValvePositions.M1M2, controller.TrapValvePosition);
                 Assert.Equal(EightPortValvePositions.Position3, controller.StreamSelectValvePosition);
+            });
+        }
+
+        [Fact]
+        public void ALoopOrTrapValveAskedToBeIgnoredIsLeftWhereItStands()
+        {
+            OnTheStandIns((controller, valves) =>
+            {
+                var moves = SetValves(controller, valves, EightPortValvePositions.Position5, TrapValvePositions.Ignore, LoopValvePositions.Ignore);
+
+                Assert.Equal(new[] { "Stream" }, moves);
+                Assert.Equal(LoopValvePositions.Flush, controller.LoopValvePosition);
+                Assert.Equal(TrapValvePositions.M2M3, controller.TrapValvePosition);
+                Assert.Equal(EightPortValvePositions.Position5, controller.StreamSelectValvePosition);
+            });
+        }
+
+        [Fact]
+        public void AValveThatDoesNotTurnFailsOnceItsAttemptsAreUsedUp()
+        {
+            OnTheStandIns((controller, valves) =>
+            {
+                // The loop valve is stuck: the moves sent to it are not carried out.
+                var error = Assert.Throws<Belrador.IMS.Valves.Exceptions.RotaryValveException>(() =>
+                {
+                    for (int call = 0; call < 60 && !controller.SetValves(EightPortValvePositions.Position1, TrapValvePositions.M2M3, LoopValvePositions.Inline); call++)
+                        Thread.Sleep(300);
+                });
+
+                Assert.StartsWith("Loop Valve.", error.Message);
+                Assert.Equal(4, valves.Moves().Count(m => m == "Loop")); // the default ValveMovementAttempts
+            });
+        }
+
+        /// <summary>
+        /// Runs the test on the instrument's controller, its valves standing at Flush, M2M3 and
+        /// port 1.
+        /// </summary>
+        private static void OnTheStandIns(Action<RVController, ValveStandIns> test)
+        {
+            var instrument = InstrumentOnStandIns.Create(new EventAggregator());
+            try
+            {
+                var valves = new ValveStandIns(instrument.Instrument7200);
+                valves.Stand(loop: 1.15, trap: 1.36, stream: 0.15625);
+                Thread.Sleep(600);
+                test(instrument.Instrument7200.RotaryValveController, valves);
             }
             finally
             {
                 instrument.ShutDown();
             }
+        }
+
+        /// <summary>Calls SetValves until it reports done, the valves turning after each call; returns the valves turned.</summary>
+        private static List<string> SetValves(RVController controller, ValveStandIns valves,
+            EightPortValvePositions stream, TrapValvePositions trap, LoopValvePositions loop)
+        {
+            var moves = new List<string>();
+            for (int call = 0; !controller.SetValves(stream, trap, loop); call++)
+            {
+                Assert.True(call < 40, "the valves never reported done");
+                string[] turned = valves.Turn();
+                Assert.True(turned.Length <= 1, string.Join(",", turned));
+                moves.AddRange(turned);
+                Thread.Sleep(300);
+            }
+            return moves;
         }
 
         private sealed class ValveStandIns
@@ -73,10 +121,9 @@ namespace BelraRa.Tests.Instrument
 
             internal ValveStandIns(Instrument7200 instrument)
             {
-                var imsController = typeof(E7200Controller).GetProperty("IMSController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(instrument);
-                _Drive = (ImsDrive)Field(Field(imsController, "_Drive"), "_Drive");
-                var boards = (List<UnicardController>)Field(instrument, "_Unicards");
-                _Board = (UnicardBoard)Field(boards.Single(b => b.BoardNumber == 6), "_Board");
+                _Drive = StandInDevices.Drive((Belrador.IMS.Controllers.IMSController)typeof(E7200Controller)
+                    .GetProperty("IMSController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(instrument));
+                _Board = StandInDevices.Board(instrument, 6);
             }
 
             internal void Stand(double loop, double trap, double stream)
@@ -87,7 +134,12 @@ namespace BelraRa.Tests.Instrument
             }
 
             /// <summary>Carries out the moves sent since the last call; returns the valves moved.</summary>
-            internal string[] Turn()
+            internal string[] Turn() => Read(true);
+
+            /// <summary>The valves the moves sent since the last call were for, the valves not turning.</summary>
+            internal string[] Moves() => Read(false);
+
+            private string[] Read(bool turn)
             {
                 var turned = new List<string>();
                 foreach (string line in _Drive.Received.Skip(_Read).ToList())
@@ -98,7 +150,8 @@ namespace BelraRa.Tests.Instrument
                         _Selected = parts[1];
                     else if (parts[0] == "SF" && ByMotor.ContainsKey(_Selected))
                     {
-                        Set(_Selected, _Volts[_Selected] - int.Parse(parts[1]) * VoltageCap / ByMotor[_Selected].StepsPerTurn);
+                        if (turn)
+                            Set(_Selected, _Volts[_Selected] - int.Parse(parts[1]) * VoltageCap / ByMotor[_Selected].StepsPerTurn);
                         turned.Add(ByMotor[_Selected].Name);
                     }
                 }
@@ -112,17 +165,6 @@ namespace BelraRa.Tests.Instrument
                     volts = (volts % VoltageCap + VoltageCap) % VoltageCap;
                 _Volts[motor] = volts;
                 _Board.Write(ByMotor[motor].Channel, volts / Gain + Zero);
-            }
-
-            private static object Field(object owner, string name)
-            {
-                for (var type = owner.GetType(); type != null; type = type.BaseType)
-                {
-                    var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
-                    if (field != null)
-                        return field.GetValue(owner);
-                }
-                throw new MissingFieldException(owner.GetType().Name, name);
             }
         }
     }
