@@ -16,8 +16,9 @@ namespace BelraRa.Tests.Instrument
     /// <summary>
     /// The instrument's safety trips take in the 7200's, the 7650's and the rotary autosamplers':
     /// a zone of any of them held over its safety limit (the board stand-in reads a zone's
-    /// setpoint back as its temperature) trips once its time outside the band has passed, and
-    /// shows on Instrument.SafetyTrips until it is back in band and reset.
+    /// setpoint back as its temperature) trips once its time outside the band has passed, its
+    /// heater is shut down, and it shows on Instrument.SafetyTrips until it is back in band and
+    /// reset.
     /// </summary>
     [Collection("Program folders")]
     public sealed class SafetyTripsTests
@@ -43,6 +44,9 @@ namespace BelraRa.Tests.Instrument
                 Assert.Equal(new[] { "M1BulkHead" }, Tripped(trips));
                 WaitUntil(() => Tripped(trips).Length == 3, TimeSpan.FromSeconds(40));
                 Assert.Equal(new[] { "Gripper", "M1BulkHead", "RotaryValve" }, Tripped(trips));
+                Thread.Sleep(600);
+                Assert.Equal(0, bulkHead.HeaterMax);   // the 7200 and the 7650 shut the heater
+                Assert.Equal(0, gripper.HeaterMax);    // of a tripped zone down
 
                 bulkHead.Controller.SetSetpoint(100, 100);
                 gripper.Controller.SetSetpoint(100, 100);
