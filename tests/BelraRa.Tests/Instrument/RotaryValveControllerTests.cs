@@ -66,6 +66,30 @@ namespace BelraRa.Tests.Instrument
             });
         }
 
+        [Fact]
+        public void TheC117TurnsItsTrapValveOnTheTenPortTrapCalibration()
+        {
+            var instrument = StandInDevices.CreateInstrument(new EventAggregator(), configuration => configuration.E7200Value = E7200Types.Is7200CtsC117);
+            try
+            {
+                var valves = new ValveStandIns(instrument.Instrument7200, trapStepsPerTurn: 755000);
+                valves.Stand(loop: 1.15, trap: 2.0, stream: 0.15625); // Flush, M1M2, port 1
+                Thread.Sleep(600);
+                var controller = instrument.Instrument7200.RotaryValveController;
+
+                var moves = SetValves(controller, valves, EightPortValvePositions.Position1, TrapValvePositions.M2M3, LoopValvePositions.Flush);
+
+                // The ten-port trap's M2M3 target is 1.50 V (the eight-port trap's 1.36 V).
+                Assert.Equal(new[] { "Trap" }, moves);
+                Assert.Equal(TrapValvePositions.M2M3, controller.TrapValvePosition);
+                Assert.Equal(1.50, instrument.Instrument7200.VoltageSensors.Trap.Value, 2);
+            }
+            finally
+            {
+                instrument.ShutDown();
+            }
+        }
+
         /// <summary>
         /// Runs the test on the instrument's controller, its valves standing at Flush, M2M3 and
         /// port 1.
@@ -105,13 +129,7 @@ namespace BelraRa.Tests.Instrument
         private sealed class ValveStandIns
         {
             private const double Gain = 1.22, Zero = 1, VoltageCap = 5;
-            private static readonly Dictionary<string, (string Name, string Channel, int StepsPerTurn)> ByMotor =
-                new Dictionary<string, (string, string, int)>
-                {
-                    ["1"] = ("Stream", "AnalogIn1", 703000),
-                    ["2"] = ("Trap", "AnalogIn2", 725000),
-                    ["3"] = ("Loop", "AnalogIn3", 725000)
-                };
+            private readonly Dictionary<string, (string Name, string Channel, int StepsPerTurn)> _ByMotor;
 
             private readonly ImsDrive _Drive;
             private readonly UnicardBoard _Board;
@@ -119,8 +137,14 @@ namespace BelraRa.Tests.Instrument
             private int _Read;
             private string _Selected;
 
-            internal ValveStandIns(Instrument7200 instrument)
+            internal ValveStandIns(Instrument7200 instrument, int trapStepsPerTurn = 725000)
             {
+                _ByMotor = new Dictionary<string, (string, string, int)>
+                {
+                    ["1"] = ("Stream", "AnalogIn1", 703000),
+                    ["2"] = ("Trap", "AnalogIn2", trapStepsPerTurn),
+                    ["3"] = ("Loop", "AnalogIn3", 725000)
+                };
                 _Drive = StandInDevices.Drive((Belrador.IMS.Controllers.IMSController)typeof(E7200Controller)
                     .GetProperty("IMSController", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(instrument));
                 _Board = StandInDevices.Board(instrument, 6);
@@ -148,11 +172,11 @@ namespace BelraRa.Tests.Instrument
                     string[] parts = line.Split(' ');
                     if (parts[0] == "RV")
                         _Selected = parts[1];
-                    else if (parts[0] == "SF" && ByMotor.ContainsKey(_Selected))
+                    else if (parts[0] == "SF" && _ByMotor.ContainsKey(_Selected))
                     {
                         if (turn)
-                            Set(_Selected, _Volts[_Selected] - int.Parse(parts[1]) * VoltageCap / ByMotor[_Selected].StepsPerTurn);
-                        turned.Add(ByMotor[_Selected].Name);
+                            Set(_Selected, _Volts[_Selected] - int.Parse(parts[1]) * VoltageCap / _ByMotor[_Selected].StepsPerTurn);
+                        turned.Add(_ByMotor[_Selected].Name);
                     }
                 }
                 return turned.ToArray();
@@ -164,7 +188,7 @@ namespace BelraRa.Tests.Instrument
                 if (motor == "1")
                     volts = (volts % VoltageCap + VoltageCap) % VoltageCap;
                 _Volts[motor] = volts;
-                _Board.Write(ByMotor[motor].Channel, volts / Gain + Zero);
+                _Board.Write(_ByMotor[motor].Channel, volts / Gain + Zero);
             }
         }
     }

@@ -1,13 +1,7 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
-using Belrador.Instruments.AutoSamplers.E7650.ViewModels;
-using Belrador.MVVM.ViewModels.Base;
-using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Modules.Configuration.Models;
-using BelraRa.Modules.Configuration.ViewModels;
 using Prism.Events;
 using Xunit;
 
@@ -26,7 +20,12 @@ namespace BelraRa.Tests.Instrument
         [Fact]
         public void ATripOfThe7200The7650OrARotaryAutosamplerShowsOnTheInstrumentUntilItIsReset()
         {
-            var instrument = Create(new EventAggregator());
+            // A 7650 on inlet one and a 7016D on inlet two.
+            var instrument = StandInDevices.CreateInstrument(new EventAggregator(), configuration =>
+            {
+                configuration.InletOneValue = InletTypes.E7650;
+                configuration.InletTwoValue = InletTypes.E7016D;
+            });
             try
             {
                 var trips = instrument.SafetyTrips;
@@ -65,25 +64,6 @@ namespace BelraRa.Tests.Instrument
             {
                 instrument.ShutDown();
             }
-        }
-
-        /// <summary>
-        /// The instrument on its default configuration with a 7650 on inlet one and a 7016D on
-        /// inlet two, as set on the configuration screen and saved (see InstrumentOnStandIns).
-        /// </summary>
-        private static BelraRa.Models.Instruments.Instrument Create(IEventAggregator eventAggregator)
-        {
-            Paths.Current.CreateDirectories();
-            Files.Current.InstallUnicards();
-            var configuration = InstrumentOnStandIns.CreateConfigurationViewModel(eventAggregator);
-            configuration.SetDefaultValues(E7200Types.Is7200Cts);
-            configuration.InletOneValue = InletTypes.E7650;
-            configuration.InletTwoValue = InletTypes.E7016D;
-            typeof(IOViewModelBase<ConfigurationModel>).GetMethod("SaveToDefaultFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(configuration, null);
-            configuration.LoadDefaultFile();
-            var positions = new FixedPositionsViewModel(eventAggregator,
-                new ConfigurationSub(eventAggregator, configuration.ShallowCloneOfUnderLyingModel()));
-            return new BelraRa.Models.Instruments.Instrument(eventAggregator, configuration, positions);
         }
 
         private static string[] Tripped(Belrador.SL2.Interfaces.ISafetyTrips trips)
