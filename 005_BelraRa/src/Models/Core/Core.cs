@@ -127,9 +127,8 @@ namespace BelraRa.Models.Core
 
             if (IsBusy == false)
             {
-                // A trip is reported only while IsAnySafetyTripped is false, so the error text is
-                // built only when the per-zone list disagrees with that aggregate flag.
-                if (IsAnySafetyTripped == false)
+                // While a safety is tripped, the tripped zones are reported as the core's error.
+                if (IsAnySafetyTripped)
                 {
                     // Where always returns a sequence, never null, so the ?. and the null check
                     // below have no effect; only an empty list skips the error.
