@@ -30,6 +30,8 @@ namespace Belrador.Instruments.AutoSamplers.Rotary
             Inlet1 = CreateInlet(eventAggregator, configuration.InletOne, TowerSelect.One, paths);
             Inlet2 = CreateInlet(eventAggregator, configuration.InletTwo, TowerSelect.Two, paths);
             Inlet3 = CreateInlet(eventAggregator, configuration.InletThree, TowerSelect.Three, paths);
+            Instrument7032D = Inlet1 as Instrument7032D
+                ?? new Instrument7032D(eventAggregator, new E7032DMap(paths.Calibration, paths.Configuration), FIRST_BOARD, 0, 0, paths.Logs);
 
             if (disableDataEventBroadcasts) DisableDataEventBroadcasts();
         }
@@ -47,9 +49,11 @@ namespace Belrador.Instruments.AutoSamplers.Rotary
         public Instrument7032 Instrument7032 => Inlet1 as Instrument7032;
 
         /// <summary>
-        /// Inlet one's 7032D; null when inlet one holds none.
+        /// Inlet one's 7032D. When inlet one holds none, a 7032D on inlet one's board that is not
+        /// communicated with, like the instruments of inlets with no autosampler, so that its
+        /// diagnostics can be built.
         /// </summary>
-        public Instrument7032D Instrument7032D => Inlet1 as Instrument7032D;
+        public Instrument7032D Instrument7032D { get; }
 
         /// <summary>
         /// The inlet's autosampler by its number, 1 to 3; any other number has none.

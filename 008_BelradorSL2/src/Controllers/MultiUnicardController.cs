@@ -36,6 +36,7 @@ namespace Belrador.SL2.Controllers
 		{
 			EventAggregator = eventAggregator;
 			SafetyTrips = new SafetyTrips(GetType().Name, () => _Unicards.SelectMany(u => u.SafetyTrips.AllSafetyTripInfo));
+			eventAggregator?.GetEvent<ComponentsRefreshRequestEvent>().Subscribe(RefreshComponents);
 		}
 
 		#region Properties
@@ -96,11 +97,17 @@ namespace Belrador.SL2.Controllers
 		/// <summary>Publishes every component's value and the boards' communication states again.</summary>
 		public virtual void Refresh()
 		{
-			foreach (IUnicardComponent component in _Unicards.SelectMany(u => u.GetComponents()))
-				component.Refresh();
+			RefreshComponents();
 			foreach (UnicardController unicard in _Unicards)
 				unicard.PublishIsCommunicating();
 			EventAggregator?.GetEvent<MultiUnicardCommunicationEvent>().Publish(new MultiUnicardCommunicationEventArgs(_IsCommunicating, nameof(IsCommunicating), this));
+		}
+
+		/// <summary>Publishes every component's value again.</summary>
+		private void RefreshComponents()
+		{
+			foreach (IUnicardComponent component in _Unicards.SelectMany(u => u.GetComponents()))
+				component.Refresh();
 		}
 
 		public void SendLinkActive()

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Belrador.MVVM.Events;
 using Belrador.MVVM.ViewModels.Base;
+using Belrador.SLX.Events;
 using Prism.Events;
 
 namespace Belrador.SL2.ViewModels.Base
@@ -11,7 +12,8 @@ namespace Belrador.SL2.ViewModels.Base
 	/// <summary>
 	/// Shows the board components named by the properties of an interface. It keeps each
 	/// component that publishes through TEvent under its name (the args' sender is the component)
-	/// and raises PropertyChanged for that name.
+	/// and raises PropertyChanged for that name. Built, it asks the boards to publish their
+	/// components, so it holds those of the boards that exist already.
 	/// </summary>
 	public abstract class ComponentViewModelCore<TEvent, TEventArgs, TValue, TComponent> : BelradorViewModelBase, IDisposable
 		where TEvent : PubSubEvent<TEventArgs>, new()
@@ -47,6 +49,7 @@ namespace Belrador.SL2.ViewModels.Base
 				.Select(p => p.Name));
 			_Filter = filter;
 			_SubscriptionToken = eventAggregator?.GetEvent<TEvent>().Subscribe(OnComponentEvent, ThreadOption.PublisherThread, keepSubscriberReferenceAlive);
+			eventAggregator?.GetEvent<ComponentsRefreshRequestEvent>().Publish();
 		}
 
 		#endregion Constructors
