@@ -529,6 +529,7 @@ namespace BelraRa.Modules.Configuration.ViewModels
         public void SetDefaultValues(E7200Types e7200Type = E7200Types.Is7200Cts)
         {
             Model.SetDefaultValues(e7200Type);
+            E7200Value = e7200Type;
         }
 
         public ConfigurationModel ShallowCloneOfUnderLyingModel()
