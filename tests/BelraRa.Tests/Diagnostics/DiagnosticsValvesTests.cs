@@ -25,7 +25,7 @@ namespace BelraRa.Tests.Diagnostics
             var instrument = InstrumentOnStandIns.Create(eventAggregator);
             try
             {
-                var configuration = InstrumentOnStandIns.CreateConfigurationViewModel(eventAggregator);
+                var configuration = ScreensTests.LoadedConfiguration(eventAggregator);
                 var diagnostics = new E7200DiagnosticsViewModel(eventAggregator, instrument, configuration.ShallowCloneOfUnderLyingModel());
                 var valves = diagnostics.E7200DiagnosticsValvesView;
                 Devices.UnicardBoard board6 = Board(instrument, 6);
@@ -43,6 +43,49 @@ namespace BelraRa.Tests.Diagnostics
                 Assert.True(instrument.Valves.GCSplitValve);
                 Perform(valves.GCSplitCommand, "False");
                 WaitFor(() => board6.Read("Solenoid1") == 1);
+            }
+            finally
+            {
+                instrument.ShutDown();
+            }
+        }
+
+        /// <summary>
+        /// A heater button switches the zone on at the screen's setpoint held within the zone's
+        /// limits (the clamp is written back to the screen), at the power it allows, and off again.
+        /// </summary>
+        [Fact]
+        public void AHeaterButtonSendsTheSetpointWithinTheZonesLimitsAndSwitchesItOff()
+        {
+            var eventAggregator = new EventAggregator();
+            var instrument = InstrumentOnStandIns.Create(eventAggregator);
+            try
+            {
+                var configuration = ScreensTests.LoadedConfiguration(eventAggregator);
+                var heaters = new E7200DiagnosticsViewModel(eventAggregator, instrument, configuration.ShallowCloneOfUnderLyingModel()).E7200DiagnosticsHeatersViewModel;
+                var bulkHead = instrument.Instrument7200.TemperatureZones.M1BulkHead;
+                var trap1 = instrument.Instrument7200.TemperatureZones.Trap1;
+
+                heaters.HeaterSetpoint = 500;
+                Assert.Equal(230, heaters.HeaterSetpoint);
+                heaters.HeaterSetpoint = 220;
+                Perform(heaters.M1BulkHeadToggleCommand, "True");
+                Assert.Equal(200, heaters.HeaterSetpoint);
+                Assert.Equal(200, bulkHead.Setpoint);
+                Assert.Equal(127, bulkHead.HeaterMax);
+                // The traps may take full power.
+                Perform(heaters.HeaterTrap1ToggleCommand, "True");
+                Assert.Equal(255, trap1.HeaterMax);
+                // The board stand-in reads the setpoint back as the zone's temperature.
+                WaitFor(() => bulkHead.Value == 200);
+
+                heaters.HeaterSetpoint = 20;
+                Perform(heaters.M1BulkHeadToggleCommand, "True");
+                Assert.Equal(70, bulkHead.Setpoint);
+
+                Perform(heaters.M1BulkHeadToggleCommand, "False");
+                Assert.Equal(0, bulkHead.Setpoint);
+                Assert.Equal(0, bulkHead.HeaterMax);
             }
             finally
             {
