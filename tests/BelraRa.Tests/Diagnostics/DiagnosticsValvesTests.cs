@@ -5,6 +5,9 @@ using System.Reflection;
 using System.Threading;
 using Belrador.MVVM.Commands;
 using Belrador.SL2.Controllers;
+using BelraRa.Infrastructure.Enums;
+using BelraRa.Modules.Diagnostics.ViewModels;
+using BelraRa.Modules.Diagnostics.ViewModels.E7032D;
 using BelraRa.Modules.Diagnostics.ViewModels.E7200;
 using BelraRa.Tests.Instrument;
 using Prism.Events;
@@ -43,6 +46,65 @@ namespace BelraRa.Tests.Diagnostics
                 Assert.True(instrument.Valves.GCSplitValve);
                 Perform(valves.GCSplitCommand, "False");
                 WaitFor(() => board6.Read("Solenoid1") == 1);
+            }
+            finally
+            {
+                instrument.ShutDown();
+            }
+        }
+
+        /// <summary>
+        /// The 7032D diagnostics screen's valve buttons switch the valves of inlet one's 7032D,
+        /// and its valve panel shows them as its board answers.
+        /// </summary>
+        [Fact]
+        public void AValveButtonOfThe7032DDiagnosticsSwitchesTheValveAndTheScreenShowsIt()
+        {
+            var eventAggregator = new EventAggregator();
+            var instrument = ScreensTests.InstrumentWith(eventAggregator, q => q.InletOneValue = InletTypes.E7032D);
+            try
+            {
+                var valves = new E7032DDiagnosticsViewModel(eventAggregator, instrument).DiagnosticsValves;
+                WaitFor(() => instrument.RotaryAutoSamplers.Instrument7032D.IsCommunicating);
+                Assert.True(valves.CryoValveToggleCommand.CanExecute(null));
+
+                Perform(valves.CryoValveToggleCommand, "True");
+                WaitFor(() => valves.Valves.CryoValve);
+                Assert.False(valves.Valves.PressurizeValve);
+                Perform(valves.CryoValveToggleCommand, null);
+                WaitFor(() => !valves.Valves.CryoValve);
+            }
+            finally
+            {
+                instrument.ShutDown();
+            }
+        }
+
+        /// <summary>
+        /// The towers diagnostics' manual pressurize and vacuum buttons never leave the fill gas
+        /// and the vacuum path open together: each closes the other side first.
+        /// </summary>
+        [Fact]
+        public void ManualPressurizeAndVacuumOfTheTowersDiagnosticsCloseEachOthersValves()
+        {
+            var eventAggregator = new EventAggregator();
+            var instrument = InstrumentOnStandIns.Create(eventAggregator);
+            try
+            {
+                var towers = new E7016DiagnosticsViewModel(eventAggregator, instrument);
+                var valves = instrument.Valves;
+                WaitFor(() => instrument.Instrument7200.IsCommunicating);
+
+                Perform(towers.ManualVacuumCommand, "True");
+                Assert.True(valves.CtsEvacControlValve);
+                Assert.True(valves.CtsPumpIsoValve);
+                Perform(towers.ManualPressurizeCommand, "True");
+                Assert.True(valves.CtsPressureFillGasValve);
+                Assert.False(valves.CtsEvacControlValve);
+                Assert.False(valves.CtsPumpIsoValve);
+                Perform(towers.ManualVacuumCommand, "True");
+                Assert.False(valves.CtsPressureFillGasValve);
+                Assert.True(valves.CtsPumpIsoValve);
             }
             finally
             {

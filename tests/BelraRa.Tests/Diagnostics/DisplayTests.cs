@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Display.ViewModels;
 using BelraRa.Tests.Instrument;
 using Prism.Events;
@@ -41,6 +42,35 @@ namespace BelraRa.Tests.Diagnostics
                 Assert.True(display.IsTrap1Cooling);
                 Assert.False(display.IsTrap2Cooling);
                 Assert.Contains(nameof(display.IsTrap1Cooling), changed);
+            }
+            finally
+            {
+                instrument.ShutDown();
+            }
+        }
+
+        /// <summary>
+        /// The display's step status shows a second column for the two-column models, from the
+        /// start and as the configured model changes.
+        /// </summary>
+        [Fact]
+        public void TheDisplaysSecondStepColumnFollowsTheConfiguredModel()
+        {
+            var eventAggregator = new EventAggregator();
+            var instrument = InstrumentOnStandIns.Create(eventAggregator);
+            try
+            {
+                var configuration = ScreensTests.LoadedConfiguration(eventAggregator, E7200Types.Is7200CtsC117);
+                var display = new MasterDisplayViewModel(eventAggregator, instrument, configuration.ShallowCloneOfUnderLyingModel(),
+                    ScreensTests.Diagnostics(eventAggregator, instrument, configuration)).DisplayViewModel;
+                Assert.True(display.StepStatusViewModel.IsColumn2Enabled);
+
+                configuration.E7200Value = E7200Types.Is7200Cts;
+                configuration.Refresh();
+                Assert.False(display.StepStatusViewModel.IsColumn2Enabled);
+                configuration.E7200Value = E7200Types.Is7200CtsC2;
+                configuration.Refresh();
+                Assert.True(display.StepStatusViewModel.IsColumn2Enabled);
             }
             finally
             {

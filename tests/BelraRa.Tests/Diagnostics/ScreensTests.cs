@@ -77,6 +77,19 @@ namespace BelraRa.Tests.Diagnostics
         }
 
         /// <summary>
+        /// The instrument with an autosampler on an inlet: the defaults put none on any, and the
+        /// program saves only the boards of those it has (a 7650 only on inlet one).
+        /// </summary>
+        internal static BelraRa.Models.Instruments.Instrument InstrumentWith(IEventAggregator eventAggregator, System.Action<ConfigurationViewModel> configure)
+        {
+            InstrumentOnStandIns.Create(eventAggregator).ShutDown();
+            var configuration = ScreensTests.LoadedConfiguration(eventAggregator);
+            configure(configuration);
+            var positions = new FixedPositionsViewModel(eventAggregator, new ConfigurationSub(eventAggregator, configuration.ShallowCloneOfUnderLyingModel()));
+            return new BelraRa.Models.Instruments.Instrument(eventAggregator, configuration, positions);
+        }
+
+        /// <summary>
         /// The master diagnostics with the 7016, 7032D and 7200 screens as it builds them; its 7650
         /// screen (which holds a WPF collection view) stays unbuilt.
         /// </summary>

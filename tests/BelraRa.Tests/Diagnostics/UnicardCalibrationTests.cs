@@ -1,11 +1,9 @@
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using Belrador.Instruments.AutoSamplers.E7650.ViewModels;
 using Belrador.SL2.Models.Base;
 using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Modules.Configuration.ViewModels;
 using BelraRa.Modules.E7650Calibration.ViewModels;
 using BelraRa.Modules.UnicardCalibration.ViewModels;
 using BelraRa.Tests.Instrument;
@@ -74,7 +72,7 @@ namespace BelraRa.Tests.Diagnostics
         public void ATowerCalibrationSavedOnTheTowersScreenIsLoadedAgainAtTheNextStart()
         {
             var eventAggregator = new EventAggregator();
-            var instrument = With(eventAggregator, q => q.InletTwoValue = InletTypes.E7016D);
+            var instrument = ScreensTests.InstrumentWith(eventAggregator, q => q.InletTwoValue = InletTypes.E7016D);
             try
             {
                 var screen = new UniCalTowersViewModel(eventAggregator, instrument);
@@ -94,7 +92,7 @@ namespace BelraRa.Tests.Diagnostics
             }
 
             eventAggregator = new EventAggregator();
-            instrument = With(eventAggregator, q => q.InletTwoValue = InletTypes.E7016D);
+            instrument = ScreensTests.InstrumentWith(eventAggregator, q => q.InletTwoValue = InletTypes.E7016D);
             try
             {
                 var screen = new UniCalTowersViewModel(eventAggregator, instrument);
@@ -111,7 +109,7 @@ namespace BelraRa.Tests.Diagnostics
         public void A7650CalibrationSavedOnThe7650ScreenIsLoadedAgainAtTheNextStart()
         {
             var eventAggregator = new EventAggregator();
-            var instrument = With(eventAggregator, q => q.InletOneValue = InletTypes.E7650);
+            var instrument = ScreensTests.InstrumentWith(eventAggregator, q => q.InletOneValue = InletTypes.E7650);
             try
             {
                 var screen = new UniCal7650ViewModel(eventAggregator, instrument);
@@ -128,7 +126,7 @@ namespace BelraRa.Tests.Diagnostics
             }
 
             eventAggregator = new EventAggregator();
-            instrument = With(eventAggregator, q => q.InletOneValue = InletTypes.E7650);
+            instrument = ScreensTests.InstrumentWith(eventAggregator, q => q.InletOneValue = InletTypes.E7650);
             try
             {
                 var screen = new UniCal7650ViewModel(eventAggregator, instrument);
@@ -178,19 +176,6 @@ namespace BelraRa.Tests.Diagnostics
         private static ICalibration<double> Item(UniCal7200ViewModel screen, string name)
         {
             return (ICalibration<double>)screen.UnicardCalibrationItems.Single(q => q.Name == name);
-        }
-
-        /// <summary>
-        /// The instrument with an autosampler on an inlet: the defaults put none on any, and the
-        /// program saves only the boards of those it has (a 7650 only on inlet one).
-        /// </summary>
-        private static BelraRa.Models.Instruments.Instrument With(IEventAggregator eventAggregator, System.Action<ConfigurationViewModel> configure)
-        {
-            InstrumentOnStandIns.Create(eventAggregator).ShutDown();
-            var configuration = ScreensTests.LoadedConfiguration(eventAggregator);
-            configure(configuration);
-            var positions = new FixedPositionsViewModel(eventAggregator, new ConfigurationSub(eventAggregator, configuration.ShallowCloneOfUnderLyingModel()));
-            return new BelraRa.Models.Instruments.Instrument(eventAggregator, configuration, positions);
         }
 
         /// <summary>What the screen's button runs (the command's completion goes through WPF).</summary>
