@@ -5,6 +5,9 @@ using System.Reflection;
 using System.Threading;
 using Belrador.MVVM.Commands;
 using Belrador.SL2.Controllers;
+using BelraRa.Infrastructure.Enums;
+using BelraRa.Modules.Diagnostics.ViewModels;
+using BelraRa.Modules.Diagnostics.ViewModels.E7032D;
 using BelraRa.Modules.Diagnostics.ViewModels.E7200;
 using BelraRa.Tests.Instrument;
 using Prism.Events;
@@ -25,7 +28,7 @@ namespace BelraRa.Tests.Diagnostics
             var instrument = InstrumentOnStandIns.Create(eventAggregator);
             try
             {
-                var configuration = InstrumentOnStandIns.CreateConfigurationViewModel(eventAggregator);
+                var configuration = ScreensTests.LoadedConfiguration(eventAggregator);
                 var diagnostics = new E7200DiagnosticsViewModel(eventAggregator, instrument, configuration.ShallowCloneOfUnderLyingModel());
                 var valves = diagnostics.E7200DiagnosticsValvesView;
                 Devices.UnicardBoard board6 = Board(instrument, 6);
@@ -43,6 +46,108 @@ namespace BelraRa.Tests.Diagnostics
                 Assert.True(instrument.Valves.GCSplitValve);
                 Perform(valves.GCSplitCommand, "False");
                 WaitFor(() => board6.Read("Solenoid1") == 1);
+            }
+            finally
+            {
+                instrument.ShutDown();
+            }
+        }
+
+        /// <summary>
+        /// The 7032D diagnostics screen's valve buttons switch the valves of inlet one's 7032D,
+        /// and its valve panel shows them as its board answers.
+        /// </summary>
+        [Fact]
+        public void AValveButtonOfThe7032DDiagnosticsSwitchesTheValveAndTheScreenShowsIt()
+        {
+            var eventAggregator = new EventAggregator();
+            var instrument = ScreensTests.InstrumentWith(eventAggregator, q => q.InletOneValue = InletTypes.E7032D);
+            try
+            {
+                var valves = new E7032DDiagnosticsViewModel(eventAggregator, instrument).DiagnosticsValves;
+                WaitFor(() => instrument.RotaryAutoSamplers.Instrument7032D.IsCommunicating);
+                Assert.True(valves.CryoValveToggleCommand.CanExecute(null));
+
+                Perform(valves.CryoValveToggleCommand, "True");
+                WaitFor(() => valves.Valves.CryoValve);
+                Assert.False(valves.Valves.PressurizeValve);
+                Perform(valves.CryoValveToggleCommand, null);
+                WaitFor(() => !valves.Valves.CryoValve);
+            }
+            finally
+            {
+                instrument.ShutDown();
+            }
+        }
+
+        /// <summary>
+        /// The towers diagnostics' manual pressurize and vacuum buttons never leave the fill gas
+        /// and the vacuum path open together: each closes the other side first.
+        /// </summary>
+        [Fact]
+        public void ManualPressurizeAndVacuumOfTheTowersDiagnosticsCloseEachOthersValves()
+        {
+            var eventAggregator = new EventAggregator();
+            var instrument = InstrumentOnStandIns.Create(eventAggregator);
+            try
+            {
+                var towers = new E7016DiagnosticsViewModel(eventAggregator, instrument);
+                var valves = instrument.Valves;
+                WaitFor(() => instrument.Instrument7200.IsCommunicating);
+
+                Perform(towers.ManualVacuumCommand, "True");
+                Assert.True(valves.CtsEvacControlValve);
+                Assert.True(valves.CtsPumpIsoValve);
+                Perform(towers.ManualPressurizeCommand, "True");
+                Assert.True(valves.CtsPressureFillGasValve);
+                Assert.False(valves.CtsEvacControlValve);
+                Assert.False(valves.CtsPumpIsoValve);
+                Perform(towers.ManualVacuumCommand, "True");
+                Assert.False(valves.CtsPressureFillGasValve);
+                Assert.True(valves.CtsPumpIsoValve);
+            }
+            finally
+            {
+                instrument.ShutDown();
+            }
+        }
+
+        /// <summary>
+        /// A heater button switches the zone on at the screen's setpoint held within the zone's
+        /// limits (the clamp is written back to the screen), at the power it allows, and off again.
+        /// </summary>
+        [Fact]
+        public void AHeaterButtonSendsTheSetpointWithinTheZonesLimitsAndSwitchesItOff()
+        {
+            var eventAggregator = new EventAggregator();
+            var instrument = InstrumentOnStandIns.Create(eventAggregator);
+            try
+            {
+                var configuration = ScreensTests.LoadedConfiguration(eventAggregator);
+                var heaters = new E7200DiagnosticsViewModel(eventAggregator, instrument, configuration.ShallowCloneOfUnderLyingModel()).E7200DiagnosticsHeatersViewModel;
+                var bulkHead = instrument.Instrument7200.TemperatureZones.M1BulkHead;
+                var trap1 = instrument.Instrument7200.TemperatureZones.Trap1;
+
+                heaters.HeaterSetpoint = 500;
+                Assert.Equal(230, heaters.HeaterSetpoint);
+                heaters.HeaterSetpoint = 220;
+                Perform(heaters.M1BulkHeadToggleCommand, "True");
+                Assert.Equal(200, heaters.HeaterSetpoint);
+                Assert.Equal(200, bulkHead.Setpoint);
+                Assert.Equal(127, bulkHead.HeaterMax);
+                // The traps may take full power.
+                Perform(heaters.HeaterTrap1ToggleCommand, "True");
+                Assert.Equal(255, trap1.HeaterMax);
+                // The board stand-in reads the setpoint back as the zone's temperature.
+                WaitFor(() => bulkHead.Value == 200);
+
+                heaters.HeaterSetpoint = 20;
+                Perform(heaters.M1BulkHeadToggleCommand, "True");
+                Assert.Equal(70, bulkHead.Setpoint);
+
+                Perform(heaters.M1BulkHeadToggleCommand, "False");
+                Assert.Equal(0, bulkHead.Setpoint);
+                Assert.Equal(0, bulkHead.HeaterMax);
             }
             finally
             {
