@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -73,7 +74,27 @@ namespace Telerik.Reporting.Processing
 
         private static IEnumerable Rows(object dataSource)
         {
-            return dataSource is ObjectDataSource objectDataSource ? objectDataSource.DataSource as IEnumerable : dataSource as IEnumerable;
+            return dataSource is ObjectDataSource objectDataSource ? Select(objectDataSource) : dataSource as IEnumerable;
+        }
+
+        /// <summary>
+        /// The rows of an object data source: its list, or what the select method of its type (or
+        /// object) returns, the one whose parameters it names all, with the most of them.
+        /// </summary>
+        private static IEnumerable Select(ObjectDataSource objectDataSource)
+        {
+            if (objectDataSource.DataSource is IEnumerable rows)
+                return rows;
+            Type type = objectDataSource.DataSource as Type ?? objectDataSource.DataSource?.GetType();
+            var method = type?.GetMethods()
+                .Where(m => m.GetCustomAttributes(typeof(DataObjectMethodAttribute), true).Cast<DataObjectMethodAttribute>().Any(a => a.MethodType == DataObjectMethodType.Select))
+                .Where(m => m.GetParameters().All(p => objectDataSource.Parameters[p.Name] != null))
+                .OrderByDescending(m => m.GetParameters().Length)
+                .FirstOrDefault();
+            if (method == null)
+                return null;
+            object target = method.IsStatic ? null : objectDataSource.DataSource is Type ? Activator.CreateInstance(type) : objectDataSource.DataSource;
+            return method.Invoke(target, method.GetParameters().Select(p => objectDataSource.Parameters[p.Name].Value).ToArray()) as IEnumerable;
         }
 
         /// <summary>One line per text item; a table gives one tab-separated line per body row.</summary>

@@ -47,6 +47,27 @@ namespace BelraRa.Tests.Modules
         }
 
         [Fact]
+        public void The_exported_sequence_report_lists_the_rows_that_are_not_blank()
+        {
+            var model = new SequenceModel();
+            model.Collection.AddSingleCanItems(3);
+            model.Collection[0].MethodName = "TO15.CTS";
+            model.Collection[0].Status = Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Queued;
+            model.Collection[1].Status = Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Blank;
+            model.Collection[2].Status = Belrador.Common.Modules.Sequence.Enums.SequenceStatus.None;
+            // As SequenceViewModel.GenerateReport hands the sequence to the report.
+            var report = new SequenceReport { DocumentName = "Sequence" };
+            report.objectDataSource1.Parameters["obj"].Value = model.ShallowClone();
+
+            var result = new Telerik.Reporting.Processing.ReportProcessor().RenderReport("CSV", new Telerik.Reporting.InstanceReportSource { ReportDocument = report }, null);
+            var lines = System.Text.Encoding.UTF8.GetString(result.DocumentBytes).Split('\n').Select(l => l.Split('\t')[0]).ToList();
+
+            Assert.Contains(lines, l => l == "1");
+            Assert.Contains(lines, l => l == "2");
+            Assert.DoesNotContain(lines, l => l == "3");
+        }
+
+        [Fact]
         public void A_row_with_a_tray_its_inlet_does_not_take_or_a_position_off_the_tray_is_refused()
         {
             var row = new SequenceItem { InletType = InletTypes.SingleCan, Tray = TrayTypes.S, Position = "" };
