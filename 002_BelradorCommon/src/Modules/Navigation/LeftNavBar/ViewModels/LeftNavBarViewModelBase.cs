@@ -155,9 +155,14 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.ViewModels
                 return;
 
             Refresh();
-            // A section opens on its default navigation unless one of its navigations is selected.
+            // A section opens on the view of its selected navigation, or else on its default one.
             List<LeftNavBarItem> navigations = _AllItems.Where(q => q.Parameters.SectionId == button.UniqueId && q.Parameters is LeftNavNavigationParameters<TView>).ToList();
-            if (!navigations.Any(q => q.IsSelected && q.IsVisible))
+            LeftNavBarItem selected = navigations.FirstOrDefault(q => q.IsSelected && q.IsVisible);
+            if (selected != null)
+            {
+                EventAggregator?.GetEvent<NavigateToViewEvent<TView>>().Publish(((LeftNavNavigationParameters<TView>)selected.Parameters).View);
+            }
+            else
             {
                 LeftNavBarItem item = navigations.FirstOrDefault(q => q.IsVisible && ((LeftNavNavigationParameters<TView>)q.Parameters).IsDefaultSelected);
                 if (item != null)
