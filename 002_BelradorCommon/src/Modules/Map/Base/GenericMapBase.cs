@@ -39,11 +39,11 @@ namespace Belrador.Common.Modules.Map.Base
         }
 
         /// <summary>
-        /// The key of the first item holding the value. Throws when no item holds it.
+        /// The key of the first item holding the value, or the default key when no item holds it.
         /// </summary>
         public TKey ReverseLookUp(TValue value)
         {
-            return _Items.First(q => EqualityComparer<TValue>.Default.Equals(q.Value, value)).Key;
+            return _Items.FirstOrDefault(q => EqualityComparer<TValue>.Default.Equals(q.Value, value)).Key;
         }
 
         public IEnumerator<KeyValuePair<TKey, TValue>> GetEnumerator()
