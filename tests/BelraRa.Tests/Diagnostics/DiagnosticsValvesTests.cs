@@ -61,7 +61,7 @@ namespace BelraRa.Tests.Diagnostics
         public void AValveButtonOfThe7032DDiagnosticsSwitchesTheValveAndTheScreenShowsIt()
         {
             var eventAggregator = new EventAggregator();
-            var instrument = ScreensTests.InstrumentWith(eventAggregator, q => q.InletOneValue = InletTypes.E7032D);
+            var instrument = InstrumentOnStandIns.Create(eventAggregator, change: q => q.InletOneValue = InletTypes.E7032D);
             try
             {
                 var valves = new E7032DDiagnosticsViewModel(eventAggregator, instrument).DiagnosticsValves;

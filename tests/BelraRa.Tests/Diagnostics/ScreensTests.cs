@@ -65,8 +65,7 @@ namespace BelraRa.Tests.Diagnostics
         }
 
         /// <summary>
-        /// The configuration view model with the default file loaded, set to the 7200 model (the
-        /// defaults leave it a CTS).
+        /// The configuration view model with the default file loaded, set to the 7200 model.
         /// </summary>
         internal static ConfigurationViewModel LoadedConfiguration(IEventAggregator eventAggregator, E7200Types type = E7200Types.Is7200Cts)
         {
@@ -74,19 +73,6 @@ namespace BelraRa.Tests.Diagnostics
             configuration.LoadDefaultFile();
             configuration.E7200Value = type;
             return configuration;
-        }
-
-        /// <summary>
-        /// The instrument with an autosampler on an inlet: the defaults put none on any, and the
-        /// program saves only the boards of those it has (a 7650 only on inlet one).
-        /// </summary>
-        internal static BelraRa.Models.Instruments.Instrument InstrumentWith(IEventAggregator eventAggregator, System.Action<ConfigurationViewModel> configure)
-        {
-            InstrumentOnStandIns.Create(eventAggregator).ShutDown();
-            var configuration = ScreensTests.LoadedConfiguration(eventAggregator);
-            configure(configuration);
-            var positions = new FixedPositionsViewModel(eventAggregator, new ConfigurationSub(eventAggregator, configuration.ShallowCloneOfUnderLyingModel()));
-            return new BelraRa.Models.Instruments.Instrument(eventAggregator, configuration, positions);
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace BelraRa.Tests.Diagnostics
         public void ATowerCalibrationSavedOnTheTowersScreenIsLoadedAgainAtTheNextStart()
         {
             var eventAggregator = new EventAggregator();
-            var instrument = ScreensTests.InstrumentWith(eventAggregator, q => q.InletTwoValue = InletTypes.E7016D);
+            var instrument = InstrumentOnStandIns.Create(eventAggregator, change: q => q.InletTwoValue = InletTypes.E7016D);
             try
             {
                 var screen = new UniCalTowersViewModel(eventAggregator, instrument);
@@ -92,7 +92,7 @@ namespace BelraRa.Tests.Diagnostics
             }
 
             eventAggregator = new EventAggregator();
-            instrument = ScreensTests.InstrumentWith(eventAggregator, q => q.InletTwoValue = InletTypes.E7016D);
+            instrument = InstrumentOnStandIns.Create(eventAggregator, change: q => q.InletTwoValue = InletTypes.E7016D);
             try
             {
                 var screen = new UniCalTowersViewModel(eventAggregator, instrument);
@@ -109,7 +109,7 @@ namespace BelraRa.Tests.Diagnostics
         public void A7650CalibrationSavedOnThe7650ScreenIsLoadedAgainAtTheNextStart()
         {
             var eventAggregator = new EventAggregator();
-            var instrument = ScreensTests.InstrumentWith(eventAggregator, q => q.InletOneValue = InletTypes.E7650);
+            var instrument = InstrumentOnStandIns.Create(eventAggregator, change: q => q.InletOneValue = InletTypes.E7650);
             try
             {
                 var screen = new UniCal7650ViewModel(eventAggregator, instrument);
@@ -126,7 +126,7 @@ namespace BelraRa.Tests.Diagnostics
             }
 
             eventAggregator = new EventAggregator();
-            instrument = ScreensTests.InstrumentWith(eventAggregator, q => q.InletOneValue = InletTypes.E7650);
+            instrument = InstrumentOnStandIns.Create(eventAggregator, change: q => q.InletOneValue = InletTypes.E7650);
             try
             {
                 var screen = new UniCal7650ViewModel(eventAggregator, instrument);

@@ -21,15 +21,17 @@ namespace BelraRa.Tests.Instrument
     internal static class InstrumentOnStandIns
     {
         /// <summary>
-        /// The instrument of the given type, with its default configuration saved as the default
-        /// file and loaded, as the program finds it after its first start.
+        /// The instrument of the given type, with its default configuration (changed as the
+        /// configuration screen would, if asked) saved as the default file and loaded, as the
+        /// program finds it after its first start.
         /// </summary>
-        internal static BelraRa.Models.Instruments.Instrument Create(IEventAggregator eventAggregator, E7200Types type = E7200Types.Is7200Cts)
+        internal static BelraRa.Models.Instruments.Instrument Create(IEventAggregator eventAggregator, E7200Types type = E7200Types.Is7200Cts, Action<ConfigurationViewModel> change = null)
         {
             Paths.Current.CreateDirectories();
             Files.Current.InstallUnicards();
             var configuration = CreateConfigurationViewModel(eventAggregator);
             configuration.SetDefaultValues(type);
+            change?.Invoke(configuration);
             typeof(IOViewModelBase<ConfigurationModel>).GetMethod("SaveToDefaultFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(configuration, null);
             configuration.LoadDefaultFile();
             var positions = new FixedPositionsViewModel(eventAggregator,

@@ -69,7 +69,7 @@ namespace BelraRa.Tests.Instrument
         [Fact]
         public void TheC117TurnsItsTrapValveOnTheTenPortTrapCalibration()
         {
-            var instrument = StandInDevices.CreateInstrument(new EventAggregator(), configuration => configuration.E7200Value = E7200Types.Is7200CtsC117);
+            var instrument = InstrumentOnStandIns.Create(new EventAggregator(), E7200Types.Is7200CtsC117);
             try
             {
                 var valves = new ValveStandIns(instrument.Instrument7200, trapStepsPerTurn: 755000);

@@ -21,7 +21,7 @@ namespace BelraRa.Tests.Instrument
         public void ATripOfThe7200The7650OrARotaryAutosamplerShowsOnTheInstrumentUntilItIsReset()
         {
             // A 7650 on inlet one and a 7016D on inlet two.
-            var instrument = StandInDevices.CreateInstrument(new EventAggregator(), configuration =>
+            var instrument = InstrumentOnStandIns.Create(new EventAggregator(), change: configuration =>
             {
                 configuration.InletOneValue = InletTypes.E7650;
                 configuration.InletTwoValue = InletTypes.E7016D;

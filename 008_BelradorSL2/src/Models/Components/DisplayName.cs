@@ -24,5 +24,11 @@ namespace Belrador.SL2.Models.Components
 		{
 			SetProperty(ref _Value, value, nameof(Value));
 		}
+
+		/// <summary>The name, as a list of components shows it.</summary>
+		public override String ToString()
+		{
+			return _Value;
+		}
 	}
 }
