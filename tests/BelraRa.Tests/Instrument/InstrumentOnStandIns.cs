@@ -1,11 +1,22 @@
 using System;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using Belrador.Common.Modules.ApplicationStatus.Publishers;
+using Belrador.Common.Modules.ApplicationStatus.ViewModels;
 using Belrador.Common.Modules.Method.Models;
 using Belrador.Instruments.AutoSamplers.E7650.ViewModels;
 using Belrador.MVVM.ViewModels.Base;
 using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Enums;
+using BelraRa.Infrastructure.Maps;
+using BelraRa.Infrastructure.Models;
+using BelraRa.Models.Core;
+using BelraRa.Models.Core.Base;
+using BelraRa.Models.Instruments;
+using BelraRa.Modules.CoolDown.Process;
+using BelraRa.Modules.IdleSetpoints.Process;
+using BelraRa.Modules.Sequence.Models;
+using BelraRa.Modules.Sequence.ViewModels;
 using BelraRa.Modules.Configuration.Models;
 using BelraRa.Modules.Configuration.ViewModels;
 using Prism.Events;
@@ -27,9 +38,57 @@ namespace BelraRa.Tests.Instrument
         /// </summary>
         internal static BelraRa.Models.Instruments.Instrument Create(IEventAggregator eventAggregator, E7200Types type = E7200Types.Is7200Cts, Action<ConfigurationViewModel> change = null)
         {
+            return Create(eventAggregator, type, change, out _);
+        }
+
+        /// <summary>
+        /// The program's Core over that instrument, built as its constructor builds it (process map,
+        /// temperatures, idle and cool-down processes, a sequence of the default items), but for the
+        /// sequence's inlet and tray views, which are WPF collection views, and the database check;
+        /// its timer is not started. On Linux the
+        /// idle setpoints a process ends with stop at the configuration view model the idle process
+        /// builds (its inlet views are WPF): the process publishes that as its error.
+        /// </summary>
+        internal static Core CreateCore(IEventAggregator eventAggregator, E7200Types type = E7200Types.Is7200Cts, Action<ConfigurationViewModel> change = null)
+        {
+            const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            var instrument = Create(eventAggregator, type, change, out var configuration);
+            var core = (Core)RuntimeHelpers.GetUninitializedObject(typeof(Core));
+            typeof(CoreBase).GetConstructor(Members, null, new[] { typeof(IEventAggregator), typeof(BelraRa.Models.Instruments.Instrument) }, null).Invoke(core, new object[] { eventAggregator, instrument });
+            var startupParameters = StartupParametersFactory.Create(eventAggregator, configuration);
+            typeof(Core).GetField("<CoreParameters>k__BackingField", Members).SetValue(core, new CoreParameters());
+            typeof(Core).GetField("_StartupParameters", Members).SetValue(core, startupParameters);
+            typeof(Core).GetField("_Instrument", Members).SetValue(core, instrument);
+            typeof(Core).GetField("_ApplicationUpTimePub", Members).SetValue(core, new ApplicationUpTimePublisher(eventAggregator, DateTime.Now));
+            typeof(Core).GetField("_AggregatedIsBusyViewModel", Members).SetValue(core, new AggregatedIsBusyViewModel(eventAggregator, startupParameters.BusyStateProcessNames, null, false));
+            var processMap = new ProcessMap(eventAggregator, core);
+            typeof(Core).GetProperty("ProcessMap", Members).SetValue(core, processMap);
+            typeof(Core).GetField("_IdleSetpointsProcess", Members).SetValue(core, processMap.GetProcess<IdleSetpointsProcess>(ProcessType.IdleSetpoints));
+            typeof(Core).GetField("_CoolDownProcess", Members).SetValue(core, processMap.GetProcess<CoolDownProcess>(ProcessType.CoolDown));
+            typeof(Core).GetMethod("InitializeConfigurationViewModel", Members).Invoke(core, null);
+            typeof(Core).GetMethod("InitializeTemperaturesViewModel", Members).Invoke(core, null);
+            typeof(Core).GetProperty("SequenceViewModel", Members).SetValue(core, CreateSequenceViewModel(eventAggregator, configuration));
+            return core;
+        }
+
+        private static SequenceViewModel CreateSequenceViewModel(IEventAggregator eventAggregator, ConfigurationViewModel configuration)
+        {
+            const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            var type = typeof(SequenceViewModel);
+            var viewModel = (SequenceViewModel)RuntimeHelpers.GetUninitializedObject(type);
+            type.BaseType.GetConstructor(Members, null, Type.EmptyTypes, null).Invoke(viewModel, null);
+            type.GetField("_EventAggregator", Members).SetValue(viewModel, eventAggregator);
+            typeof(CollectionViewModelBase<SequenceModel, SequenceCollection, SequenceItem>).GetProperty("Model", Members | BindingFlags.DeclaredOnly).SetValue(viewModel, new SequenceModel());
+            type.GetField("_ConfigSub", Members).SetValue(viewModel, new ConfigurationSub(eventAggregator, configuration.ShallowCloneOfUnderLyingModel()));
+            type.GetMethod("AddDefaultSequenceItems", Members).Invoke(viewModel, null);
+            return viewModel;
+        }
+
+        private static BelraRa.Models.Instruments.Instrument Create(IEventAggregator eventAggregator, E7200Types type, Action<ConfigurationViewModel> change, out ConfigurationViewModel configuration)
+        {
             Paths.Current.CreateDirectories();
             Files.Current.InstallUnicards();
-            var configuration = CreateConfigurationViewModel(eventAggregator);
+            configuration = CreateConfigurationViewModel(eventAggregator);
             configuration.SetDefaultValues(type);
             change?.Invoke(configuration);
             typeof(IOViewModelBase<ConfigurationModel>).GetMethod("SaveToDefaultFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(configuration, null);
