@@ -13,7 +13,6 @@ using BelraRa.Infrastructure.Models;
 using BelraRa.Models.Core;
 using BelraRa.Models.Core.Base;
 using BelraRa.Models.Instruments;
-using BelraRa.Modules.CoolDown.Process;
 using BelraRa.Modules.IdleSetpoints.Process;
 using BelraRa.Modules.Sequence.Models;
 using BelraRa.Modules.Sequence.ViewModels;
@@ -43,9 +42,11 @@ namespace BelraRa.Tests.Instrument
 
         /// <summary>
         /// The program's Core over that instrument, built as its constructor builds it (process map,
-        /// temperatures, idle and cool-down processes, a sequence of the default items), but for the
-        /// sequence's inlet and tray views, which are WPF collection views, and the database check;
-        /// its timer is not started. On Linux the
+        /// temperatures, idle process, a sequence of the default items), but for the sequence's
+        /// inlet and tray views, which are WPF collection views, and the database check; its timer
+        /// is not started. Nor does it hold the cool-down process its automation starts
+        /// (Core.CoolDownProcess): that goes through the process's start command, whose completion
+        /// needs WPF and would end the test host; here the call fails in its own task. On Linux the
         /// idle setpoints a process ends with stop at the configuration view model the idle process
         /// builds (its inlet views are WPF): the process publishes that as its error.
         /// </summary>
@@ -64,12 +65,19 @@ namespace BelraRa.Tests.Instrument
             var processMap = new ProcessMap(eventAggregator, core);
             typeof(Core).GetProperty("ProcessMap", Members).SetValue(core, processMap);
             typeof(Core).GetField("_IdleSetpointsProcess", Members).SetValue(core, processMap.GetProcess<IdleSetpointsProcess>(ProcessType.IdleSetpoints));
-            typeof(Core).GetField("_CoolDownProcess", Members).SetValue(core, processMap.GetProcess<CoolDownProcess>(ProcessType.CoolDown));
             typeof(Core).GetMethod("InitializeConfigurationViewModel", Members).Invoke(core, null);
             typeof(Core).GetMethod("InitializeTemperaturesViewModel", Members).Invoke(core, null);
             typeof(Core).GetProperty("SequenceViewModel", Members).SetValue(core, CreateSequenceViewModel(eventAggregator, configuration));
             return core;
         }
+
+        /// <summary>The instrument a core built here runs on.</summary>
+        internal static BelraRa.Models.Instruments.Instrument InstrumentOf(Core core)
+            => (BelraRa.Models.Instruments.Instrument)typeof(Core).GetField("_Instrument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(core);
+
+        /// <summary>One tick of the core's timer.</summary>
+        internal static void Tick(Core core)
+            => typeof(Core).GetMethod("Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(core, null);
 
         private static SequenceViewModel CreateSequenceViewModel(IEventAggregator eventAggregator, ConfigurationViewModel configuration)
         {
