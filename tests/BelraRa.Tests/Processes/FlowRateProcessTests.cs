@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Belrador.Common.Enums;
+using Belrador.Common.Modules.ApplicationStatus.Events;
+using Belrador.Common.Modules.FlowControl.Events;
+using Belrador.Common.Modules.Process;
+using BelraRa.Infrastructure.Enums;
+using BelraRa.Infrastructure.Models;
+using BelraRa.Models.Core;
+using BelraRa.Properties;
+using BelraRa.Tests.Instrument;
+using Prism.Events;
+using Xunit;
+
+namespace BelraRa.Tests.Processes
+{
+    /// <summary>
+    /// The six flow-rate processes as ProcessMap holds them, run from their Start on the program's
+    /// Core over the instrument with the device stand-ins (Settings.IsTestMode on: the rotary valve
+    /// moves are taken as done). The test plays the reservoir: its pressure reading is set through
+    /// the sensor's zero, as the pump and the flow would move it. A flow step waits 6 s after the
+    /// reservoir is evacuated before it starts the flow; the test lets that time pass at once.
+    /// </summary>
+    [Collection("Program folders")]
+    public sealed class FlowRateProcessTests : IDisposable
+    {
+        private const double AtmospherePsia = 14.696;
+        private const double PumpedDownPsia = 1.9;
+
+        private readonly EventAggregator _EventAggregator = new EventAggregator();
+        private readonly Core _Core;
+        private readonly List<StatusChangedEventArgs> _Statuses = new List<StatusChangedEventArgs>();
+        private readonly List<FlowChangedEventArgs> _Flows = new List<FlowChangedEventArgs>();
+        private readonly List<ErrorChangedEventArgs> _Errors = new List<ErrorChangedEventArgs>();
+
+        public FlowRateProcessTests()
+        {
+            Settings.Default.IsTestMode = true;
+            // A 10 L reservoir: a litre of flow moves its reading by 1.47 psi.
+            _Core = InstrumentOnStandIns.CreateCore(_EventAggregator, change: c => c.ReservoirVolumeType = VolumeTypes.Reservoir10L);
+            _EventAggregator.GetEvent<StatusChangedEvent>().Subscribe(e => { lock (_Statuses) _Statuses.Add(e); }, true);
+            _EventAggregator.GetEvent<FlowChangedEvent>().Subscribe(e => { lock (_Flows) _Flows.Add(e); }, true);
+            _EventAggregator.GetEvent<ErrorChangedEvent>().Subscribe(e => { lock (_Errors) _Errors.Add(e); }, true);
+        }
+
+        public void Dispose()
+        {
+            _Core.Dispose();
+            Settings.Default.IsTestMode = false;
+        }
+
+        private BelraRa.Models.Instruments.Instrument Instrument
+            => (BelraRa.Models.Instruments.Instrument)typeof(Core).GetField("_Instrument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_Core);
+
+        private Valves Valves => Instrument.Valves;
+
+        [Fact]
+        public async Task A_flow_rate_evacuates_the_reservoir_then_steers_the_flow_to_its_rate_until_a_litre_has_flowed()
+        {
+            ReadReservoir(10);
+
+            var process = Start(ProcessType.FlowRate, 50.0, out Task run);
+            Assert.True(SpinWait.SpinUntil(() => Valves.CtsEvacReservoir, 5000));
+            Assert.Equal("Evacuating Reservoir", LastStatus(process));
+            ReadReservoir(PumpedDownPsia);
+            SettleAtOnce(process);
+            Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC > 0, 5000));
+            Assert.True(Valves.CtsResIsoValve);
+            Assert.False(Valves.CtsEvacReservoir);
+            Flow(1020);
+            await run.WaitAsync(TimeSpan.FromSeconds(5));
+
+            Assert.Equal(new[] { "Evacuating Reservoir", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, Walk(process));
+            Assert.Empty(Errors(process));
+            FlowChangedEventArgs started = FirstFlow();
+            Assert.Equal(50, started.FlowRateSetpoint);
+            Assert.Equal(1000, started.VolumeSetpoint);
+            Assert.False(_Flows.Last().IsFlowing);
+            Assert.True(_Flows.Last().Volume >= 1000);
+            Assert.False(Valves.CtsResIsoValve);
+            Assert.Equal(0, Valves.ProportionalValveDAC);
+        }
+
+        [Fact]
+        public async Task A_flow_by_DAC_holds_the_valve_at_its_DAC_with_the_desorb_path_open_until_250_mL_have_flowed()
+        {
+            ReadReservoir(PumpedDownPsia);
+
+            var process = Start(ProcessType.FlowRateByDAC, 120, out Task run);
+            SettleAtOnce(process);
+            Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC == 120, 5000));
+            Assert.True(Valves.CtsResIsoValve);
+            Assert.True(Valves.M1DesorbIn);
+            Flow(260);
+            await run.WaitAsync(TimeSpan.FromSeconds(5));
+
+            Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, Walk(process));
+            Assert.Empty(Errors(process));
+            Assert.Equal(0, FirstFlow().FlowRateSetpoint);
+            Assert.All(_Flows.Where(f => f.IsFlowing), f => Assert.Equal(120, f.DAC));
+            Assert.False(Valves.M1DesorbIn);
+            Assert.False(Valves.CtsResIsoValve);
+            Assert.Equal(0, Valves.ProportionalValveDAC);
+        }
+
+        [Fact]
+        public async Task An_extended_volume_stops_each_pulse_after_100_mL_and_settles_again_until_its_whole_volume_has_flowed()
+        {
+            ReadReservoir(PumpedDownPsia);
+
+            var process = Start(ProcessType.FlowRateExtendedVolume, 150.0, out Task run);
+            SettleAtOnce(process);
+            Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC > 90, 5000));
+            Assert.True(Valves.CtsResIsoValve);
+            Assert.True(Valves.M1DesorbIn);
+            Flow(110);
+            Assert.True(SpinWait.SpinUntil(() => !Valves.CtsResIsoValve, 5000));
+            Assert.False(Valves.M1DesorbIn);
+            ReadReservoir(PumpedDownPsia);
+            SettleAtOnce(process);
+            Assert.True(SpinWait.SpinUntil(() => LastStatus(process).StartsWith("Flowing"), 5000));
+            Assert.True(Valves.CtsResIsoValve);
+            Flow(50);
+            await run.WaitAsync(TimeSpan.FromSeconds(5));
+
+            Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, Walk(process));
+            Assert.Empty(Errors(process));
+            FlowChangedEventArgs started = FirstFlow();
+            Assert.Equal(100, started.FlowRateSetpoint);
+            Assert.Equal(150, started.VolumeSetpoint);
+            Assert.Equal(90, started.DAC);
+            Assert.False(Valves.M1DesorbIn);
+            Assert.False(Valves.CtsResIsoValve);
+            Assert.Equal(0, Valves.ProportionalValveDAC);
+        }
+
+        [Fact]
+        public Task A_flow_by_DAC_using_the_ATM_controller_holds_its_DAC_until_250_mL_have_flowed_and_keeps_its_last_status()
+        {
+            return FlowByDACUsingATM(ProcessType.FlowRateByDACUsingATM);
+        }
+
+        [Fact]
+        public Task A_flow_by_DAC_using_the_ATM_controller_on_a_C2_holds_its_DAC_until_250_mL_have_flowed_and_keeps_its_last_status()
+        {
+            return FlowByDACUsingATM(ProcessType.FlowRateByDACUsingATMC2);
+        }
+
+        [Fact]
+        public async Task The_flow_rate_test_runs_no_step()
+        {
+            var process = Start(ProcessType.FlowRateTest, 50.0, out Task run);
+            await run.WaitAsync(TimeSpan.FromSeconds(5));
+
+            Assert.Empty(Walk(process));
+            Assert.Empty(Errors(process));
+            Assert.Empty(_Flows);
+        }
+
+        private async Task FlowByDACUsingATM(ProcessType type)
+        {
+            ReadReservoir(PumpedDownPsia);
+
+            var process = Start(type, "90", out Task run);
+            SettleAtOnce(process);
+            Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC == 90, 5000));
+            Assert.True(Valves.CtsResIsoValve);
+            Assert.False(Valves.M1DesorbIn);
+            Flow(260);
+            await run.WaitAsync(TimeSpan.FromSeconds(5));
+
+            Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing" }, Walk(process));
+            Assert.Empty(Errors(process));
+            Assert.All(_Flows.Where(f => f.IsFlowing), f => Assert.Equal(90, f.DAC));
+            Assert.False(Valves.CtsResIsoValve);
+            Assert.Equal(0, Valves.ProportionalValveDAC);
+        }
+
+        /// <summary>Starts the process as ProcessMap holds it, on a worker as its command would.</summary>
+        private ProcessBase Start(ProcessType type, object arg, out Task run)
+        {
+            var process = _Core.ProcessMap.GetProcess<ProcessBase>(type);
+            run = Task.Run(() => process.Start(arg));
+            return process;
+        }
+
+        /// <summary>The reservoir reads the given pressure (board 0 less the zero, times the gain).</summary>
+        private void ReadReservoir(double psia)
+        {
+            var reservoir = Instrument.PressureSensors.Reservoir;
+            reservoir.Zero.SetValue(-psia * 1000 / reservoir.Gain.Value);
+            Assert.True(SpinWait.SpinUntil(() => Math.Abs(reservoir.Value - psia) < 0.001, 5000));
+        }
+
+        /// <summary>
+        /// The given volume (mL at one atmosphere) flows: the reservoir reading moves by the pressure
+        /// that volume makes in the 10 L reservoir. The flow controller counts a fall of the reading
+        /// as flowed volume.
+        /// </summary>
+        private void Flow(double milliliters)
+        {
+            ReadReservoir(Instrument.PressureSensors.Reservoir.Value - milliliters * AtmospherePsia / 10000);
+        }
+
+        /// <summary>
+        /// Once the step shows "Stabilizing", moves the time it started to settle 6 s back, so the
+        /// next tick starts the flow.
+        /// </summary>
+        private void SettleAtOnce(ProcessBase process)
+        {
+            Assert.True(SpinWait.SpinUntil(() => LastStatus(process) == "Stabilizing", 5000));
+            object step = typeof(ProcessBase).GetField("_CurrentStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(process);
+            step.GetType().GetField("_DT", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(step, DateTime.Now.AddSeconds(-6));
+        }
+
+        private string LastStatus(ProcessBase process)
+        {
+            lock (_Statuses)
+                return _Statuses.LastOrDefault(s => s.Filter == process.Name)?.Value;
+        }
+
+        /// <summary>The statuses the process showed, each once in a row ("Flowing 1.2/250.0 mL" as "Flowing").</summary>
+        private string[] Walk(ProcessBase process)
+        {
+            lock (_Statuses)
+            {
+                var walk = new List<string>();
+                foreach (var status in _Statuses.Where(s => s.Filter == process.Name).Select(s => s.Value.StartsWith("Flowing ") ? "Flowing" : s.Value))
+                    if (walk.Count == 0 || walk[walk.Count - 1] != status)
+                        walk.Add(status);
+                return walk.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// The errors the process published, but for the idle setpoints' on Linux (they build a
+        /// configuration view model, whose inlet views need WPF).
+        /// </summary>
+        private string[] Errors(ProcessBase process)
+        {
+            lock (_Errors)
+                return _Errors.Where(e => e.Filter == process.Name && !string.IsNullOrEmpty(e.Value) && !e.Value.Contains("'WindowsBase")).Select(e => e.Value).ToArray();
+        }
+
+        private FlowChangedEventArgs FirstFlow()
+        {
+            lock (_Flows)
+                return _Flows.First(f => f.IsFlowing);
+        }
+    }
+}
