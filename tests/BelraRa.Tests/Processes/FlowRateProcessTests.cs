@@ -81,17 +81,13 @@ namespace BelraRa.Tests.Processes
             Assert.Equal(1000, started.VolumeSetpoint);
             Assert.False(_Flows.Last().IsFlowing);
             Assert.True(_Flows.Last().Volume >= 1000);
-            Assert.False(Valves.CtsResIsoValve);
-            Assert.Equal(0, Valves.ProportionalValveDAC);
+            AssertFlowClosed();
         }
 
         [Fact]
         public async Task A_flow_by_DAC_holds_the_valve_at_its_DAC_with_the_desorb_path_open_until_250_mL_have_flowed()
         {
-            ReadReservoir(PumpedDownPsia);
-
-            var process = Start(ProcessType.FlowRateByDAC, 120, out Task run);
-            SettleAtOnce(process);
+            var process = StartSettled(ProcessType.FlowRateByDAC, 120, out Task run);
             Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC == 120, 5000));
             Assert.True(Valves.CtsResIsoValve);
             Assert.True(Valves.M1DesorbIn);
@@ -103,17 +99,13 @@ namespace BelraRa.Tests.Processes
             Assert.Equal(0, FirstFlow().FlowRateSetpoint);
             Assert.All(_Flows.Where(f => f.IsFlowing), f => Assert.Equal(120, f.DAC));
             Assert.False(Valves.M1DesorbIn);
-            Assert.False(Valves.CtsResIsoValve);
-            Assert.Equal(0, Valves.ProportionalValveDAC);
+            AssertFlowClosed();
         }
 
         [Fact]
         public async Task An_extended_volume_stops_each_pulse_after_100_mL_and_settles_again_until_its_whole_volume_has_flowed()
         {
-            ReadReservoir(PumpedDownPsia);
-
-            var process = Start(ProcessType.FlowRateExtendedVolume, 150.0, out Task run);
-            SettleAtOnce(process);
+            var process = StartSettled(ProcessType.FlowRateExtendedVolume, 150.0, out Task run);
             Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC > 90, 5000));
             Assert.True(Valves.CtsResIsoValve);
             Assert.True(Valves.M1DesorbIn);
@@ -134,8 +126,7 @@ namespace BelraRa.Tests.Processes
             Assert.Equal(150, started.VolumeSetpoint);
             Assert.Equal(90, started.DAC);
             Assert.False(Valves.M1DesorbIn);
-            Assert.False(Valves.CtsResIsoValve);
-            Assert.Equal(0, Valves.ProportionalValveDAC);
+            AssertFlowClosed();
         }
 
         [Fact]
@@ -163,10 +154,7 @@ namespace BelraRa.Tests.Processes
 
         private async Task FlowByDACUsingATM(ProcessType type)
         {
-            ReadReservoir(PumpedDownPsia);
-
-            var process = Start(type, "90", out Task run);
-            SettleAtOnce(process);
+            var process = StartSettled(type, "90", out Task run);
             Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC == 90, 5000));
             Assert.True(Valves.CtsResIsoValve);
             Assert.False(Valves.M1DesorbIn);
@@ -176,8 +164,7 @@ namespace BelraRa.Tests.Processes
             Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing" }, Walk(process));
             Assert.Empty(Errors(process));
             Assert.All(_Flows.Where(f => f.IsFlowing), f => Assert.Equal(90, f.DAC));
-            Assert.False(Valves.CtsResIsoValve);
-            Assert.Equal(0, Valves.ProportionalValveDAC);
+            AssertFlowClosed();
         }
 
         /// <summary>Starts the process as ProcessMap holds it, on a worker as its command would.</summary>
@@ -186,6 +173,21 @@ namespace BelraRa.Tests.Processes
             var process = _Core.ProcessMap.GetProcess<ProcessBase>(type);
             run = Task.Run(() => process.Start(arg));
             return process;
+        }
+
+        /// <summary>Starts the process with the reservoir pumped down, and lets it settle at once.</summary>
+        private ProcessBase StartSettled(ProcessType type, object arg, out Task run)
+        {
+            ReadReservoir(PumpedDownPsia);
+            var process = Start(type, arg, out run);
+            SettleAtOnce(process);
+            return process;
+        }
+
+        private void AssertFlowClosed()
+        {
+            Assert.False(Valves.CtsResIsoValve);
+            Assert.Equal(0, Valves.ProportionalValveDAC);
         }
 
         /// <summary>The reservoir reads the given pressure (board 0 less the zero, times the gain).</summary>
