@@ -154,8 +154,8 @@ namespace BelraRa.Tests.Processes
 
         private async Task FlowByDACUsingATM(ProcessType type)
         {
-            var process = StartSettled(type, "90", out Task run);
-            Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC == 90, 5000));
+            var process = StartSettled(type, "75", out Task run);
+            Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC == 75, 5000));
             Assert.True(Valves.CtsResIsoValve);
             Assert.False(Valves.M1DesorbIn);
             Flow(260);
@@ -163,7 +163,7 @@ namespace BelraRa.Tests.Processes
 
             Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing" }, Walk(process));
             Assert.Empty(Errors(process));
-            Assert.All(_Flows.Where(f => f.IsFlowing), f => Assert.Equal(90, f.DAC));
+            Assert.All(_Flows.Where(f => f.IsFlowing), f => Assert.Equal(75, f.DAC));
             AssertFlowClosed();
         }
 
