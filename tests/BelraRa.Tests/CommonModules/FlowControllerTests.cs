@@ -6,19 +6,19 @@ namespace BelraRa.Tests.CommonModules
     public class FlowControllerTests
     {
         [Fact]
-        public void TheVolumeFollowsTheReservoirPressureDropAndAddsUpOverPulses()
+        public void TheVolumeFollowsTheEvacuatedReservoirsPressureRiseAndAddsUpOverPulses()
         {
             var flow = new FlowController(null, 1000);
 
-            flow.StartFlowing(100, 80, 120, 5, 30, 14, 10);
-            flow.TakeReservoirPressureSamples(29.2652);
+            flow.StartFlowing(100, 80, 120, 5, 2, 14, 10);
+            flow.TakeReservoirPressureSamples(2.7348);
 
             Assert.Equal(55, flow.Volume, 1);
             Assert.Equal(55, flow.TotalVolume, 1);
 
             flow.StopFlowing();
-            flow.StartFlowing(100, 80, 120, 0, 29.2652, 14, 10);
-            flow.TakeReservoirPressureSamples(29.1182);
+            flow.StartFlowing(100, 80, 120, 0, 2.7348, 14, 10);
+            flow.TakeReservoirPressureSamples(2.8818);
 
             Assert.Equal(10, flow.Volume, 1);
             Assert.Equal(65, flow.TotalVolume, 1);

@@ -103,7 +103,7 @@ namespace BelraRa.Tests.Processes
         }
 
         [Fact]
-        public async Task An_extended_volume_stops_each_pulse_after_100_mL_and_settles_again_until_its_whole_volume_has_flowed()
+        public async Task An_extended_volume_stops_each_pulse_after_100_mL_evacuates_and_settles_again_until_its_whole_volume_has_flowed()
         {
             var process = StartSettled(ProcessType.FlowRateExtendedVolume, 150.0, out Task run);
             Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC > 90, 5000));
@@ -112,6 +112,7 @@ namespace BelraRa.Tests.Processes
             Flow(110);
             Assert.True(SpinWait.SpinUntil(() => !Valves.CtsResIsoValve, 5000));
             Assert.False(Valves.M1DesorbIn);
+            Assert.True(SpinWait.SpinUntil(() => LastStatus(process) == "Evacuating Reservoir", 5000));
             ReadReservoir(PumpedDownPsia);
             SettleAtOnce(process);
             Assert.True(SpinWait.SpinUntil(() => LastStatus(process).StartsWith("Flowing"), 5000));
@@ -119,7 +120,7 @@ namespace BelraRa.Tests.Processes
             Flow(50);
             await run.WaitAsync(TimeSpan.FromSeconds(5));
 
-            Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, Walk(process));
+            Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Evacuating Reservoir", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, Walk(process));
             Assert.Empty(Errors(process));
             FlowChangedEventArgs started = FirstFlow();
             Assert.Equal(100, started.FlowRateSetpoint);
@@ -200,12 +201,11 @@ namespace BelraRa.Tests.Processes
 
         /// <summary>
         /// The given volume (mL at one atmosphere) flows: the reservoir reading moves by the pressure
-        /// that volume makes in the 10 L reservoir. The flow controller counts a fall of the reading
-        /// as flowed volume.
+        /// that volume makes in the 10 L reservoir, which the flow fills.
         /// </summary>
         private void Flow(double milliliters)
         {
-            ReadReservoir(Instrument.PressureSensors.Reservoir.Value - milliliters * AtmospherePsia / 10000);
+            ReadReservoir(Instrument.PressureSensors.Reservoir.Value + milliliters * AtmospherePsia / 10000);
         }
 
         /// <summary>

@@ -7,9 +7,9 @@ using Prism.Events;
 namespace Belrador.Common.Modules.FlowControl
 {
     /// <summary>
-    /// Measures a flow out of the reservoir from its pressure drop and steers the proportional
-    /// valve toward the flow rate setpoint. The volume (mL at atmospheric pressure) is the
-    /// reservoir volume times the drop in psi over one atmosphere; the flow rate (mL/min) is taken
+    /// Measures a flow into the evacuated reservoir from its pressure rise and steers the
+    /// proportional valve toward the flow rate setpoint. The volume (mL at atmospheric pressure) is
+    /// the reservoir volume times the rise in psi over one atmosphere; the flow rate (mL/min) is taken
     /// over the last few seconds of samples. Volumes of earlier flows (pulses) since the last Clear
     /// add up in ExtendedVolume.
     /// </summary>
@@ -164,11 +164,11 @@ namespace Belrador.Common.Modules.FlowControl
             while (_Samples.Count > 2 && (now - _Samples[1].Key).TotalSeconds >= _FlowRateSeconds)
                 _Samples.RemoveAt(0);
 
-            Volume = _VolumeOffset + ToVolume(InitialReservoirPressure - reservoirPressure);
+            Volume = _VolumeOffset + ToVolume(reservoirPressure - InitialReservoirPressure);
 
             KeyValuePair<DateTime, double> first = _Samples.First();
             double minutes = (now - first.Key).TotalMinutes;
-            FlowRate = minutes > 0 ? ToVolume(first.Value - reservoirPressure) / minutes : 0;
+            FlowRate = minutes > 0 ? ToVolume(reservoirPressure - first.Value) / minutes : 0;
 
             PublishFlow();
         }
@@ -235,9 +235,9 @@ namespace Belrador.Common.Modules.FlowControl
             _EventAggregator?.GetEvent<ClearFlowRateDisplayEvent>().Publish(new ClearFlowRateDisplayEventArgs());
         }
 
-        private double ToVolume(double pressureDrop)
+        private double ToVolume(double pressureRise)
         {
-            return _ReservoirVolume * pressureDrop / ATMOSPHERE_PSIA;
+            return _ReservoirVolume * pressureRise / ATMOSPHERE_PSIA;
         }
 
         private void PublishFlow()
