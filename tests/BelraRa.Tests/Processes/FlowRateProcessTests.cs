@@ -50,11 +50,11 @@ namespace BelraRa.Tests.Processes
         public void Dispose()
         {
             _Core.Dispose();
+            Instrument.ShutDown();
             Settings.Default.IsTestMode = false;
         }
 
-        private BelraRa.Models.Instruments.Instrument Instrument
-            => (BelraRa.Models.Instruments.Instrument)typeof(Core).GetField("_Instrument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_Core);
+        private BelraRa.Models.Instruments.Instrument Instrument => InstrumentOnStandIns.InstrumentOf(_Core);
 
         private Valves Valves => Instrument.Valves;
 

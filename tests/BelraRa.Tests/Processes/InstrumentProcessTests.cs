@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Belrador.Common.Modules.ApplicationStatus.Events;
@@ -9,7 +8,6 @@ using Belrador.Common.Modules.Process;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Events;
 using BelraRa.Models.Core;
-using BelraRa.Models.Core.Base;
 using BelraRa.Properties;
 using BelraRa.Tests.Instrument;
 using Prism.Events;
@@ -43,11 +41,12 @@ namespace BelraRa.Tests.Processes
         public void Dispose()
         {
             _Core?.Dispose();
+            if (_Core != null)
+                Instrument.ShutDown();
             Settings.Default.IsTestMode = false;
         }
 
-        private BelraRa.Models.Instruments.Instrument Instrument
-            => (BelraRa.Models.Instruments.Instrument)typeof(CoreBase).GetProperty("Instrument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_Core);
+        private BelraRa.Models.Instruments.Instrument Instrument => InstrumentOnStandIns.InstrumentOf(_Core);
 
         private BelraRa.Infrastructure.Models.TemperatureZones Zones => Instrument.Instrument7200.TemperatureZones;
 
