@@ -1,0 +1,329 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using Belrador.Common.Globalization.Dictionaries;
+using Belrador.Common.Modules.ApplicationStatus.Events;
+using Belrador.Common.Modules.Process;
+using Belrador.Common.Modules.Sequence.Enums;
+using Belrador.Common.Modules.StepStatus.Events;
+using Belrador.Common.Modules.Timers;
+using Belrador.Instruments.AutoSamplers.E7650.Models.Trays;
+using Belrador.SL2.Models.Base;
+using BelraRa.Infrastructure.Enums;
+using BelraRa.Models.Core;
+using BelraRa.Modules.Configuration.ViewModels;
+using BelraRa.Modules.LeakCheck.Process;
+using BelraRa.Modules.RealTimeCalibration;
+using BelraRa.Modules.Sequence.Models;
+using BelraRa.Modules.ValveCalibration.Process;
+using BelraRa.Properties;
+using BelraRa.Tests.Instrument;
+using Devices;
+using Prism.Events;
+using Xunit;
+
+namespace BelraRa.Tests.Processes
+{
+    /// <summary>
+    /// The leak check, 6 L tray, valve calibration and real-time calibration processes as ProcessMap
+    /// holds them, run from their Start on the program's Core over the instrument with the device
+    /// stand-ins (Settings.IsTestMode on: the rotary valve moves are taken as done). The test plays
+    /// the instrument around them (a sensor's reading through its zero, a vial under the gripper)
+    /// and the operator (Continue, Skip), and plays the steps' clock forward: past a fixed wait, or
+    /// ticking every 20 ms instead of every 500 where a step counts its ticks or times its phases.
+    /// </summary>
+    [Collection("Program folders")]
+    public sealed class CalibrationAndLeakCheckProcessTests : IDisposable
+    {
+        private readonly EventAggregator _EventAggregator = new EventAggregator();
+        private readonly List<StatusChangedEventArgs> _Statuses = new List<StatusChangedEventArgs>();
+        private readonly List<ErrorChangedEventArgs> _Errors = new List<ErrorChangedEventArgs>();
+        private Core _Core;
+
+        public CalibrationAndLeakCheckProcessTests()
+        {
+            Settings.Default.IsTestMode = true;
+            _EventAggregator.GetEvent<StatusChangedEvent>().Subscribe(e => { lock (_Statuses) _Statuses.Add(e); }, true);
+            _EventAggregator.GetEvent<ErrorChangedEvent>().Subscribe(e => { lock (_Errors) _Errors.Add(e); }, true);
+        }
+
+        public void Dispose()
+        {
+            _Core?.Dispose();
+            Settings.Default.IsTestMode = false;
+        }
+
+        private BelraRa.Models.Instruments.Instrument Instrument
+            => (BelraRa.Models.Instruments.Instrument)typeof(Core).GetField("_Instrument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_Core);
+
+        private BelraRa.Infrastructure.Models.Valves Valves => Instrument.Valves;
+
+        [Fact]
+        public async Task A_leak_check_holds_vacuum_on_each_selected_position_and_records_its_pressures_and_times()
+        {
+            CreateCore();
+            var process = _Core.ProcessMap.GetProcess<LeakCheckProcess>(ProcessType.LeakCheck);
+            var leakCheck = process.LeakCheckViewModel;
+            leakCheck.LeakCheckEvacuateDuration = 1;
+            leakCheck.LeakCheckEqualibrateDuration = 1;
+            leakCheck.LeakCheckDuration = 1;
+            var item = leakCheck.Collection.Single(i => i.Inlet == 7200 && i.Position == 3);
+            item.IsSelected = true;
+            var system = Instrument.PressureSensors.System;
+            Read(system, 1.2);
+            // The position leaks: while the vacuum is held its pressure rises to 1.7 psia.
+            _EventAggregator.GetEvent<StatusChangedEvent>().Subscribe(e =>
+            {
+                if (e.Filter == process.Name && e.Value.StartsWith("Holding vacuum") && system.Value < 1.7)
+                    Read(system, 1.7);
+            }, true);
+
+            Task run = Task.Run(() => process.Start("LeakCheck"));
+            await TickEvery(process, 20, run).WaitAsync(TimeSpan.FromSeconds(8));
+
+            Assert.Equal(new[] { "Leak Checking", "Inlet: 7200 Position: 3 Vacuuming", "Inlet: 7200 Position: 3 Equilibrating", "Holding vacuum", "Inlet: 7200 Position: 3", "Leak Check Complete.", "" }, Walk(process));
+            Assert.Empty(Errors(process));
+            Assert.Equal(SequenceStatus.OK, item.Status);
+            Assert.Equal(1.2, item.StartPressure);
+            Assert.Equal(1.2, item.EvacuationPressure);
+            Assert.Equal(1.2, item.EquilibrationPressure);
+            Assert.Equal(1.7, item.EndPressure);
+            Assert.Equal("0.50", item.LeakPsid);
+            Assert.InRange((item.EndTime - item.StartTime).Value.TotalSeconds, 3, 4);
+            Assert.Equal(Instrument.VoltageSensors.Stream.Value, item.PositionVoltage);
+            Assert.All(leakCheck.Collection.Where(i => i != item), i => Assert.Null(i.StartTime));
+            Assert.False(Valves.CtsPumpIsoValve);
+            Assert.False(Valves.CtsEvacControlValve);
+        }
+
+        [Fact]
+        public async Task A_process_already_busy_does_not_start_again_until_its_run_has_ended()
+        {
+            CreateCore();
+            var process = _Core.ProcessMap.GetProcess<LeakCheckProcess>(ProcessType.LeakCheck);
+            process.LeakCheckViewModel.Collection.Single(i => i.Inlet == 7200 && i.Position == 1).IsSelected = true;
+            Read(Instrument.PressureSensors.System, 1.2);
+            Task run = Task.Run(() => process.Start("leakcheck"));
+            Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.Contains("Vacuuming") == true, 5000));
+
+            await Task.Run(() => process.Start("flush")).WaitAsync(TimeSpan.FromSeconds(1));
+
+            Assert.True(process.IsBusy);
+            Assert.False(run.IsCompleted);
+            Assert.DoesNotContain("Flushing", Walk(process));
+            Assert.True(Valves.CtsPumpIsoValve);
+            process.Stop();
+            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            Assert.False(process.IsBusy);
+            Assert.Single(Walk(process), "Leak Checking");
+            Assert.DoesNotContain("Flushing", Walk(process));
+        }
+
+        [Fact]
+        public async Task A_valve_calibration_finds_the_flow_of_the_trap_valve_then_of_the_loop_valve_each_way_and_keeps_them()
+        {
+            CreateCore();
+            var process = _Core.ProcessMap.GetProcess<ValveCalibrationProcess>(ProcessType.ValveCalibration);
+            var system = Instrument.PressureSensors.System;
+            Read(Instrument.VoltageSensors.Trap, 1.1);
+            Read(Instrument.VoltageSensors.Loop, 2.3);
+            Read(system, 8);
+            // The test plays the valve and the pump: the stall searches (ProcessStepsTests finds a
+            // stall) are skipped once begun, the pump brings the pressure down to 3 psia, and a flow
+            // search's move lets it rise by 1.5 psi.
+            _EventAggregator.GetEvent<StatusChangedEvent>().Subscribe(e =>
+            {
+                if (e.Filter != process.Name)
+                    return;
+                if (e.Value.StartsWith("Finding") && e.Value.EndsWith("Stall"))
+                    process.Skip();
+                else if (e.Value.StartsWith("Evacuating"))
+                    Read(system, 3);
+                else if (e.Value.StartsWith("Finding") && e.Value.EndsWith("Flow"))
+                    Read(system, system.Value + 1.5);
+            }, true);
+
+            Task run = Task.Run(() => process.Start(null));
+            await TickEvery(process, 20, run).WaitAsync(TimeSpan.FromSeconds(8));
+
+            var evacuating = "Evacuating System Pressure below 5 psia";
+            Assert.Equal(new[] { "Starting Valve Calibration",
+                "Finding M1M2 Stall", evacuating, "Finding M1M2 Flow", "Moving Trap Valve to Off Position", "Finding M2M3 Stall", "Finding M2M3 Flow",
+                "Moving Loop Valve to Off Position", "Finding Inline Stall", evacuating, "Finding Inline Flow", "Moving Loop Valve to Off Position", "Finding Flush Stall", "Finding Flush Flow", "" }, Walk(process));
+            Assert.Empty(Errors(process));
+            var calibration = process.ValvesCalibrationViewModel;
+            Assert.Equal(new[] { 1.1, 1.08, 1.1, 1.12, 2.3, 2.28, 2.3, 2.32 }, new[] { calibration.TrapUpperFlowVoltage, calibration.TrapUpperOffVoltage,
+                calibration.TrapLowerFlowVoltage, calibration.TrapLowerOffVoltage, calibration.LoopUpperFlowVoltage, calibration.LoopUpperOffVoltage,
+                calibration.LoopLowerFlowVoltage, calibration.LoopLowerOffVoltage }.Select(v => Math.Round(v, 3)));
+            Assert.False(Valves.CtsPumpIsoValve);
+        }
+
+        [Fact]
+        public async Task A_real_time_calibration_evacuates_the_sampler_then_times_its_fill_between_the_operators_continues()
+        {
+            CreateCore(c => c.RTEvacPreFlushDuration = 0.01);
+            var process = _Core.ProcessMap.GetProcess<ProcessBase>(ProcessType.RealTimeCalibration);
+            var steps = new List<string>();
+            _EventAggregator.GetEvent<StepChangedEvent>().Subscribe(e => { lock (steps) steps.Add(e.Id); }, true);
+            var calibration = new RealTimeCalibrationViewModel(_EventAggregator, process);
+            calibration.SamplerType = SamplerTypes.Two;
+            calibration.Sampler1FlowRate = 60;
+            calibration.FinalPressure = 3;
+
+            Task run = Task.Run(() => process.Start(calibration));
+            Assert.True(SpinWait.SpinUntil(() => Valves.RtCanEvac2, 5000));
+            Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.Contains("INITIAL") == true, 5000));
+            Assert.True(Valves.RtCanEvac2);
+            Assert.Equal(0, calibration.FinalPressure);
+            calibration.InitialPressure = 29;
+            process.Continue();
+            Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.StartsWith("Waiting to Read") == true, 5000));
+            Assert.False(Valves.RtCanEvac2);
+            // Before its minute the wait takes no Continue.
+            process.Continue();
+            Thread.Sleep(600);
+            Assert.StartsWith("Waiting to Read", LastStatus(process));
+            PlayClockForward(process, TimeSpan.FromMinutes(1));
+            Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.StartsWith("Hit continue") == true, 5000));
+            process.Continue();
+            Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.Contains("FINAL") == true, 5000));
+            calibration.FinalPressure = 14;
+            process.Continue();
+            await run.WaitAsync(TimeSpan.FromSeconds(5));
+
+            Assert.Equal(new[] { "S01", "S01", "S02", "S03", "S04", "S06" }, steps);
+            Assert.Equal(MessageDictionary.GetMessage(1), Walk(process)[0]);
+            Assert.Equal(new[] { "Vacuum", "Please enter in the INITIAL pressure reading from the pressure gauge (inHg). Press next to continue.",
+                "Waiting to Read", "Hit continue when ready to enter final pressure.",
+                "Please enter in the FINAL pressure reading from the pressure gauge (inHg). Press next to continue.", "Calibration complete.", "" }, Walk(process).Skip(1));
+            Assert.Empty(Errors(process));
+            Assert.True(calibration.FlowRate > 0);
+            Assert.Equal(calibration.FlowRate, calibration.Sampler2FlowRate);
+            Assert.Equal(calibration.TimeToFill, calibration.Sampler2TimeToFill);
+            Assert.NotNull(calibration.Sampler2LastUpdated);
+            Assert.Equal(60, calibration.Sampler1FlowRate);
+        }
+
+        [Fact]
+        public async Task The_6_L_tray_test_homes_the_robot_and_visits_the_queued_places_of_its_tray_in_order()
+        {
+            CreateCore(c => { c.InletOneValue = InletTypes.E7650; c.TrayA = TrayOptions.Tray6Lx6; });
+            var sequence = _Core.SequenceViewModel.Collection;
+            sequence.Clear();
+            foreach (var position in new[] { "5", "2" })
+                sequence.Add(new SequenceItem { Inlet = InletPositionTypes.One, Tray = TrayTypes.A, Position = position, Status = SequenceStatus.Queued });
+            var robot = Instrument.Instrument7650.RobotCommands;
+            // A vial stands in each place: the X drive's input 2 reports it in the gripper.
+            XDrive().Write("IL 2");
+            var process = _Core.ProcessMap.GetProcess<ProcessBase>(ProcessType.SixLTray);
+            var visited = new List<(string, int, int, bool)>();
+
+            Task run = Task.Run(() => process.Start(null));
+            foreach (var place in new[] { "A2", "A5" })
+            {
+                Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.EndsWith($"on {place}.") == true, 5000));
+                visited.Add((place, robot.XSetpoint, robot.YSetpoint, robot.IsGripperRaised));
+                PlayClockForward(process, TimeSpan.FromSeconds(2));
+            }
+            await run.WaitAsync(TimeSpan.FromSeconds(5));
+
+            Assert.Equal(new[] { "Homing", "Moving Trap Valve to M1-M2 Position", "", "Starting 6L Test", "Waiting on A2.", "Waiting on A5.", "" }, Walk(process));
+            Assert.Empty(Errors(process));
+            Assert.Equal(new[] { "A2", "A5" }.Select(p => (p, robot.GetPosition(p).X, robot.GetPosition(p).Y, false)), visited);
+            Assert.True(robot.IsGripperRaised);
+        }
+
+        /// <summary>
+        /// Plays the clock of each step of the process the faster: its ticks come every given
+        /// milliseconds instead of every 500, until the run has ended.
+        /// </summary>
+        private static async Task TickEvery(ProcessBase process, int milliseconds, Task run)
+        {
+            var timer = typeof(TimerBase).GetField("_Timer", BindingFlags.Instance | BindingFlags.NonPublic);
+            TimerBase faster = null;
+            while (!run.IsCompleted)
+            {
+                var step = CurrentStep(process);
+                if (step != null && step != faster && timer.GetValue(step) is Timer ticks)
+                {
+                    ticks.Change(milliseconds, milliseconds);
+                    faster = step;
+                }
+                await Task.Delay(1);
+            }
+            await run;
+        }
+
+        private void CreateCore(Action<ConfigurationViewModel> change = null)
+        {
+            _Core = InstrumentOnStandIns.CreateCore(_EventAggregator, change: change);
+        }
+
+        /// <summary>The stand-in behind the 7650 robot's X drive.</summary>
+        private ImsDrive XDrive()
+        {
+            object owner = Instrument.Instrument7650;
+            foreach (var name in new[] { "_XDrive", "_Drive", "_Drive" })
+            {
+                var type = owner.GetType();
+                while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null)
+                    type = type.BaseType;
+                owner = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+            }
+            return (ImsDrive)owner;
+        }
+
+        /// <summary>The sensor reads the given value (board 0 less the zero, times the gain).</summary>
+        private static void Read(ICalibration<double> sensor, double value)
+        {
+            sensor.Zero.SetValue(-value * 1000 / sensor.Gain.Value);
+            Assert.True(SpinWait.SpinUntil(() => Math.Abs(sensor.Value - value) < 0.001, 5000));
+        }
+
+        private static TimerBase CurrentStep(ProcessBase process)
+            => (TimerBase)typeof(ProcessBase).GetField("_CurrentStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(process);
+
+        /// <summary>Moves the time the running step started (or last reset it) back by the given time.</summary>
+        private static void PlayClockForward(ProcessBase process, TimeSpan time)
+        {
+            var step = CurrentStep(process);
+            typeof(TimerBase).GetField("<TimerStartTime>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(step, step.TimerStartTime - time);
+        }
+
+        private string LastStatus(ProcessBase process)
+        {
+            lock (_Statuses)
+                return _Statuses.LastOrDefault(s => s.Filter == process.Name)?.Value;
+        }
+
+        /// <summary>
+        /// The statuses the process showed, each once in a row, without their running count
+        /// ("Vacuuming 1 (2) sec" as "Vacuuming").
+        /// </summary>
+        private string[] Walk(ProcessBase process)
+        {
+            lock (_Statuses)
+            {
+                var walk = new List<string>();
+                foreach (var status in _Statuses.Where(s => s.Filter == process.Name).Select(s => Regex.Replace(s.Value, @" [\d.,]+ \([\d.,]+\)( sec| min| Psia)?", "")))
+                    if (walk.Count == 0 || walk[walk.Count - 1] != status)
+                        walk.Add(status);
+                return walk.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// The errors the process published, but for the idle setpoints' on Linux (they build a
+        /// configuration view model, whose inlet views need WPF).
+        /// </summary>
+        private string[] Errors(ProcessBase process)
+        {
+            lock (_Errors)
+                return _Errors.Where(e => e.Filter == process.Name && !string.IsNullOrEmpty(e.Value) && !e.Value.Contains("'WindowsBase")).Select(e => e.Value).ToArray();
+        }
+    }
+}
