@@ -12,7 +12,6 @@ using Belrador.Common.Modules.Sequence.Enums;
 using Belrador.Common.Modules.StepStatus.Events;
 using Belrador.Common.Modules.Timers;
 using Belrador.Instruments.AutoSamplers.E7650.Models.Trays;
-using Belrador.SL2.Models.Base;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Models.Core;
 using BelraRa.Modules.Configuration.ViewModels;
@@ -40,25 +39,25 @@ namespace BelraRa.Tests.Processes
     public sealed class CalibrationAndLeakCheckProcessTests : IDisposable
     {
         private readonly EventAggregator _EventAggregator = new EventAggregator();
-        private readonly List<StatusChangedEventArgs> _Statuses = new List<StatusChangedEventArgs>();
-        private readonly List<ErrorChangedEventArgs> _Errors = new List<ErrorChangedEventArgs>();
+        private readonly ProcessEvents _Events;
         private Core _Core;
 
         public CalibrationAndLeakCheckProcessTests()
         {
             Settings.Default.IsTestMode = true;
-            _EventAggregator.GetEvent<StatusChangedEvent>().Subscribe(e => { lock (_Statuses) _Statuses.Add(e); }, true);
-            _EventAggregator.GetEvent<ErrorChangedEvent>().Subscribe(e => { lock (_Errors) _Errors.Add(e); }, true);
+            _Events = new ProcessEvents(_EventAggregator);
         }
 
         public void Dispose()
         {
             _Core?.Dispose();
+            if (_Core != null)
+                Instrument.ShutDown();
             Settings.Default.IsTestMode = false;
         }
 
         private BelraRa.Models.Instruments.Instrument Instrument
-            => (BelraRa.Models.Instruments.Instrument)typeof(Core).GetField("_Instrument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_Core);
+            => InstrumentOnStandIns.InstrumentOf(_Core);
 
         private BelraRa.Infrastructure.Models.Valves Valves => Instrument.Valves;
 
@@ -74,19 +73,19 @@ namespace BelraRa.Tests.Processes
             var item = leakCheck.Collection.Single(i => i.Inlet == 7200 && i.Position == 3);
             item.IsSelected = true;
             var system = Instrument.PressureSensors.System;
-            Read(system, 1.2);
+            ProcessEvents.Read(system, 1.2);
             // The position leaks: while the vacuum is held its pressure rises to 1.7 psia.
             _EventAggregator.GetEvent<StatusChangedEvent>().Subscribe(e =>
             {
                 if (e.Filter == process.Name && e.Value.StartsWith("Holding vacuum") && system.Value < 1.7)
-                    Read(system, 1.7);
+                    ProcessEvents.Read(system, 1.7);
             }, true);
 
             Task run = Task.Run(() => process.Start("LeakCheck"));
             await TickEvery(process, 20, run).WaitAsync(TimeSpan.FromSeconds(8));
 
-            Assert.Equal(new[] { "Leak Checking", "Inlet: 7200 Position: 3 Vacuuming", "Inlet: 7200 Position: 3 Equilibrating", "Holding vacuum", "Inlet: 7200 Position: 3", "Leak Check Complete.", "" }, Walk(process));
-            Assert.Empty(Errors(process));
+            Assert.Equal(new[] { "Leak Checking", "Inlet: 7200 Position: 3 Vacuuming", "Inlet: 7200 Position: 3 Equilibrating", "Holding vacuum", "Inlet: 7200 Position: 3", "Leak Check Complete.", "" }, _Events.Walk(process, WithoutCount));
+            Assert.Empty(_Events.Errors(process));
             Assert.Equal(SequenceStatus.OK, item.Status);
             Assert.Equal(1.2, item.StartPressure);
             Assert.Equal(1.2, item.EvacuationPressure);
@@ -106,21 +105,21 @@ namespace BelraRa.Tests.Processes
             CreateCore();
             var process = _Core.ProcessMap.GetProcess<LeakCheckProcess>(ProcessType.LeakCheck);
             process.LeakCheckViewModel.Collection.Single(i => i.Inlet == 7200 && i.Position == 1).IsSelected = true;
-            Read(Instrument.PressureSensors.System, 1.2);
+            ProcessEvents.Read(Instrument.PressureSensors.System, 1.2);
             Task run = Task.Run(() => process.Start("leakcheck"));
-            Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.Contains("Vacuuming") == true, 5000));
+            Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.Contains("Vacuuming") == true, 5000));
 
             await Task.Run(() => process.Start("flush")).WaitAsync(TimeSpan.FromSeconds(1));
 
             Assert.True(process.IsBusy);
             Assert.False(run.IsCompleted);
-            Assert.DoesNotContain("Flushing", Walk(process));
+            Assert.DoesNotContain("Flushing", _Events.Walk(process, WithoutCount));
             Assert.True(Valves.CtsPumpIsoValve);
             process.Stop();
             await run.WaitAsync(TimeSpan.FromSeconds(5));
             Assert.False(process.IsBusy);
-            Assert.Single(Walk(process), "Leak Checking");
-            Assert.DoesNotContain("Flushing", Walk(process));
+            Assert.Single(_Events.Walk(process, WithoutCount), "Leak Checking");
+            Assert.DoesNotContain("Flushing", _Events.Walk(process, WithoutCount));
         }
 
         [Fact]
@@ -129,9 +128,9 @@ namespace BelraRa.Tests.Processes
             CreateCore();
             var process = _Core.ProcessMap.GetProcess<ValveCalibrationProcess>(ProcessType.ValveCalibration);
             var system = Instrument.PressureSensors.System;
-            Read(Instrument.VoltageSensors.Trap, 1.1);
-            Read(Instrument.VoltageSensors.Loop, 2.3);
-            Read(system, 8);
+            ProcessEvents.Read(Instrument.VoltageSensors.Trap, 1.1);
+            ProcessEvents.Read(Instrument.VoltageSensors.Loop, 2.3);
+            ProcessEvents.Read(system, 8);
             // The test plays the valve and the pump: the stall searches (ProcessStepsTests finds a
             // stall) are skipped once begun, the pump brings the pressure down to 3 psia, and a flow
             // search's move lets it rise by 1.5 psi.
@@ -142,9 +141,9 @@ namespace BelraRa.Tests.Processes
                 if (e.Value.StartsWith("Finding") && e.Value.EndsWith("Stall"))
                     process.Skip();
                 else if (e.Value.StartsWith("Evacuating"))
-                    Read(system, 3);
+                    ProcessEvents.Read(system, 3);
                 else if (e.Value.StartsWith("Finding") && e.Value.EndsWith("Flow"))
-                    Read(system, system.Value + 1.5);
+                    ProcessEvents.Read(system, system.Value + 1.5);
             }, true);
 
             Task run = Task.Run(() => process.Start(null));
@@ -153,8 +152,8 @@ namespace BelraRa.Tests.Processes
             var evacuating = "Evacuating System Pressure below 5 psia";
             Assert.Equal(new[] { "Starting Valve Calibration",
                 "Finding M1M2 Stall", evacuating, "Finding M1M2 Flow", "Moving Trap Valve to Off Position", "Finding M2M3 Stall", "Finding M2M3 Flow",
-                "Moving Loop Valve to Off Position", "Finding Inline Stall", evacuating, "Finding Inline Flow", "Moving Loop Valve to Off Position", "Finding Flush Stall", "Finding Flush Flow", "" }, Walk(process));
-            Assert.Empty(Errors(process));
+                "Moving Loop Valve to Off Position", "Finding Inline Stall", evacuating, "Finding Inline Flow", "Moving Loop Valve to Off Position", "Finding Flush Stall", "Finding Flush Flow", "" }, _Events.Walk(process, WithoutCount));
+            Assert.Empty(_Events.Errors(process));
             var calibration = process.ValvesCalibrationViewModel;
             Assert.Equal(new[] { 1.1, 1.08, 1.1, 1.12, 2.3, 2.28, 2.3, 2.32 }, new[] { calibration.TrapUpperFlowVoltage, calibration.TrapUpperOffVoltage,
                 calibration.TrapLowerFlowVoltage, calibration.TrapLowerOffVoltage, calibration.LoopUpperFlowVoltage, calibration.LoopUpperOffVoltage,
@@ -176,31 +175,31 @@ namespace BelraRa.Tests.Processes
 
             Task run = Task.Run(() => process.Start(calibration));
             Assert.True(SpinWait.SpinUntil(() => Valves.RtCanEvac2, 5000));
-            Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.Contains("INITIAL") == true, 5000));
+            Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.Contains("INITIAL") == true, 5000));
             Assert.True(Valves.RtCanEvac2);
             Assert.Equal(0, calibration.FinalPressure);
             calibration.InitialPressure = 29;
             process.Continue();
-            Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.StartsWith("Waiting to Read") == true, 5000));
+            Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.StartsWith("Waiting to Read") == true, 5000));
             Assert.False(Valves.RtCanEvac2);
             // Before its minute the wait takes no Continue.
             process.Continue();
             Thread.Sleep(600);
-            Assert.StartsWith("Waiting to Read", LastStatus(process));
+            Assert.StartsWith("Waiting to Read", _Events.LastStatus(process));
             PlayClockForward(process, TimeSpan.FromMinutes(1));
-            Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.StartsWith("Hit continue") == true, 5000));
+            Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.StartsWith("Hit continue") == true, 5000));
             process.Continue();
-            Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.Contains("FINAL") == true, 5000));
+            Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.Contains("FINAL") == true, 5000));
             calibration.FinalPressure = 14;
             process.Continue();
             await run.WaitAsync(TimeSpan.FromSeconds(5));
 
             Assert.Equal(new[] { "S01", "S01", "S02", "S03", "S04", "S06" }, steps);
-            Assert.Equal(MessageDictionary.GetMessage(1), Walk(process)[0]);
+            Assert.Equal(MessageDictionary.GetMessage(1), _Events.Walk(process, WithoutCount)[0]);
             Assert.Equal(new[] { "Vacuum", "Please enter in the INITIAL pressure reading from the pressure gauge (inHg). Press next to continue.",
                 "Waiting to Read", "Hit continue when ready to enter final pressure.",
-                "Please enter in the FINAL pressure reading from the pressure gauge (inHg). Press next to continue.", "Calibration complete.", "" }, Walk(process).Skip(1));
-            Assert.Empty(Errors(process));
+                "Please enter in the FINAL pressure reading from the pressure gauge (inHg). Press next to continue.", "Calibration complete.", "" }, _Events.Walk(process, WithoutCount).Skip(1));
+            Assert.Empty(_Events.Errors(process));
             Assert.True(calibration.FlowRate > 0);
             Assert.Equal(calibration.FlowRate, calibration.Sampler2FlowRate);
             Assert.Equal(calibration.TimeToFill, calibration.Sampler2TimeToFill);
@@ -225,14 +224,14 @@ namespace BelraRa.Tests.Processes
             Task run = Task.Run(() => process.Start(null));
             foreach (var place in new[] { "A2", "A5" })
             {
-                Assert.True(SpinWait.SpinUntil(() => LastStatus(process)?.EndsWith($"on {place}.") == true, 5000));
+                Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.EndsWith($"on {place}.") == true, 5000));
                 visited.Add((place, robot.XSetpoint, robot.YSetpoint, robot.IsGripperRaised));
                 PlayClockForward(process, TimeSpan.FromSeconds(2));
             }
             await run.WaitAsync(TimeSpan.FromSeconds(5));
 
-            Assert.Equal(new[] { "Homing", "Moving Trap Valve to M1-M2 Position", "", "Starting 6L Test", "Waiting on A2.", "Waiting on A5.", "" }, Walk(process));
-            Assert.Empty(Errors(process));
+            Assert.Equal(new[] { "Homing", "Moving Trap Valve to M1-M2 Position", "", "Starting 6L Test", "Waiting on A2.", "Waiting on A5.", "" }, _Events.Walk(process, WithoutCount));
+            Assert.Empty(_Events.Errors(process));
             Assert.Equal(new[] { "A2", "A5" }.Select(p => (p, robot.GetPosition(p).X, robot.GetPosition(p).Y, false)), visited);
             Assert.True(robot.IsGripperRaised);
         }
@@ -277,12 +276,8 @@ namespace BelraRa.Tests.Processes
             return (ImsDrive)owner;
         }
 
-        /// <summary>The sensor reads the given value (board 0 less the zero, times the gain).</summary>
-        private static void Read(ICalibration<double> sensor, double value)
-        {
-            sensor.Zero.SetValue(-value * 1000 / sensor.Gain.Value);
-            Assert.True(SpinWait.SpinUntil(() => Math.Abs(sensor.Value - value) < 0.001, 5000));
-        }
+        /// <summary>A status without its running count ("Vacuuming 1 (2) sec" as "Vacuuming").</summary>
+        private static string WithoutCount(string status) => Regex.Replace(status, @" [\d.,]+ \([\d.,]+\)( sec| min| Psia)?", "");
 
         private static TimerBase CurrentStep(ProcessBase process)
             => (TimerBase)typeof(ProcessBase).GetField("_CurrentStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(process);
@@ -292,38 +287,6 @@ namespace BelraRa.Tests.Processes
         {
             var step = CurrentStep(process);
             typeof(TimerBase).GetField("<TimerStartTime>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(step, step.TimerStartTime - time);
-        }
-
-        private string LastStatus(ProcessBase process)
-        {
-            lock (_Statuses)
-                return _Statuses.LastOrDefault(s => s.Filter == process.Name)?.Value;
-        }
-
-        /// <summary>
-        /// The statuses the process showed, each once in a row, without their running count
-        /// ("Vacuuming 1 (2) sec" as "Vacuuming").
-        /// </summary>
-        private string[] Walk(ProcessBase process)
-        {
-            lock (_Statuses)
-            {
-                var walk = new List<string>();
-                foreach (var status in _Statuses.Where(s => s.Filter == process.Name).Select(s => Regex.Replace(s.Value, @" [\d.,]+ \([\d.,]+\)( sec| min| Psia)?", "")))
-                    if (walk.Count == 0 || walk[walk.Count - 1] != status)
-                        walk.Add(status);
-                return walk.ToArray();
-            }
-        }
-
-        /// <summary>
-        /// The errors the process published, but for the idle setpoints' on Linux (they build a
-        /// configuration view model, whose inlet views need WPF).
-        /// </summary>
-        private string[] Errors(ProcessBase process)
-        {
-            lock (_Errors)
-                return _Errors.Where(e => e.Filter == process.Name && !string.IsNullOrEmpty(e.Value) && !e.Value.Contains("'WindowsBase")).Select(e => e.Value).ToArray();
         }
     }
 }

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using Belrador.Common.Enums;
-using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.Common.Modules.FlowControl.Events;
 using Belrador.Common.Modules.Process;
 using BelraRa.Infrastructure.Enums;
@@ -33,18 +32,16 @@ namespace BelraRa.Tests.Processes
 
         private readonly EventAggregator _EventAggregator = new EventAggregator();
         private readonly Core _Core;
-        private readonly List<StatusChangedEventArgs> _Statuses = new List<StatusChangedEventArgs>();
+        private readonly ProcessEvents _Events;
         private readonly List<FlowChangedEventArgs> _Flows = new List<FlowChangedEventArgs>();
-        private readonly List<ErrorChangedEventArgs> _Errors = new List<ErrorChangedEventArgs>();
 
         public FlowRateProcessTests()
         {
             Settings.Default.IsTestMode = true;
             // A 10 L reservoir: a litre of flow moves its reading by 1.47 psi.
             _Core = InstrumentOnStandIns.CreateCore(_EventAggregator, change: c => c.ReservoirVolumeType = VolumeTypes.Reservoir10L);
-            _EventAggregator.GetEvent<StatusChangedEvent>().Subscribe(e => { lock (_Statuses) _Statuses.Add(e); }, true);
+            _Events = new ProcessEvents(_EventAggregator);
             _EventAggregator.GetEvent<FlowChangedEvent>().Subscribe(e => { lock (_Flows) _Flows.Add(e); }, true);
-            _EventAggregator.GetEvent<ErrorChangedEvent>().Subscribe(e => { lock (_Errors) _Errors.Add(e); }, true);
         }
 
         public void Dispose()
@@ -65,7 +62,7 @@ namespace BelraRa.Tests.Processes
 
             var process = Start(ProcessType.FlowRate, 50.0, out Task run);
             Assert.True(SpinWait.SpinUntil(() => Valves.CtsEvacReservoir, 5000));
-            Assert.Equal("Evacuating Reservoir", LastStatus(process));
+            Assert.Equal("Evacuating Reservoir", _Events.LastStatus(process));
             ReadReservoir(PumpedDownPsia);
             SettleAtOnce(process);
             Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC > 0, 5000));
@@ -74,8 +71,8 @@ namespace BelraRa.Tests.Processes
             Flow(1020);
             await run.WaitAsync(TimeSpan.FromSeconds(5));
 
-            Assert.Equal(new[] { "Evacuating Reservoir", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, Walk(process));
-            Assert.Empty(Errors(process));
+            Assert.Equal(new[] { "Evacuating Reservoir", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, _Events.Walk(process, WithoutVolume));
+            Assert.Empty(_Events.Errors(process));
             FlowChangedEventArgs started = FirstFlow();
             Assert.Equal(50, started.FlowRateSetpoint);
             Assert.Equal(1000, started.VolumeSetpoint);
@@ -94,8 +91,8 @@ namespace BelraRa.Tests.Processes
             Flow(260);
             await run.WaitAsync(TimeSpan.FromSeconds(5));
 
-            Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, Walk(process));
-            Assert.Empty(Errors(process));
+            Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, _Events.Walk(process, WithoutVolume));
+            Assert.Empty(_Events.Errors(process));
             Assert.Equal(0, FirstFlow().FlowRateSetpoint);
             Assert.All(_Flows.Where(f => f.IsFlowing), f => Assert.Equal(120, f.DAC));
             Assert.False(Valves.M1DesorbIn);
@@ -112,16 +109,16 @@ namespace BelraRa.Tests.Processes
             Flow(110);
             Assert.True(SpinWait.SpinUntil(() => !Valves.CtsResIsoValve, 5000));
             Assert.False(Valves.M1DesorbIn);
-            Assert.True(SpinWait.SpinUntil(() => LastStatus(process) == "Evacuating Reservoir", 5000));
+            Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process) == "Evacuating Reservoir", 5000));
             ReadReservoir(PumpedDownPsia);
             SettleAtOnce(process);
-            Assert.True(SpinWait.SpinUntil(() => LastStatus(process).StartsWith("Flowing"), 5000));
+            Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process).StartsWith("Flowing"), 5000));
             Assert.True(Valves.CtsResIsoValve);
             Flow(50);
             await run.WaitAsync(TimeSpan.FromSeconds(5));
 
-            Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Evacuating Reservoir", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, Walk(process));
-            Assert.Empty(Errors(process));
+            Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Evacuating Reservoir", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, _Events.Walk(process, WithoutVolume));
+            Assert.Empty(_Events.Errors(process));
             FlowChangedEventArgs started = FirstFlow();
             Assert.Equal(100, started.FlowRateSetpoint);
             Assert.Equal(150, started.VolumeSetpoint);
@@ -148,8 +145,8 @@ namespace BelraRa.Tests.Processes
             var process = Start(ProcessType.FlowRateTest, 50.0, out Task run);
             await run.WaitAsync(TimeSpan.FromSeconds(5));
 
-            Assert.Empty(Walk(process));
-            Assert.Empty(Errors(process));
+            Assert.Empty(_Events.Walk(process, WithoutVolume));
+            Assert.Empty(_Events.Errors(process));
             Assert.Empty(_Flows);
         }
 
@@ -162,8 +159,8 @@ namespace BelraRa.Tests.Processes
             Flow(260);
             await run.WaitAsync(TimeSpan.FromSeconds(5));
 
-            Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing" }, Walk(process));
-            Assert.Empty(Errors(process));
+            Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing" }, _Events.Walk(process, WithoutVolume));
+            Assert.Empty(_Events.Errors(process));
             Assert.All(_Flows.Where(f => f.IsFlowing), f => Assert.Equal(75, f.DAC));
             AssertFlowClosed();
         }
@@ -194,9 +191,7 @@ namespace BelraRa.Tests.Processes
         /// <summary>The reservoir reads the given pressure (board 0 less the zero, times the gain).</summary>
         private void ReadReservoir(double psia)
         {
-            var reservoir = Instrument.PressureSensors.Reservoir;
-            reservoir.Zero.SetValue(-psia * 1000 / reservoir.Gain.Value);
-            Assert.True(SpinWait.SpinUntil(() => Math.Abs(reservoir.Value - psia) < 0.001, 5000));
+            ProcessEvents.Read(Instrument.PressureSensors.Reservoir, psia);
         }
 
         /// <summary>
@@ -214,39 +209,13 @@ namespace BelraRa.Tests.Processes
         /// </summary>
         private void SettleAtOnce(ProcessBase process)
         {
-            Assert.True(SpinWait.SpinUntil(() => LastStatus(process) == "Stabilizing", 5000));
+            Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process) == "Stabilizing", 5000));
             object step = typeof(ProcessBase).GetField("_CurrentStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(process);
             step.GetType().GetField("_DT", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(step, DateTime.Now.AddSeconds(-6));
         }
 
-        private string LastStatus(ProcessBase process)
-        {
-            lock (_Statuses)
-                return _Statuses.LastOrDefault(s => s.Filter == process.Name)?.Value;
-        }
-
-        /// <summary>The statuses the process showed, each once in a row ("Flowing 1.2/250.0 mL" as "Flowing").</summary>
-        private string[] Walk(ProcessBase process)
-        {
-            lock (_Statuses)
-            {
-                var walk = new List<string>();
-                foreach (var status in _Statuses.Where(s => s.Filter == process.Name).Select(s => s.Value.StartsWith("Flowing ") ? "Flowing" : s.Value))
-                    if (walk.Count == 0 || walk[walk.Count - 1] != status)
-                        walk.Add(status);
-                return walk.ToArray();
-            }
-        }
-
-        /// <summary>
-        /// The errors the process published, but for the idle setpoints' on Linux (they build a
-        /// configuration view model, whose inlet views need WPF).
-        /// </summary>
-        private string[] Errors(ProcessBase process)
-        {
-            lock (_Errors)
-                return _Errors.Where(e => e.Filter == process.Name && !string.IsNullOrEmpty(e.Value) && !e.Value.Contains("'WindowsBase")).Select(e => e.Value).ToArray();
-        }
+        /// <summary>A status without its volume ("Flowing 1.2/250.0 mL" as "Flowing").</summary>
+        private static string WithoutVolume(string status) => status.StartsWith("Flowing ") ? "Flowing" : status;
 
         private FlowChangedEventArgs FirstFlow()
         {
