@@ -66,7 +66,7 @@ namespace BelraRa.Tests.Processes
         }
 
         [Fact]
-        public void A_CTS_run_records_its_header_its_method_and_its_steps_zone_temperatures_against_the_header()
+        public async Task A_CTS_run_records_its_header_its_method_and_its_steps_zone_temperatures_against_the_header()
         {
             var eventAggregator = new EventAggregator();
             var core = InstrumentOnStandIns.CreateCore(eventAggregator);
@@ -78,7 +78,7 @@ namespace BelraRa.Tests.Processes
                 var parameters = new CtsParameters(core.ConfigurationViewModel.ShallowCloneOfUnderLyingModel(), null) { Method = method, SequenceItem = item };
 
                 var run = new RecordedRun(eventAggregator, core, parameters);
-                Assert.True(Task.Run(() => run.Start(null)).Wait(TimeSpan.FromSeconds(30)));
+                await Task.Run(() => run.Start(null)).WaitAsync(TimeSpan.FromSeconds(30));
 
                 var data = new QAQCDataSource(BlankDatabase.ConnectionStringOf(_Recorded));
                 var header = data.GetHeader(parameters.HeaderId);

@@ -31,7 +31,7 @@ namespace BelraRa.Tests.Processes
         }
 
         [Fact]
-        public void A_row_on_an_inlet_whose_sampler_has_no_position_is_refused_with_its_error_and_the_sequence_ends_cancelled()
+        public async Task A_row_on_an_inlet_whose_sampler_has_no_position_is_refused_with_its_error_and_the_sequence_ends_cancelled()
         {
             var core = InstrumentOnStandIns.CreateCore(_EventAggregator, change: c => c.InletOneValue = InletTypes.E7016D);
             try
@@ -44,7 +44,7 @@ namespace BelraRa.Tests.Processes
                 item.Status = SequenceStatus.Queued;
 
                 var process = core.ProcessMap.GetProcess<SequenceProcess>(ProcessType.Sequence);
-                Assert.True(Task.Run(() => process.Start(null)).Wait(TimeSpan.FromSeconds(30)));
+                await Task.Run(() => process.Start(null)).WaitAsync(TimeSpan.FromSeconds(30));
 
                 Assert.Equal("Error P-1001: Position not selected", item.Error);
                 Assert.Equal(SequenceStatus.Canceled, item.Status);
