@@ -6,8 +6,8 @@ using Xunit;
 namespace BelraRa.Tests.Instrument
 {
     /// <summary>
-    /// The instrument's part of Core's link-active message (Core itself builds WPF views and
-    /// is not built here): the 7200 and 7650 boards get it only while they communicate.
+    /// The instrument's part of Core's link-active message (Core's tick is in CoreTickTests): the
+    /// 7200 and 7650 boards get it only while they communicate.
     /// </summary>
     [Collection("Program folders")]
     public sealed class LinkActiveTests
