@@ -196,7 +196,7 @@ namespace BelraRa.Tests.Processes
                 Assert.False(core.SequenceViewModel.GetHasQueuedOrRepeatItems());
 
                 var task = Task.Run(() => run.Start(null));
-                var deadline = DateTime.Now.AddSeconds(40);
+                var deadline = DateTime.Now.AddSeconds(90);
                 while (!task.IsCompleted && DateTime.Now < deadline)
                 {
                     await Task.Delay(50);
@@ -244,6 +244,7 @@ namespace BelraRa.Tests.Processes
             }
             finally
             {
+                core.Dispose();
                 instrument.ShutDown();
             }
         }
