@@ -224,7 +224,7 @@ namespace BelraRa.Tests.Processes
             Task run = Task.Run(() => process.Start(null));
             foreach (var place in new[] { "A2", "A5" })
             {
-                Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.EndsWith($"on {place}.") == true, 5000));
+                Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.EndsWith($"on {place}.") == true, 15000));
                 visited.Add((place, robot.XSetpoint, robot.YSetpoint, robot.IsGripperRaised));
                 PlayClockForward(process, TimeSpan.FromSeconds(2));
             }

@@ -77,6 +77,7 @@ namespace BelraRa.Tests.Processes
         public void Dispose()
         {
             _Core.Dispose();
+            _Core.TheInstrument.ShutDown();
             Settings.Default.IsTestMode = false;
         }
 
