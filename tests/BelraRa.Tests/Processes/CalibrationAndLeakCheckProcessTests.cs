@@ -246,7 +246,7 @@ namespace BelraRa.Tests.Processes
             TimerBase faster = null;
             while (!run.IsCompleted)
             {
-                var step = CurrentStep(process);
+                var step = ProcessEvents.RunningStep(process);
                 if (step != null && step != faster && timer.GetValue(step) is Timer ticks)
                 {
                     ticks.Change(milliseconds, milliseconds);
@@ -279,14 +279,11 @@ namespace BelraRa.Tests.Processes
         /// <summary>A status without its running count ("Vacuuming 1 (2) sec" as "Vacuuming").</summary>
         private static string WithoutCount(string status) => Regex.Replace(status, @" [\d.,]+ \([\d.,]+\)( sec| min| Psia)?", "");
 
-        private static TimerBase CurrentStep(ProcessBase process)
-            => (TimerBase)typeof(ProcessBase).GetField("_CurrentStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(process);
-
         /// <summary>Moves the time the running step started (or last reset it) back by the given time.</summary>
         private static void PlayClockForward(ProcessBase process, TimeSpan time)
         {
-            var step = CurrentStep(process);
-            typeof(TimerBase).GetField("<TimerStartTime>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(step, step.TimerStartTime - time);
+            var step = ProcessEvents.RunningStep(process);
+            ProcessEvents.StepStartTime.SetValue(step, step.TimerStartTime - time);
         }
     }
 }

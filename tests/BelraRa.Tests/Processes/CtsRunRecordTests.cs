@@ -251,7 +251,6 @@ namespace BelraRa.Tests.Processes
 
         private const double PumpedDownPsia = 1.9;
 
-        private static readonly FieldInfo TimerStartTime = typeof(TimerBase).GetField("<TimerStartTime>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic);
 
         private bool _IsFlowOpen;
 
@@ -278,7 +277,7 @@ namespace BelraRa.Tests.Processes
             else if (step.Status.StartsWith("Pressurizing system"))
                 ProcessEvents.Read(system, 16);
             var clocks = step.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                .Where(f => f.FieldType == typeof(DateTime) || f.FieldType == typeof(DateTime?)).Append(TimerStartTime);
+                .Where(f => f.FieldType == typeof(DateTime) || f.FieldType == typeof(DateTime?)).Append(ProcessEvents.StepStartTime);
             foreach (var clock in clocks)
             {
                 if (clock.GetValue(step) is DateTime noted && DateTime.Now - noted < TimeSpan.FromMinutes(2))

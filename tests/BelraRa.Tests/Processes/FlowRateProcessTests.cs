@@ -210,7 +210,7 @@ namespace BelraRa.Tests.Processes
         private void SettleAtOnce(ProcessBase process)
         {
             Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process) == "Stabilizing", 5000));
-            object step = typeof(ProcessBase).GetField("_CurrentStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(process);
+            object step = ProcessEvents.RunningStep(process);
             step.GetType().GetField("_DT", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(step, DateTime.Now.AddSeconds(-6));
         }
 

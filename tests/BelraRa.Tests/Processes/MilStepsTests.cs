@@ -143,7 +143,7 @@ namespace BelraRa.Tests.Processes
             var run = new MilRun(_EventAggregator, _Core, p => Parameters(p, position));
             var task = Task.Run(() => run.Start(null));
             var fields = typeof(S08).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(DateTime?))
-                .Append(typeof(TimerBase).GetField("<TimerStartTime>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic));
+                .Append(ProcessEvents.StepStartTime);
             var deadline = DateTime.Now.AddSeconds(30);
             while (!task.Wait(50) && DateTime.Now < deadline)
             {

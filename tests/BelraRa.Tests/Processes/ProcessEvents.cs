@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.Common.Modules.Process;
+using Belrador.Common.Modules.Timers;
 using Belrador.SL2.Models.Base;
 using Prism.Events;
 using Xunit;
@@ -11,10 +13,14 @@ using Xunit;
 namespace BelraRa.Tests.Processes
 {
     /// <summary>
-    /// The statuses and errors the processes publish, followed as the status bar follows them.
+    /// The statuses and errors the processes publish, followed as the status bar follows them, and
+    /// the running step whose clock a test plays forward past a wait no setting shortens.
     /// </summary>
     internal sealed class ProcessEvents
     {
+        /// <summary>The time a step started, which its waits count from.</summary>
+        internal static readonly FieldInfo StepStartTime = typeof(TimerBase).GetField("<TimerStartTime>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic);
+
         private readonly List<StatusChangedEventArgs> _Statuses = new List<StatusChangedEventArgs>();
         private readonly List<ErrorChangedEventArgs> _Errors = new List<ErrorChangedEventArgs>();
 
@@ -55,6 +61,10 @@ namespace BelraRa.Tests.Processes
             lock (_Errors)
                 return _Errors.Where(e => e.Filter == process.Name && !string.IsNullOrEmpty(e.Value) && !e.Value.Contains("'WindowsBase")).Select(e => e.Value).ToArray();
         }
+
+        /// <summary>The step the process is running.</summary>
+        internal static TimerBase RunningStep(ProcessBase process)
+            => (TimerBase)typeof(ProcessBase).GetField("_CurrentStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(process);
 
         /// <summary>The sensor reads the given value (board 0 less the zero, times the gain).</summary>
         internal static void Read(ICalibration<double> sensor, double value)

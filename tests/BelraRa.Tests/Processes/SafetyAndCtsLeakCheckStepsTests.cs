@@ -120,7 +120,7 @@ namespace BelraRa.Tests.Processes
         /// </summary>
         private Task<StepsRun> LeakCheckRun(Action atEvaluation, List<bool> evacValve)
         {
-            var startTime = typeof(TimerBase).GetField("<TimerStartTime>k__BackingField", BindingFlags.Instance | BindingFlags.NonPublic);
+            var startTime = ProcessEvents.StepStartTime;
             return Run(p =>
             {
                 var parameters = new CtsParameters(_Configuration, p);
