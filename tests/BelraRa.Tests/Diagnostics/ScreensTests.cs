@@ -69,7 +69,7 @@ namespace BelraRa.Tests.Diagnostics
         /// </summary>
         internal static ConfigurationViewModel LoadedConfiguration(IEventAggregator eventAggregator, E7200Types type = E7200Types.Is7200Cts)
         {
-            var configuration = InstrumentOnStandIns.CreateConfigurationViewModel(eventAggregator);
+            var configuration = new ConfigurationViewModel(eventAggregator);
             configuration.LoadDefaultFile();
             configuration.E7200Value = type;
             return configuration;

@@ -24,9 +24,7 @@ namespace BelraRa.Tests.Instrument
 {
     /// <summary>
     /// The instrument as InstrumentViewModel.Initialize builds it, on the device stand-ins (the
-    /// boards and drives on port 0). The configuration view model is built as its constructor
-    /// builds it, but for its inlet option views: those are WPF collection views, which do not
-    /// load on Linux, and nothing the instrument or its steps do reads them.
+    /// boards and drives on port 0).
     /// </summary>
     internal static class InstrumentOnStandIns
     {
@@ -42,13 +40,11 @@ namespace BelraRa.Tests.Instrument
 
         /// <summary>
         /// The program's Core over that instrument, built as its constructor builds it (process map,
-        /// temperatures, idle process, a sequence of the default items), but for the sequence's
-        /// inlet and tray views, which are WPF collection views, and the database check; its timer
-        /// is not started. Nor does it hold the cool-down process its automation starts
-        /// (Core.CoolDownProcess): that goes through the process's start command, whose completion
-        /// needs WPF and would end the test host; here the call fails in its own task. On Linux the
-        /// idle setpoints a process ends with stop at the configuration view model the idle process
-        /// builds (its inlet views are WPF): the process publishes that as its error.
+        /// temperatures, idle process, a sequence of the default items), but for the database check
+        /// and the idle setpoints it starts with; its timer is not started. Nor does it hold the
+        /// cool-down process its automation starts (Core.CoolDownProcess): that goes through the
+        /// process's start command, whose completion needs the WPF application and would end the
+        /// test host; here the call fails in its own task.
         /// </summary>
         internal static Core CreateCore(IEventAggregator eventAggregator, E7200Types type = E7200Types.Is7200Cts, Action<ConfigurationViewModel> change = null)
         {
@@ -67,7 +63,7 @@ namespace BelraRa.Tests.Instrument
             typeof(Core).GetField("_IdleSetpointsProcess", Members).SetValue(core, processMap.GetProcess<IdleSetpointsProcess>(ProcessType.IdleSetpoints));
             typeof(Core).GetMethod("InitializeConfigurationViewModel", Members).Invoke(core, null);
             typeof(Core).GetMethod("InitializeTemperaturesViewModel", Members).Invoke(core, null);
-            typeof(Core).GetProperty("SequenceViewModel", Members).SetValue(core, CreateSequenceViewModel(eventAggregator, configuration));
+            typeof(Core).GetProperty("SequenceViewModel", Members).SetValue(core, new SequenceViewModel(eventAggregator, configuration.ShallowCloneOfUnderLyingModel()));
             return core;
         }
 
@@ -79,24 +75,11 @@ namespace BelraRa.Tests.Instrument
         internal static void Tick(Core core)
             => typeof(Core).GetMethod("Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(core, null);
 
-        private static SequenceViewModel CreateSequenceViewModel(IEventAggregator eventAggregator, ConfigurationViewModel configuration)
-        {
-            const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-            var type = typeof(SequenceViewModel);
-            var viewModel = (SequenceViewModel)RuntimeHelpers.GetUninitializedObject(type);
-            type.BaseType.GetConstructor(Members, null, Type.EmptyTypes, null).Invoke(viewModel, null);
-            type.GetField("_EventAggregator", Members).SetValue(viewModel, eventAggregator);
-            typeof(CollectionViewModelBase<SequenceModel, SequenceCollection, SequenceItem>).GetProperty("Model", Members | BindingFlags.DeclaredOnly).SetValue(viewModel, new SequenceModel());
-            type.GetField("_ConfigSub", Members).SetValue(viewModel, new ConfigurationSub(eventAggregator, configuration.ShallowCloneOfUnderLyingModel()));
-            type.GetMethod("AddDefaultSequenceItems", Members).Invoke(viewModel, null);
-            return viewModel;
-        }
-
         private static BelraRa.Models.Instruments.Instrument Create(IEventAggregator eventAggregator, E7200Types type, Action<ConfigurationViewModel> change, out ConfigurationViewModel configuration)
         {
             Paths.Current.CreateDirectories();
             Files.Current.InstallUnicards();
-            configuration = CreateConfigurationViewModel(eventAggregator);
+            configuration = new ConfigurationViewModel(eventAggregator);
             configuration.SetDefaultValues(type);
             change?.Invoke(configuration);
             typeof(IOViewModelBase<ConfigurationModel>).GetMethod("SaveToDefaultFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(configuration, null);
@@ -105,31 +88,11 @@ namespace BelraRa.Tests.Instrument
                 new ConfigurationSub(eventAggregator, configuration.ShallowCloneOfUnderLyingModel()));
             return new BelraRa.Models.Instruments.Instrument(eventAggregator, configuration, positions);
         }
-
-        internal static ConfigurationViewModel CreateConfigurationViewModel(IEventAggregator eventAggregator)
-        {
-            const BindingFlags Members = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-            var type = typeof(ConfigurationViewModel);
-            var viewModel = (ConfigurationViewModel)RuntimeHelpers.GetUninitializedObject(type);
-            typeof(IOViewModelBase<ConfigurationModel>).GetConstructor(Members, null, Type.EmptyTypes, null).Invoke(viewModel, null);
-            type.GetMethod("InitializeHideBehaviorPublishers", Members).Invoke(viewModel, new object[] { eventAggregator });
-            type.GetProperty("DefaultExtension", Members).SetValue(viewModel, "7200CTS.Config");
-            type.GetProperty("DefaultSelectedExportFormat", Members).SetValue(viewModel, "7200CTS.Config");
-            type.GetProperty("DefaultFolder", Members).SetValue(viewModel, Paths.Current.Configuration);
-            type.GetField("_Publisher", Members).SetValue(viewModel, new ConfigurationPub(eventAggregator));
-            type.GetField("_DefaultMethodChangedPublisher", Members).SetValue(viewModel, new DefaultMethodChangedPublisher(eventAggregator, "7200CTS"));
-            type.GetProperty("Model", Members | BindingFlags.DeclaredOnly).SetValue(viewModel, new ConfigurationModel());
-            type.GetMethod("InitializeTrayCollections", Members).Invoke(viewModel, null);
-            type.GetMethod("SubscribeToEvents", Members).Invoke(viewModel, null);
-            return viewModel;
-        }
     }
 
     /// <summary>
     /// A core over the instrument for the steps of the processes, which take the instrument and
-    /// the event aggregator from the core they are given. (The program's Core builds the sequence
-    /// view model, whose inlet and tray views are WPF collection views.) It does nothing on its
-    /// own ticks.
+    /// the event aggregator from the core they are given. It does nothing on its own ticks.
     /// </summary>
     internal sealed class StepCore : BelraRa.Models.Core.Base.CoreBase
     {

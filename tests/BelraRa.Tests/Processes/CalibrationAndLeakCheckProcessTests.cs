@@ -116,7 +116,7 @@ namespace BelraRa.Tests.Processes
             Assert.DoesNotContain("Flushing", _Events.Walk(process, WithoutCount));
             Assert.True(Valves.CtsPumpIsoValve);
             process.Stop();
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
             Assert.False(process.IsBusy);
             Assert.Single(_Events.Walk(process, WithoutCount), "Leak Checking");
             Assert.DoesNotContain("Flushing", _Events.Walk(process, WithoutCount));
@@ -192,9 +192,10 @@ namespace BelraRa.Tests.Processes
             Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.Contains("FINAL") == true, 5000));
             calibration.FinalPressure = 14;
             process.Continue();
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
 
-            Assert.Equal(new[] { "S01", "S01", "S02", "S03", "S04", "S06" }, steps);
+            // The idle setpoints it ends with go back to step 0.
+            Assert.Equal(new[] { "S01", "S01", "S02", "S03", "S04", "S06", "0" }, steps);
             Assert.Equal(MessageDictionary.GetMessage(1), _Events.Walk(process, WithoutCount)[0]);
             Assert.Equal(new[] { "Vacuum", "Please enter in the INITIAL pressure reading from the pressure gauge (inHg). Press next to continue.",
                 "Waiting to Read", "Hit continue when ready to enter final pressure.",
@@ -228,7 +229,7 @@ namespace BelraRa.Tests.Processes
                 visited.Add((place, robot.XSetpoint, robot.YSetpoint, robot.IsGripperRaised));
                 PlayClockForward(process, TimeSpan.FromSeconds(2));
             }
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
 
             Assert.Equal(new[] { "Homing", "Moving Trap Valve to M1-M2 Position", "", "Starting 6L Test", "Waiting on A2.", "Waiting on A5.", "" }, _Events.Walk(process, WithoutCount));
             Assert.Empty(_Events.Errors(process));

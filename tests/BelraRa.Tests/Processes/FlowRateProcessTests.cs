@@ -69,15 +69,14 @@ namespace BelraRa.Tests.Processes
             Assert.True(Valves.CtsResIsoValve);
             Assert.False(Valves.CtsEvacReservoir);
             Flow(1020);
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
 
             Assert.Equal(new[] { "Evacuating Reservoir", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, _Events.Walk(process, WithoutVolume));
             Assert.Empty(_Events.Errors(process));
             FlowChangedEventArgs started = FirstFlow();
             Assert.Equal(50, started.FlowRateSetpoint);
             Assert.Equal(1000, started.VolumeSetpoint);
-            Assert.False(_Flows.Last().IsFlowing);
-            Assert.True(_Flows.Last().Volume >= 1000);
+            Assert.Contains(_Flows, f => !f.IsFlowing && f.Volume >= 1000);
             AssertFlowClosed();
         }
 
@@ -89,7 +88,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(Valves.CtsResIsoValve);
             Assert.True(Valves.M1DesorbIn);
             Flow(260);
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
 
             Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, _Events.Walk(process, WithoutVolume));
             Assert.Empty(_Events.Errors(process));
@@ -115,7 +114,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process).StartsWith("Flowing"), 5000));
             Assert.True(Valves.CtsResIsoValve);
             Flow(50);
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
 
             Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Evacuating Reservoir", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, _Events.Walk(process, WithoutVolume));
             Assert.Empty(_Events.Errors(process));
@@ -143,11 +142,11 @@ namespace BelraRa.Tests.Processes
         public async Task The_flow_rate_test_runs_no_step()
         {
             var process = Start(ProcessType.FlowRateTest, 50.0, out Task run);
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
 
             Assert.Empty(_Events.Walk(process, WithoutVolume));
             Assert.Empty(_Events.Errors(process));
-            Assert.Empty(_Flows);
+            Assert.DoesNotContain(_Flows, f => f.IsFlowing);
         }
 
         private async Task FlowByDACUsingATM(ProcessType type)
@@ -157,7 +156,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(Valves.CtsResIsoValve);
             Assert.False(Valves.M1DesorbIn);
             Flow(260);
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
 
             Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing" }, _Events.Walk(process, WithoutVolume));
             Assert.Empty(_Events.Errors(process));

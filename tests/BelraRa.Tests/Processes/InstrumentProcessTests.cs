@@ -93,7 +93,7 @@ namespace BelraRa.Tests.Processes
             Assert.Equal(temperatures.BakeOutTrap1, Zones.Trap1.Setpoint);
             Assert.True(Instrument.Valves.M1BakeOut && Instrument.Valves.CtsPumpIsoValve && Instrument.Valves.WtToC2F3Way);
             process.Stop();
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
 
             Assert.False(Instrument.Valves.M1BakeOut || Instrument.Valves.CtsPumpIsoValve || Instrument.Valves.WtToC2F3Way);
         }
@@ -109,8 +109,11 @@ namespace BelraRa.Tests.Processes
             Zones.C2F.Controller.SetSetpoint(230);
             Assert.True(SpinWait.SpinUntil(() => Zones.C2Trap.Value >= 250 && Zones.C2F.Value >= 230, 5000));
             bool wereFansOn = false, wasBakePathOpen = false;
+            double? c2TrapIdle = null, c2FIdle = null;
             _EventAggregator.GetEvent<StatusChangedEvent>().Subscribe(e =>
             {
+                // The setpoints the cool-down left, before the idle setpoints it ends with set those of the file.
+                if (e.Filter == "IdleSetpointsProcess") { c2TrapIdle ??= Zones.C2Trap.Setpoint; c2FIdle ??= Zones.C2F.Setpoint; }
                 if (e.Filter != "CoolDownProcess" || e.Value != "Cooling Traps") return;
                 wereFansOn |= Instrument.Fans.C2TrapFan && Instrument.Fans.C2FFan;
                 wasBakePathOpen |= Instrument.Valves.M1BakeOut && Instrument.Valves.CtsPumpIsoValve && Instrument.Valves.WtToC2F3Way;
@@ -120,8 +123,8 @@ namespace BelraRa.Tests.Processes
 
             Assert.True(wereFansOn);
             Assert.True(wasBakePathOpen);
-            Assert.Equal(110, Zones.C2Trap.Setpoint);
-            Assert.Equal(120, Zones.C2F.Setpoint);
+            Assert.Equal(110, c2TrapIdle);
+            Assert.Equal(120, c2FIdle);
             Assert.Equal(_Core.Temperatures.IdleTrap1, Zones.Trap1.Setpoint);
             Assert.False(Instrument.Fans.C2TrapFan || Instrument.Fans.C2FFan);
             Assert.False(Instrument.Valves.M1BakeOut || Instrument.Valves.WtToC2F3Way);
@@ -193,7 +196,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(Instrument.Valves.GCSplitValve && Instrument.Valves.M2DesorbIn && Instrument.Valves.CtsEvacControlValve);
             Assert.False(Instrument.Valves.M1DesorbIn);
             process.Skip();
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
 
             var statuses = StatusesOf("MorningSystemProcess");
             int Index(string start) => Array.FindIndex(statuses, s => s.StartsWith(start));

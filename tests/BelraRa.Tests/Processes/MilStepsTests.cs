@@ -8,6 +8,7 @@ using Belrador.Common.Modules.Timers;
 using Belrador.Instruments.AutoSamplers.E7650.Models.Trays;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Configuration.Models;
+using BelraRa.Modules.Configuration.ViewModels;
 using BelraRa.Modules.Methods.Models.Mil;
 using BelraRa.Modules.Mil.Process.Parameters;
 using BelraRa.Modules.Mil.Process.Steps;
@@ -89,7 +90,7 @@ namespace BelraRa.Tests.Processes
                 c.TrayA = TrayOptions.LT115_086;
                 c.ZAxis20ml = 2000;
             }));
-            var configuration = InstrumentOnStandIns.CreateConfigurationViewModel(_EventAggregator);
+            var configuration = new ConfigurationViewModel(_EventAggregator);
             configuration.LoadDefaultFile();
             _Configuration = configuration.ShallowCloneOfUnderLyingModel();
             // The GC's ready contact (GCIn2 of the 7200's board 4) is closed.

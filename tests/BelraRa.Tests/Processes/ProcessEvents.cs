@@ -52,14 +52,11 @@ namespace BelraRa.Tests.Processes
             }
         }
 
-        /// <summary>
-        /// The errors the process published, but for the idle setpoints' on Linux (they build a
-        /// configuration view model, whose inlet views need WPF).
-        /// </summary>
+        /// <summary>The errors the process published.</summary>
         internal string[] Errors(ProcessBase process)
         {
             lock (_Errors)
-                return _Errors.Where(e => e.Filter == process.Name && !string.IsNullOrEmpty(e.Value) && !e.Value.Contains("'WindowsBase")).Select(e => e.Value).ToArray();
+                return _Errors.Where(e => e.Filter == process.Name && !string.IsNullOrEmpty(e.Value)).Select(e => e.Value).ToArray();
         }
 
         /// <summary>The step the process is running.</summary>

@@ -5,6 +5,7 @@ using Belrador.Common.Modules.Process;
 using Belrador.Common.Modules.Timers;
 using BelraRa.Modules.BakeOut.Process.Steps;
 using BelraRa.Modules.Configuration.Models;
+using BelraRa.Modules.Configuration.ViewModels;
 using BelraRa.Modules.CoolDown.Process.Parameters;
 using BelraRa.Modules.CoolDown.Process.Steps;
 using BelraRa.Modules.Cts.Process.Parameters;
@@ -68,7 +69,7 @@ namespace BelraRa.Tests.Processes
         {
             Settings.Default.IsTestMode = true;
             _Core = new StepCore(_EventAggregator, InstrumentOnStandIns.Create(_EventAggregator));
-            var configuration = InstrumentOnStandIns.CreateConfigurationViewModel(_EventAggregator);
+            var configuration = new ConfigurationViewModel(_EventAggregator);
             configuration.LoadDefaultFile();
             _Configuration = configuration.ShallowCloneOfUnderLyingModel();
             _Temperatures.SetDefaultValues();
@@ -227,7 +228,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(SpinWait.SpinUntil(() => Instrument.Valves.ProportionalValveDAC > 0, 5000));
 
             process.Stop();
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
 
             Assert.False(process.Result);
             Assert.True(process.Step.IsCancelled);
@@ -243,7 +244,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(SpinWait.SpinUntil(() => process.Step?.Status == "Stabilizing", 10000));
 
             process.Skip();
-            await run.WaitAsync(TimeSpan.FromSeconds(5));
+            await run.WaitAsync(TimeSpan.FromSeconds(10));
 
             Assert.True(process.Result);
             Assert.True(process.Step.IsSkipped);

@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Belrador.Common.Modules.Process;
 using BelraRa.Infrastructure.Enums;
+using BelraRa.Modules.Configuration.ViewModels;
 using BelraRa.Modules.RealTimeCalibration;
 using BelraRa.Modules.RealTimeCalibration.Process.Parameters;
 using BelraRa.Modules.RealTimeCalibration.Process.Steps;
@@ -69,7 +70,7 @@ namespace BelraRa.Tests.Processes
         [Fact]
         public async Task The_operators_continues_time_the_fill_and_the_calculation_stores_its_flow_rate_for_the_sampler()
         {
-            var configuration = InstrumentOnStandIns.CreateConfigurationViewModel(_EventAggregator);
+            var configuration = new ConfigurationViewModel(_EventAggregator);
             configuration.LoadDefaultFile();
             RealTimeCalibrationViewModel viewModel = null;
             var process = new FillProcess(_EventAggregator, _Core,

@@ -10,6 +10,7 @@ using Belrador.Common.Modules.Process;
 using Belrador.Common.Modules.Timers;
 using BelraRa.Infrastructure.Models;
 using BelraRa.Modules.Configuration.Models;
+using BelraRa.Modules.Configuration.ViewModels;
 using BelraRa.Modules.Cts.Process.LeakCheck;
 using BelraRa.Modules.Cts.Process.Parameters;
 using BelraRa.Modules.SafetyProcess.Steps;
@@ -69,7 +70,7 @@ namespace BelraRa.Tests.Processes
             Settings.Default.IsTestMode = true;
             _Events = new ProcessEvents(_EventAggregator);
             _Core = new StepCore(_EventAggregator, InstrumentOnStandIns.Create(_EventAggregator));
-            var configuration = InstrumentOnStandIns.CreateConfigurationViewModel(_EventAggregator);
+            var configuration = new ConfigurationViewModel(_EventAggregator);
             configuration.LoadDefaultFile();
             _Configuration = configuration.ShallowCloneOfUnderLyingModel();
         }

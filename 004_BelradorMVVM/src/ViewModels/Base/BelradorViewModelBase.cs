@@ -1,9 +1,6 @@
 namespace Belrador.MVVM.ViewModels.Base
 {
-    using System;
     using System.ComponentModel;
-    using System.IO;
-    using System.Runtime.CompilerServices;
     using System.Windows;
 
     using Models.Base;
@@ -39,34 +36,8 @@ namespace Belrador.MVVM.ViewModels.Base
         /// </summary>
         public bool IsDesignTime
         {
-            get { return _IsDesignTime.Value; }
+            get { return (bool)DesignerProperties.IsInDesignModeProperty.GetMetadata(typeof(DependencyObject)).DefaultValue; }
         }
         #endregion Public Properties
-
-        #region Private Members
-        private static readonly Lazy<bool> _IsDesignTime = new Lazy<bool>(ReadIsDesignTime);
-
-        /// <summary>
-        /// The designer's flag lives in WPF; where the desktop runtime is not there, no designer is
-        /// either.
-        /// </summary>
-        private static bool ReadIsDesignTime()
-        {
-            try
-            {
-                return ReadDesignerFlag();
-            }
-            catch (FileNotFoundException)
-            {
-                return false;
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private static bool ReadDesignerFlag()
-        {
-            return (bool)DesignerProperties.IsInDesignModeProperty.GetMetadata(typeof(DependencyObject)).DefaultValue;
-        }
-        #endregion Private Members
     }
 }

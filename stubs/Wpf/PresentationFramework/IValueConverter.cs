@@ -1,0 +1,13 @@
+// Stand-in for WPF's System.Windows.Data.IValueConverter (PresentationFramework), for the tests on
+// Linux: the two members a converter implements.
+using System.Globalization;
+
+namespace System.Windows.Data
+{
+    public interface IValueConverter
+    {
+        object Convert(object value, Type targetType, object parameter, CultureInfo culture);
+
+        object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture);
+    }
+}
