@@ -1,12 +1,8 @@
-using System.Runtime.CompilerServices;
 using Belrador.Instruments.AutoSamplers.E7650.ViewModels;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.ApplicationStatus.ViewModels;
 using BelraRa.Modules.Configuration.ViewModels;
 using BelraRa.Modules.Diagnostics.ViewModels;
-using BelraRa.Modules.Diagnostics.ViewModels.E7032D;
-using BelraRa.Modules.Diagnostics.ViewModels.E7200;
-using BelraRa.Modules.Diagnostics.ViewModels.E7650;
 using BelraRa.Modules.Display.ViewModels;
 using BelraRa.Modules.Display.ViewModels.CtsC2;
 using BelraRa.Modules.E7650Calibration.ViewModels;
@@ -21,8 +17,8 @@ using Xunit;
 namespace BelraRa.Tests.Diagnostics
 {
     /// <summary>
-    /// The screens ViewModelMap builds at the program's start that need no Core (Core builds WPF
-    /// collection views), built for each 7200 model: a throw there stops the start.
+    /// The screens ViewModelMap builds at the program's start that need no Core, built for each
+    /// 7200 model: a throw there stops the start.
     /// </summary>
     [Collection("Program folders")]
     public sealed class ScreensTests
@@ -42,11 +38,6 @@ namespace BelraRa.Tests.Diagnostics
                 new MethodViewModel(eventAggregator, configuration.ShallowCloneOfUnderLyingModel());
                 new TemperaturesViewModel(eventAggregator).LoadDefaultFile();
                 var diagnostics = Diagnostics(eventAggregator, instrument, configuration);
-                // The 7650 diagnostics as MasterDiagnosticsViewModel builds it but for its
-                // position panel, whose position list is a WPF collection view.
-                new DiagnosticsGripperViewModel(eventAggregator, instrument.Instrument7650);
-                new DiagnosticsOvenViewModel(eventAggregator, instrument.Instrument7650);
-                new E7650TemperaturesSafetyViewModel(eventAggregator);
                 new MasterDisplayViewModel(eventAggregator, instrument, configuration.ShallowCloneOfUnderLyingModel(), diagnostics);
                 new UniCal7200ViewModel(eventAggregator, new UniCal7200Controller(eventAggregator, instrument, configuration.ShallowCloneOfUnderLyingModel()));
                 new UniCalTowersViewModel(eventAggregator, instrument);
@@ -75,18 +66,8 @@ namespace BelraRa.Tests.Diagnostics
             return configuration;
         }
 
-        /// <summary>
-        /// The master diagnostics with the 7016, 7032D and 7200 screens as it builds them; its 7650
-        /// screen (which holds a WPF collection view) stays unbuilt.
-        /// </summary>
+        /// <summary>The master diagnostics with the 7016, 7032D, 7200 and 7650 screens as it builds them.</summary>
         internal static MasterDiagnosticsViewModel Diagnostics(IEventAggregator eventAggregator, BelraRa.Models.Instruments.Instrument instrument, ConfigurationViewModel configuration)
-        {
-            var master = (MasterDiagnosticsViewModel)RuntimeHelpers.GetUninitializedObject(typeof(MasterDiagnosticsViewModel));
-            var type = typeof(MasterDiagnosticsViewModel);
-            type.GetProperty(nameof(master.E7016Diagnostics)).SetValue(master, new E7016DiagnosticsViewModel(eventAggregator, instrument));
-            type.GetProperty(nameof(master.E7032DDiagnostics)).SetValue(master, new E7032DDiagnosticsViewModel(eventAggregator, instrument));
-            type.GetProperty(nameof(master.E7200Diagnostics)).SetValue(master, new E7200DiagnosticsViewModel(eventAggregator, instrument, configuration.ShallowCloneOfUnderLyingModel()));
-            return master;
-        }
+            => new MasterDiagnosticsViewModel(eventAggregator, instrument, configuration.ShallowCloneOfUnderLyingModel());
     }
 }

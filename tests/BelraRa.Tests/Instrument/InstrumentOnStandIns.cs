@@ -13,6 +13,7 @@ using BelraRa.Infrastructure.Models;
 using BelraRa.Models.Core;
 using BelraRa.Models.Core.Base;
 using BelraRa.Models.Instruments;
+using BelraRa.Modules.CoolDown.Process;
 using BelraRa.Modules.IdleSetpoints.Process;
 using BelraRa.Modules.Sequence.Models;
 using BelraRa.Modules.Sequence.ViewModels;
@@ -40,11 +41,8 @@ namespace BelraRa.Tests.Instrument
 
         /// <summary>
         /// The program's Core over that instrument, built as its constructor builds it (process map,
-        /// temperatures, idle process, a sequence of the default items), but for the database check
-        /// and the idle setpoints it starts with; its timer is not started. Nor does it hold the
-        /// cool-down process its automation starts (Core.CoolDownProcess): that goes through the
-        /// process's start command, whose completion needs the WPF application and would end the
-        /// test host; here the call fails in its own task.
+        /// temperatures, idle and cool-down processes, a sequence of the default items), but for the
+        /// database check and the idle setpoints it starts with; its timer is not started.
         /// </summary>
         internal static Core CreateCore(IEventAggregator eventAggregator, E7200Types type = E7200Types.Is7200Cts, Action<ConfigurationViewModel> change = null)
         {
@@ -61,6 +59,7 @@ namespace BelraRa.Tests.Instrument
             var processMap = new ProcessMap(eventAggregator, core);
             typeof(Core).GetProperty("ProcessMap", Members).SetValue(core, processMap);
             typeof(Core).GetField("_IdleSetpointsProcess", Members).SetValue(core, processMap.GetProcess<IdleSetpointsProcess>(ProcessType.IdleSetpoints));
+            typeof(Core).GetField("_CoolDownProcess", Members).SetValue(core, processMap.GetProcess<CoolDownProcess>(ProcessType.CoolDown));
             typeof(Core).GetMethod("InitializeConfigurationViewModel", Members).Invoke(core, null);
             typeof(Core).GetMethod("InitializeTemperaturesViewModel", Members).Invoke(core, null);
             typeof(Core).GetProperty("SequenceViewModel", Members).SetValue(core, new SequenceViewModel(eventAggregator, configuration.ShallowCloneOfUnderLyingModel()));

@@ -10,8 +10,7 @@ namespace BelraRa.Tests.Modules
 {
     /// <summary>
     /// The limits the method screens put on a value, checked the way their validation checks a
-    /// property (the view models themselves cannot be made here: they ask WPF whether they run in
-    /// the designer).
+    /// property.
     /// </summary>
     public class MethodValidationTests
     {

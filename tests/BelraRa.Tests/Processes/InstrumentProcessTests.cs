@@ -73,8 +73,7 @@ namespace BelraRa.Tests.Processes
         [Fact]
         public async Task On_a_C2_the_bake_out_bakes_the_C2_zones_with_their_bake_path_open_until_it_is_stopped()
         {
-            // A bake-out that runs to its end starts the cool-down through its StartCommand,
-            // whose completion needs WPF: here it is stopped while it bakes.
+            // A bake-out that runs to its end starts the cool-down: here it is stopped while it bakes.
             CreateCore(E7200Types.Is7200CtsC2);
             SetTemperature("BakeOutC2Trap", 250);
             SetTemperature("BakeOutC2F", 230);

@@ -1,4 +1,3 @@
-using System.IO;
 using Belrador.Instruments.AutoSamplers.E7650.ViewModels;
 using BelraRa.Data.Support.Database;
 using BelraRa.Infrastructure.Directories;
@@ -33,6 +32,8 @@ namespace BelraRa.Tests.Start
             Paths.Current.CreateDirectories();
             Files.Current.InstallUnicards();
             // (Files.InstallFiles writes the 7650 tray to a fixed C:\ path, which is Windows only.)
+            // (It joins the blank database's path with a backslash, a Windows path; CommonData's
+            // FileSupportTests check the copy.)
             FileSupport.CreateNewDatabase(Paths.Current.Database, "BelraRaSQL2019.db");
 
             var configurationViewModel = new ConfigurationViewModel(eventAggregator);
@@ -48,7 +49,6 @@ namespace BelraRa.Tests.Start
             navigationBuilder.Build();
             new WhiteBackgroundViewModel(eventAggregator);
 
-            Assert.True(File.Exists(Path.Combine(Paths.Current.Database, "BelraRaSQL2019.db")));
             Assert.NotNull(navigationBuilder.LeftNavBarViewModel);
             Assert.NotNull(navigationBuilder.TopNavBarViewModel);
             Assert.NotNull(navigationBuilder.SequenceViewModel);
