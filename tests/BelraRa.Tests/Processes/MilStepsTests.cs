@@ -1,119 +1,71 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Belrador.Common.Modules.Process;
-using Belrador.Common.Modules.Timers;
+using Belrador.Common.Modules.Sequence.Enums;
+using Belrador.Common.Modules.StepStatus.Enums;
+using Belrador.Common.Modules.StepStatus.Events;
 using Belrador.Instruments.AutoSamplers.E7650.Models.Trays;
+using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Enums;
-using BelraRa.Modules.Configuration.Models;
-using BelraRa.Modules.Configuration.ViewModels;
-using BelraRa.Modules.Methods.Models.Mil;
-using BelraRa.Modules.Mil.Process.Parameters;
+using BelraRa.Models.Core;
+using BelraRa.Modules.Methods.ViewModels.Mil;
 using BelraRa.Modules.Mil.Process.Steps;
 using BelraRa.Modules.Sequence.Models;
-using BelraRa.Modules.Temperatures.Models;
+using BelraRa.Modules.Sequence.Process;
 using BelraRa.Properties;
 using BelraRa.Tests.Instrument;
 using Prism.Events;
 using Xunit;
+using static Belrador.Common.Globalization.Dictionaries.MessageDictionary;
 
 namespace BelraRa.Tests.Processes
 {
     /// <summary>
-    /// The steps of a MIL run (MilProcess, whose PerformProcess builds a WPF configuration view
-    /// model), built as MilProcess.CreateParameters builds them (default configuration with a 7650
-    /// on inlet one, a MIL method, the temperatures, a sequence item) and run in MilProcess's
-    /// order on the instrument with the device stand-ins.
+    /// A MIL run of one sequence row (a MIL method file, a vial of tray A on the 7650 of inlet one),
+    /// started from the sequence process as ProcessMap holds it, on the core over the device
+    /// stand-ins: the sequence homes the robot and hands the row to MilProcess, which runs S01 to S13.
+    /// MilProcess records nothing in the database.
     /// </summary>
     [Collection("Program folders")]
     public sealed class MilStepsTests : IDisposable
     {
-        /// <summary>S01 to S13 as MilProcess runs them: each through PerformWork while none failed.</summary>
-        private sealed class MilRun : ProcessBase
-        {
-            private readonly StepCore _Core;
-
-            internal MilRun(IEventAggregator eventAggregator, StepCore core, Func<IProcessStatusPublisher, MilParameters> createParameters)
-                : base(eventAggregator)
-            {
-                _Core = core;
-                Parameters = createParameters(ProcessStatusPublisher);
-            }
-
-            internal MilParameters Parameters { get; }
-
-            /// <summary>The steps that ended done, in order.</summary>
-            internal List<string> Done { get; } = new List<string>();
-
-            /// <summary>Loop, sample and pressurize valves of the 7650 and the GC start, as each step left them.</summary>
-            internal Dictionary<string, (bool Loop, bool Sample, bool Pressurize, bool GCStart)> LeftAfter { get; } = new Dictionary<string, (bool, bool, bool, bool)>();
-
-            internal TimerBase Step { get; private set; }
-
-            protected override bool PerformProcess(object arg)
-            {
-                var steps = new Func<TimerBase>[]
-                {
-                    () => new S01(_Core, Parameters), () => new S02(_Core, Parameters), () => new S03(_Core, Parameters),
-                    () => new S04(_Core, Parameters), () => new S05(_Core, Parameters), () => new S06(_Core, Parameters),
-                    () => new S07_Pressurize(_Core, Parameters), () => new S08(_Core, Parameters), () => new S09(_Core, Parameters),
-                    () => new S10(_Core, Parameters), () => new S11(_Core, Parameters), () => new S12(_Core, Parameters),
-                    () => new S13(_Core, Parameters),
-                };
-                var valves = _Core.TheInstrument.Instrument7650.Valves;
-                foreach (var create in steps)
-                {
-                    Step = create();
-                    if (!PerformWork(Step, o => LeftAfter[Step.UniqueId] =
-                        (valves.LoopValve, valves.Sample, valves.Pressurize, _Core.TheInstrument.Instrument7200.GCReady.GCStartB)))
-                        return true;
-                    Done.Add(Step.UniqueId);
-                }
-                return false;
-            }
-        }
-
         private readonly EventAggregator _EventAggregator = new EventAggregator();
-        private readonly StepCore _Core;
-        private readonly ConfigurationModel _Configuration;
+        private readonly ProcessEvents _Events;
+        private readonly Core _Core;
+        private readonly SequenceItem _Item;
+        private readonly string _MethodPath = Path.Combine(Paths.Current.Methods, "MilStepsTests.MIL");
+
+        /// <summary>The steps of the MIL run that finished, in order.</summary>
+        private readonly List<string> _Finished = new List<string>();
+
+        /// <summary>Loop, sample and pressurize valves of the 7650 and the GC start, as each step left them.</summary>
+        private readonly Dictionary<string, (bool Loop, bool Sample, bool Pressurize, bool GCStart)> _LeftAfter = new Dictionary<string, (bool, bool, bool, bool)>();
+
+        /// <summary>The zone setpoints of the 7650 and the 7200 as the heat-up step left them (the run ends at the idle setpoints).</summary>
+        private double[] _HeatedTo;
 
         public MilStepsTests()
         {
             Settings.Default.IsTestMode = true;
+            _Events = new ProcessEvents(_EventAggregator);
             // S08 goes on once the gripper's Z reads above 800; the 7650's robot reads Z as the
             // depth it lowered the gripper to (0 when raised), so the vials' depth is set above it.
-            _Core = new StepCore(_EventAggregator, InstrumentOnStandIns.Create(_EventAggregator, change: c =>
+            _Core = InstrumentOnStandIns.CreateCore(_EventAggregator, change: c =>
             {
                 c.InletOneValue = InletTypes.E7650;
                 c.TrayA = TrayOptions.LT115_086;
                 c.ZAxis20ml = 2000;
-            }));
-            var configuration = new ConfigurationViewModel(_EventAggregator);
-            configuration.LoadDefaultFile();
-            _Configuration = configuration.ShallowCloneOfUnderLyingModel();
+            });
             // The GC's ready contact (GCIn2 of the 7200's board 4) is closed.
             StandInDevices.Board(Instrument.Instrument7200, 4).Write("GCIn2", 1);
-        }
 
-        public void Dispose()
-        {
-            Instrument.ShutDown();
-            _Core.Dispose();
-            Settings.Default.IsTestMode = false;
-        }
-
-        private BelraRa.Models.Instruments.Instrument Instrument => _Core.TheInstrument;
-
-        /// <summary>
-        /// The method with its defaults and no timed phases (flush, flush delay, GC start delay,
-        /// injection), the temperatures and a sample of vial A1 on inlet one.
-        /// </summary>
-        private MilParameters Parameters(IProcessStatusPublisher publisher, string position)
-        {
-            var method = new MilMethodModel();
-            method.SetDefaultValues();
+            // The method with no timed phases (flush, flush delay, GC start delay, injection).
+            var method = new MilMethodViewModel();
+            method.LoadDefaultFile();
             method.FlushDuration = 0;
             method.DelayFlushDuration = 0;
             method.GCStartDelayDuration = 0;
@@ -125,30 +77,64 @@ namespace BelraRa.Tests.Processes
             method.FrontRotaryTemperature = 70;
             method.BackRotaryTemperature = 75;
             method.GCTransferLineTemperature = 130;
-            var temperatures = new TemperaturesModel();
-            temperatures.SetDefaultValues();
-            var item = new SequenceItem { Inlet = InletPositionTypes.One, Tray = TrayTypes.A, Position = position, SampleVolume = 100, MethodName = "Default.MIL" };
-            return new MilParameters(_Configuration, publisher) { Method = method, Temperatures = temperatures, SequenceItem = item };
+            Assert.True(method.SaveToPath(_MethodPath));
+
+            _Item = _Core.SequenceViewModel.Collection.First();
+            _Item.MethodName = _MethodPath;
+            _Item.Tray = TrayTypes.A;
+
+            var valves = Instrument.Instrument7650.Valves;
+            _EventAggregator.GetEvent<StepChangedEvent>().Subscribe(e =>
+            {
+                if (e.Status != StepStatusTypes.Finished || e.Id == "0")
+                    return;
+                _Finished.Add(e.Id);
+                _LeftAfter[e.Id] = (valves.LoopValve, valves.Sample, valves.Pressurize, Instrument.Instrument7200.GCReady.GCStartB);
+                if (e.Id == "1")
+                {
+                    var zones = Instrument.Instrument7650.TemperatureZones;
+                    var zones7200 = Instrument.Instrument7200.TemperatureZones;
+                    _HeatedTo = new[] { zones.Gripper.Setpoint, zones.TransferLine.Setpoint, zones.TransferLineTo7200.Setpoint, zones.Loop.Setpoint,
+                        zones.Junction.Setpoint, zones7200.FrontRotary.Setpoint, zones7200.BackRotary.Setpoint, zones7200.GCTransferLine.Setpoint };
+                }
+            }, true);
         }
+
+        public void Dispose()
+        {
+            Instrument.ShutDown();
+            _Core.Dispose();
+            File.Delete(_MethodPath);
+            Settings.Default.IsTestMode = false;
+        }
+
+        private BelraRa.Models.Instruments.Instrument Instrument => InstrumentOnStandIns.InstrumentOf(_Core);
 
         /// <summary>The waits of fixed length the steps count in their ticks.</summary>
         private static readonly string[] FixedWaits = { "Equilibrating to Atmosphere", "Pre Bake Out", "Bake Out Loop" };
 
+        private static readonly FieldInfo SubProcess = typeof(ProcessBase).GetField("_SubProcess", BindingFlags.Instance | BindingFlags.NonPublic);
+
         /// <summary>
-        /// Runs the steps, playing the clock of a step forward past its fixed waits (3 s to settle,
-        /// 1 min before the bake-out, at least 2 min of bake-out): each time the step noted in the
-        /// last minute (its start, the start of a wait) is moved back 3 min 10 s.
+        /// Queues the row at the vial and runs the sequence, playing the clock of the MIL step
+        /// forward past its fixed waits (3 s to settle, 1 min before the bake-out, at least 2 min
+        /// of bake-out): each time the step noted in the last minute (its start, the start of a
+        /// wait) is moved back 3 min 10 s. Returns the sequence process and the MIL run it started.
         /// </summary>
-        private MilRun Run(string position = "1")
+        private (SequenceProcess Sequence, ProcessBase Mil) Run(string position)
         {
-            var run = new MilRun(_EventAggregator, _Core, p => Parameters(p, position));
-            var task = Task.Run(() => run.Start(null));
+            _Item.Position = position;
+            _Item.Status = SequenceStatus.Queued;
+            var sequence = _Core.ProcessMap.GetProcess<SequenceProcess>(ProcessType.Sequence);
+            var task = Task.Run(() => sequence.Start(null));
             var fields = typeof(S08).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(DateTime?))
                 .Append(ProcessEvents.StepStartTime);
+            ProcessBase mil = null;
             var deadline = DateTime.Now.AddSeconds(30);
             while (!task.Wait(50) && DateTime.Now < deadline)
             {
-                var step = run.Step;
+                mil = (ProcessBase)SubProcess.GetValue(sequence) ?? mil;
+                var step = mil == null ? null : ProcessEvents.RunningStep(mil);
                 if (step == null || !FixedWaits.Any(w => step.Status.StartsWith(w)))
                     continue;
                 foreach (var field in fields.Where(f => f.DeclaringType.IsInstanceOfType(step)))
@@ -158,47 +144,47 @@ namespace BelraRa.Tests.Processes
                 }
             }
             Assert.True(task.IsCompleted);
-            return run;
+            Assert.NotNull(mil);
+            return (sequence, mil);
         }
 
         [Fact]
-        public void The_MIL_steps_heat_the_zones_inject_the_loop_bake_it_out_and_end_done_in_order()
+        public void A_MIL_row_of_the_sequence_heats_the_zones_injects_the_loop_bakes_it_out_and_ends_completed_with_its_steps_in_order()
         {
             var started = DateTime.Now;
 
-            var run = Run();
+            var (sequence, mil) = Run("1");
 
-            Assert.Equal(Enumerable.Range(1, 13).Select(i => i.ToString()), run.Done);
-            var method = run.Parameters.Method;
-            var zones = Instrument.Instrument7650.TemperatureZones;
-            Assert.Equal(method.GripperTemperature, zones.Gripper.Setpoint);
-            Assert.Equal(method.TransferLineTemperature, zones.TransferLine.Setpoint);
-            Assert.Equal(method.TransferLineTemperature, zones.TransferLineTo7200.Setpoint);
-            Assert.Equal(method.LoopValveBlockTemperature, zones.Loop.Setpoint);
-            Assert.Equal(method.JunctionBlockTemperature, zones.Junction.Setpoint);
-            Assert.Equal(method.FrontRotaryTemperature, Instrument.Instrument7200.TemperatureZones.FrontRotary.Setpoint);
-            Assert.Equal(method.BackRotaryTemperature, Instrument.Instrument7200.TemperatureZones.BackRotary.Setpoint);
-            Assert.Equal(method.GCTransferLineTemperature, Instrument.Instrument7200.TemperatureZones.GCTransferLine.Setpoint);
+            Assert.Equal(Enumerable.Range(1, 13).Select(i => i.ToString()), _Finished);
+            Assert.Empty(_Events.Errors(mil));
+            Assert.Equal(SequenceStatus.Completed, _Item.Status);
+            Assert.InRange(_Item.InjectTime.Value, started, _Item.EndTime.Value);
+            Assert.Equal(GetMessage(Messages.FinishedSequence), _Events.LastStatus(sequence));
+            Assert.False(_Core.SequenceViewModel.IsRunInProgress);
+            // S01 heats the gripper, the transfer lines, the loop valve block, the junction, the
+            // rotary valves and the GC transfer line to the method's temperatures.
+            Assert.Equal(new[] { 90.0, 110, 110, 120, 60, 70, 75, 130 }, _HeatedTo);
             // With no focuser S08 switches the loop to inject and starts the GC, S10 stops it, S11
             // switches the loop back and opens sample and pressurize, S12 closes them after the bake-out.
-            Assert.Equal((true, false, false, true), run.LeftAfter["8"]);
-            Assert.Equal((true, false, false, false), run.LeftAfter["10"]);
-            Assert.Equal((false, true, true, false), run.LeftAfter["11"]);
-            Assert.Equal((false, false, false, false), run.LeftAfter["13"]);
-            Assert.InRange(run.Parameters.SequenceItem.InjectTime.Value, started, DateTime.Now);
+            Assert.Equal((true, false, false, true), _LeftAfter["8"]);
+            Assert.Equal((true, false, false, false), _LeftAfter["10"]);
+            Assert.Equal((false, true, true, false), _LeftAfter["11"]);
+            Assert.Equal((false, false, false, false), _LeftAfter["13"]);
         }
 
         [Fact]
-        public void A_vial_the_tray_has_not_got_ends_the_run_at_the_robot_move_with_its_error_and_no_later_step_runs()
+        public void A_vial_the_tray_has_not_got_ends_the_run_at_the_robot_move_with_its_error_and_the_row_cancelled()
         {
-            var run = Run("200");
+            var (sequence, mil) = Run("200");
 
-            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, run.Done);
-            Assert.Equal("6", run.Step.UniqueId);
-            Assert.StartsWith("6) Error: Tray LT115_086 has positions 1 to ", run.Step.Error);
+            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, _Finished);
+            Assert.StartsWith("6) Error: Tray LT115_086 has positions 1 to ", _Item.Error);
+            Assert.Equal(new[] { _Item.Error }, _Events.Errors(mil));
+            Assert.Equal(SequenceStatus.Canceled, _Item.Status);
+            Assert.Equal(GetMessage(Messages.CanceledProcess), _Events.LastStatus(sequence));
             Assert.False(Instrument.Instrument7650.Valves.LoopValve);
             Assert.False(Instrument.Instrument7200.GCReady.GCStartB);
-            Assert.Null(run.Parameters.SequenceItem.InjectTime);
+            Assert.Null(_Item.InjectTime);
         }
     }
 }
