@@ -53,11 +53,18 @@ namespace BelraRa.Tests.Processes
         }
 
         /// <summary>The errors the process published.</summary>
-        internal string[] Errors(ProcessBase process)
+        internal string[] Errors(ProcessBase process) => Errors(process.Name);
+
+        /// <summary>The errors the process of the given name published (one a process starts inside it).</summary>
+        internal string[] Errors(string processName)
         {
             lock (_Errors)
-                return _Errors.Where(e => e.Filter == process.Name && !string.IsNullOrEmpty(e.Value)).Select(e => e.Value).ToArray();
+                return _Errors.Where(e => e.Filter == processName && !string.IsNullOrEmpty(e.Value)).Select(e => e.Value).ToArray();
         }
+
+        /// <summary>The step the process is running, or the one its sub-process is running.</summary>
+        internal static TimerBase RunningStepOrSubProcessStep(ProcessBase process)
+            => (TimerBase)typeof(ProcessBase).GetMethod("GetRunningStep", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(process, null);
 
         /// <summary>The step the process is running.</summary>
         internal static TimerBase RunningStep(ProcessBase process)
