@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.Common.Modules.Sequence.Enums;
 using Belrador.Common.Modules.StepStatus.Enums;
 using Belrador.Common.Modules.StepStatus.Events;
-using Belrador.Common.Modules.Timers;
 using Belrador.MVVM.Utils.Serialization;
 using BelraRa.Data.Enums;
 using BelraRa.Data.Models.DataSource;
@@ -32,7 +30,7 @@ namespace BelraRa.Tests.Processes
     /// from the sequence process as the program's ProcessMap holds it, on the program's Core over
     /// the device stand-ins (Settings.IsTestMode on: the rotary valve moves are taken as done). The
     /// run loads its method from the file the item names and records into the blank database the
-    /// tests' App.config points at. The test plays the hardware around the running step (see Play).
+    /// tests' App.config points at. The test plays the hardware around the running step (PlayedHardware).
     /// </summary>
     [Collection("Program folders")]
     public sealed class C2AndC117RunTests : IDisposable
@@ -120,7 +118,7 @@ namespace BelraRa.Tests.Processes
         /// The default C2 method with trap temperatures in the ranges a method file must hold to
         /// load (the model's defaults are not), short enough to run at once: no sweep/purge gas
         /// flush and no M1 to M2 transfer (their flows would add seconds), a 1 min injection and
-        /// bake-out (Play moves their clocks past), no post-injection delay.
+        /// bake-out (PlayedHardware moves their clocks past), no post-injection delay.
         /// </summary>
         private static C2MethodModel C2Method()
         {
@@ -185,15 +183,7 @@ namespace BelraRa.Tests.Processes
                 item.Status = SequenceStatus.Queued;
 
                 var process = core.ProcessMap.GetProcess<SequenceProcess>(ProcessType.Sequence);
-                var task = Task.Run(() => process.Start(null));
-                var deadline = DateTime.Now.AddSeconds(40);
-                while (!task.IsCompleted && DateTime.Now < deadline)
-                {
-                    await Task.Delay(50);
-                    if (ProcessEvents.RunningStepWithin(process) is TimerBase step)
-                        Play(instrument, step);
-                }
-                await task.WaitAsync(TimeSpan.FromSeconds(5));
+                await new PlayedHardware(instrument).Run(process, TimeSpan.FromSeconds(40));
                 run.LastStatus = events.LastStatus(process);
                 return run;
             }
@@ -225,35 +215,6 @@ namespace BelraRa.Tests.Processes
             var sample = data.GetFlowDictionary(1)[FlowTypes.Sample];
             Assert.Equal(("9", 100.0), (sample.Step, sample.VolumeSetpoint.Value));
             Assert.True(sample.Volume >= 100);
-        }
-
-        private const double PumpedDownPsia = 1.9;
-
-        private bool _IsFlowOpen;
-
-        /// <summary>
-        /// The hardware around the running step: the reservoir pumps down while it is evacuated and
-        /// fills by 2 psi (136 mL in the default 1 L reservoir) each time the flow opens, more than
-        /// the sample's flow asks; and each clock the step starts (its start time, the times it
-        /// notes) is moved two minutes back once, so its fixed waits pass at once.
-        /// </summary>
-        private void Play(BelraRa.Models.Instruments.Instrument instrument, TimerBase step)
-        {
-            var valves = instrument.Valves;
-            var reservoir = instrument.PressureSensors.Reservoir;
-            var isFlowOpen = valves.CtsResIsoValve;
-            if (valves.CtsEvacReservoir && reservoir.Value > PumpedDownPsia)
-                ProcessEvents.Read(reservoir, PumpedDownPsia);
-            else if (isFlowOpen && !_IsFlowOpen)
-                ProcessEvents.Read(reservoir, reservoir.Value + 2);
-            _IsFlowOpen = isFlowOpen;
-            var clocks = step.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                .Where(f => f.FieldType == typeof(DateTime) || f.FieldType == typeof(DateTime?)).Append(ProcessEvents.StepStartTime);
-            foreach (var clock in clocks)
-            {
-                if (clock.GetValue(step) is DateTime noted && DateTime.Now - noted < TimeSpan.FromMinutes(2))
-                    clock.SetValue(step, noted - TimeSpan.FromMinutes(2));
-            }
         }
     }
 }

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using Belrador.Common.Modules.Sequence.Enums;
-using Belrador.Common.Modules.Timers;
 using BelraRa.Data;
 using BelraRa.Data.Enums;
 using BelraRa.Data.Models.DataSource;
@@ -27,7 +25,7 @@ namespace BelraRa.Tests.Processes
     /// A CTS run of one sequence item as the program runs it: the row queued on the program's Core
     /// over the device stand-ins (Settings.IsTestMode on: the rotary valve moves are taken as done),
     /// started from the sequence process ProcessMap holds, which hands it to CtsProcess. The test
-    /// plays the hardware around the running step (see Play) and reads back what the run recorded.
+    /// plays the hardware around the running step (PlayedHardware) and reads back what the run recorded.
     /// </summary>
     [Collection("Program folders")]
     public sealed class CtsRunRecordTests : IDisposable
@@ -84,26 +82,19 @@ namespace BelraRa.Tests.Processes
                 Assert.Equal(1, core.SequenceViewModel.ItemsToComplete);
 
                 var process = core.ProcessMap.GetProcess<SequenceProcess>(ProcessType.Sequence);
-                var task = Task.Run(() => process.Start(null));
+                var run = new PlayedHardware(instrument).Run(process, TimeSpan.FromSeconds(90));
                 // The steps in the order they ran (each runs at least one 500 ms tick).
                 var walked = new List<string>();
                 var watch = Task.Run(async () =>
                 {
-                    while (!task.IsCompleted)
+                    while (!run.IsCompleted)
                     {
                         if (ProcessEvents.RunningStepOrSubProcessStep(process) is StepBase step && walked.LastOrDefault() != step.UniqueId)
                             walked.Add(step.UniqueId);
                         await Task.Delay(10);
                     }
                 });
-                var deadline = DateTime.Now.AddSeconds(90);
-                while (!task.IsCompleted && DateTime.Now < deadline)
-                {
-                    await Task.Delay(50);
-                    if (ProcessEvents.RunningStepOrSubProcessStep(process) is TimerBase step)
-                        Play(instrument, step);
-                }
-                await task.WaitAsync(TimeSpan.FromSeconds(5));
+                await run;
                 await watch;
 
                 Assert.Equal(new[] { "1", "2", "3", "3B", "3C", "4", "5", "5B", "8A", "8B", "9", "10", "11", "12A", "12C", "12D", "12E", "13A",
@@ -157,42 +148,6 @@ namespace BelraRa.Tests.Processes
                 core.Dispose();
                 instrument.ShutDown();
                 File.Delete(methodPath);
-            }
-        }
-
-        private const double PumpedDownPsia = 1.9;
-
-
-        private bool _IsFlowOpen;
-
-        /// <summary>
-        /// The hardware around the running step: the reservoir pumps down while it is evacuated and
-        /// fills by 2 psi (136 mL in the default 1 L reservoir) each time the flow opens, more than any flow
-        /// of the run asks;
-        /// the system pressure follows the pulse evacuation; and each clock the step starts (its start
-        /// time, the times it notes) is moved two minutes back once, so its fixed waits pass at once.
-        /// </summary>
-        private void Play(BelraRa.Models.Instruments.Instrument instrument, TimerBase step)
-        {
-            var valves = instrument.Valves;
-            var reservoir = instrument.PressureSensors.Reservoir;
-            var isFlowOpen = valves.CtsResIsoValve;
-            if (valves.CtsEvacReservoir && reservoir.Value > PumpedDownPsia)
-                ProcessEvents.Read(reservoir, PumpedDownPsia);
-            else if (isFlowOpen && !_IsFlowOpen)
-                ProcessEvents.Read(reservoir, reservoir.Value + 2);
-            _IsFlowOpen = isFlowOpen;
-            var system = instrument.PressureSensors.System;
-            if (step.Status.StartsWith("Evacuating system"))
-                ProcessEvents.Read(system, 5);
-            else if (step.Status.StartsWith("Pressurizing system"))
-                ProcessEvents.Read(system, 16);
-            var clocks = step.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                .Where(f => f.FieldType == typeof(DateTime) || f.FieldType == typeof(DateTime?)).Append(ProcessEvents.StepStartTime);
-            foreach (var clock in clocks)
-            {
-                if (clock.GetValue(step) is DateTime noted && DateTime.Now - noted < TimeSpan.FromMinutes(2))
-                    clock.SetValue(step, noted - TimeSpan.FromMinutes(2));
             }
         }
     }

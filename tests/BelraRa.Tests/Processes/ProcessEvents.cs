@@ -70,10 +70,6 @@ namespace BelraRa.Tests.Processes
         internal static TimerBase RunningStep(ProcessBase process)
             => (TimerBase)typeof(ProcessBase).GetField("_CurrentStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(process);
 
-        /// <summary>The step running in the process or in the sub-process it runs (the step its Skip reaches).</summary>
-        internal static TimerBase RunningStepWithin(ProcessBase process)
-            => (TimerBase)typeof(ProcessBase).GetMethod("GetRunningStep", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(process, null);
-
         /// <summary>The sensor reads the given value (board 0 less the zero, times the gain).</summary>
         internal static void Read(ICalibration<double> sensor, double value)
         {
