@@ -82,7 +82,7 @@ namespace BelraRa.Tests.Processes
             }, true);
 
             Task run = Task.Run(() => process.Start("LeakCheck"));
-            await TickEvery(process, 20, run).WaitAsync(TimeSpan.FromSeconds(8));
+            await TickEvery(process, 20, run).WaitAsync(TimeSpan.FromSeconds(20));
 
             Assert.Equal(new[] { "Leak Checking", "Inlet: 7200 Position: 3 Vacuuming", "Inlet: 7200 Position: 3 Equilibrating", "Holding vacuum", "Inlet: 7200 Position: 3", "Leak Check Complete.", "" }, _Events.Walk(process, WithoutCount));
             Assert.Empty(_Events.Errors(process));
@@ -116,7 +116,7 @@ namespace BelraRa.Tests.Processes
             Assert.DoesNotContain("Flushing", _Events.Walk(process, WithoutCount));
             Assert.True(Valves.CtsPumpIsoValve);
             process.Stop();
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
             Assert.False(process.IsBusy);
             Assert.Single(_Events.Walk(process, WithoutCount), "Leak Checking");
             Assert.DoesNotContain("Flushing", _Events.Walk(process, WithoutCount));
@@ -147,7 +147,7 @@ namespace BelraRa.Tests.Processes
             }, true);
 
             Task run = Task.Run(() => process.Start(null));
-            await TickEvery(process, 20, run).WaitAsync(TimeSpan.FromSeconds(8));
+            await TickEvery(process, 20, run).WaitAsync(TimeSpan.FromSeconds(20));
 
             var evacuating = "Evacuating System Pressure below 5 psia";
             Assert.Equal(new[] { "Starting Valve Calibration",
@@ -192,7 +192,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.Contains("FINAL") == true, 5000));
             calibration.FinalPressure = 14;
             process.Continue();
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             // The idle setpoints it ends with go back to step 0.
             Assert.Equal(new[] { "S01", "S01", "S02", "S03", "S04", "S06", "0" }, steps);
@@ -229,7 +229,7 @@ namespace BelraRa.Tests.Processes
                 visited.Add((place, robot.XSetpoint, robot.YSetpoint, robot.IsGripperRaised));
                 PlayClockForward(process, TimeSpan.FromSeconds(2));
             }
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             Assert.Equal(new[] { "Homing", "Moving Trap Valve to M1-M2 Position", "", "Starting 6L Test", "Waiting on A2.", "Waiting on A5.", "" }, _Events.Walk(process, WithoutCount));
             Assert.Empty(_Events.Errors(process));

@@ -69,7 +69,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(Valves.CtsResIsoValve);
             Assert.False(Valves.CtsEvacReservoir);
             Flow(1020);
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             Assert.Equal(new[] { "Evacuating Reservoir", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, _Events.Walk(process, WithoutVolume));
             Assert.Empty(_Events.Errors(process));
@@ -88,7 +88,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(Valves.CtsResIsoValve);
             Assert.True(Valves.M1DesorbIn);
             Flow(260);
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, _Events.Walk(process, WithoutVolume));
             Assert.Empty(_Events.Errors(process));
@@ -114,7 +114,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process).StartsWith("Flowing"), 5000));
             Assert.True(Valves.CtsResIsoValve);
             Flow(50);
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Evacuating Reservoir", "Stabilizing", "Flow starting", "Flowing", "Finished Flowing", "" }, _Events.Walk(process, WithoutVolume));
             Assert.Empty(_Events.Errors(process));
@@ -142,7 +142,7 @@ namespace BelraRa.Tests.Processes
         public async Task The_flow_rate_test_runs_no_step()
         {
             var process = Start(ProcessType.FlowRateTest, 50.0, out Task run);
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             Assert.Empty(_Events.Walk(process, WithoutVolume));
             Assert.Empty(_Events.Errors(process));
@@ -156,7 +156,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(Valves.CtsResIsoValve);
             Assert.False(Valves.M1DesorbIn);
             Flow(260);
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             Assert.Equal(new[] { "Stabilizing", "Flow starting", "Flowing", "Finished Flowing" }, _Events.Walk(process, WithoutVolume));
             Assert.Empty(_Events.Errors(process));

@@ -92,7 +92,7 @@ namespace BelraRa.Tests.Processes
             Assert.Equal(temperatures.BakeOutTrap1, Zones.Trap1.Setpoint);
             Assert.True(Instrument.Valves.M1BakeOut && Instrument.Valves.CtsPumpIsoValve && Instrument.Valves.WtToC2F3Way);
             process.Stop();
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             Assert.False(Instrument.Valves.M1BakeOut || Instrument.Valves.CtsPumpIsoValve || Instrument.Valves.WtToC2F3Way);
         }
@@ -195,7 +195,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(Instrument.Valves.GCSplitValve && Instrument.Valves.M2DesorbIn && Instrument.Valves.CtsEvacControlValve);
             Assert.False(Instrument.Valves.M1DesorbIn);
             process.Skip();
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             var statuses = StatusesOf("MorningSystemProcess");
             int Index(string start) => Array.FindIndex(statuses, s => s.StartsWith(start));

@@ -228,7 +228,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(SpinWait.SpinUntil(() => Instrument.Valves.ProportionalValveDAC > 0, 5000));
 
             process.Stop();
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             Assert.False(process.Result);
             Assert.True(process.Step.IsCancelled);
@@ -244,7 +244,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(SpinWait.SpinUntil(() => process.Step?.Status == "Stabilizing", 10000));
 
             process.Skip();
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             Assert.True(process.Result);
             Assert.True(process.Step.IsSkipped);

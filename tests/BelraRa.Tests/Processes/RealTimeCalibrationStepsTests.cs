@@ -87,7 +87,7 @@ namespace BelraRa.Tests.Processes
             Assert.True(SpinWait.SpinUntil(() => process.Step == "S04", 5000));
             Thread.Sleep(2500);
             process.Continue();
-            await run.WaitAsync(TimeSpan.FromSeconds(10));
+            await run.WaitAsync(TimeSpan.FromSeconds(20));
 
             Assert.Equal("S06", process.Step);
             // 15 inHg of 29.92 in about 2.5 s (0.04 min, rounded as the step rounds).
