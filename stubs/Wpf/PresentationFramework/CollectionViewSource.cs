@@ -1,6 +1,7 @@
 // Stand-in for WPF's System.Windows.Data.CollectionViewSource (PresentationFramework), for the
 // tests on Linux: the default view of a collection, one per collection.
 using System.Collections;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -28,7 +29,13 @@ namespace System.Windows.Data
 
         public Predicate<object> Filter { get; set; }
 
-        public void Refresh() { }
+        public event NotifyCollectionChangedEventHandler CollectionChanged;
+
+        /// <summary>Tells whoever shows the view that the items it keeps are to be read again.</summary>
+        public void Refresh()
+        {
+            CollectionChanged?.Invoke(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
 
         public IEnumerator GetEnumerator()
         {

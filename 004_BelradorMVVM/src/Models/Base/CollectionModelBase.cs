@@ -19,6 +19,8 @@ namespace Belrador.MVVM.Models.Base
     {
         #region Private Fields
         private TCollection _Collection = new TCollection();
+        [NonSerialized]
+        private ICollectionView _CollectionView;
         #endregion Private Fields
 
         #region Public Properties
@@ -32,27 +34,29 @@ namespace Belrador.MVVM.Models.Base
             {
                 if (SetProperty(ref _Collection, value))
                 {
+                    _CollectionView = null;
                     RaisePropertyChanged(nameof(CollectionView));
                 }
             }
         }
 
         /// <summary>
-        /// Gets the default WPF view of <see cref="Collection"/> (WPF makes it on first use and keeps it).
+        /// Gets the default WPF view of <see cref="Collection"/>, made on first use.
         /// </summary>
         [XmlIgnore]
         public ICollectionView CollectionView
         {
-            get { return CollectionViewSource.GetDefaultView(_Collection); }
+            get { return _CollectionView ?? (_CollectionView = CollectionViewSource.GetDefaultView(_Collection)); }
         }
         #endregion Public Properties
 
         #region Public Methods
         /// <summary>
-        /// Lets go of the collection; shallow clones keep theirs.
+        /// Lets go of the collection and its view; shallow clones keep theirs.
         /// </summary>
         public void Dispose()
         {
+            _CollectionView = null;
             _Collection = null;
         }
 
