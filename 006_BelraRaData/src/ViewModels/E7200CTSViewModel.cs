@@ -81,14 +81,14 @@ namespace BelraRa.Data.ViewModels
                 // ExportDataCanExecute read it.
                 LoadByStartTimeCommand = new BelradorCommand(LoadByStartTimeExecute, LoadByStartTimeCanExecute);
                 LoadByInjectTimeCommand = new BelradorCommand(LoadByInjectTimeExecute, LoadByInjectTimeCanExecute);
-                NewDatabaseCommand = new BelradorCommand(NewDatabaseExecute, NewDatabaseCanExecute);
-                LoadDatabaseCommand = new BelradorCommand(LoadDatabaseExecute, LoadDatabaseCanExecute);
+                NewDatabaseCommand = new BelradorCommand(NewDatabaseExecute, NewDatabaseCanExecute, true);
+                LoadDatabaseCommand = new BelradorCommand(LoadDatabaseExecute, LoadDatabaseCanExecute, true);
                 DefaultDatabaseCommand = new BelradorCommand(DefaultDatabaseExecute, DefaultDatabaseCanExecute);
                 PrintDayCommand = new BelradorCommand(PrintDayExecute, PrintExportDayCanExecute);
-                ExportDayCommand = new BelradorCommand(ExportDayExecute, PrintExportDayCanExecute);                
-                ExportDataCommand = new BelradorCommand(ExportDataExecute, ExportDataCanExecute);
+                ExportDayCommand = new BelradorCommand(ExportDayExecute, PrintExportDayCanExecute, true);                
+                ExportDataCommand = new BelradorCommand(ExportDataExecute, ExportDataCanExecute, true);
 
-                ExportRawCommand = new BelradorCommand(ExportRawDataExecute, ExportDataCanExecute);
+                ExportRawCommand = new BelradorCommand(ExportRawDataExecute, ExportDataCanExecute, true);
             }
             catch (Exception)
             {

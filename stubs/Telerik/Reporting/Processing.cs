@@ -97,15 +97,20 @@ namespace Telerik.Reporting.Processing
             return method.Invoke(target, method.GetParameters().Select(p => objectDataSource.Parameters[p.Name].Value).ToArray()) as IEnumerable;
         }
 
-        /// <summary>One line per text item; a table gives one tab-separated line per body row.</summary>
+        /// <summary>One line per text item; a table gives one tab-separated line per level of its
+        /// column (then row) groups' header cells, then one per body row.</summary>
         private static IEnumerable<string> ItemLines(ReportItemBase item, Report report, object row)
         {
             if (item is Table table)
             {
+                foreach (List<TableGroup> groups in new[] { table.ColumnGroups, table.RowGroups })
+                    for (var level = groups; level.Count > 0; level = level.SelectMany(x => x.ChildGroups).ToList())
+                        if (level.Any(x => x.ReportItem != null))
+                            yield return string.Join("\t", level.Where(x => x.ReportItem != null).Select(x => Cell(x.ReportItem, report, row)));
                 var cells = table.Body.Cells.ToList();
                 int columns = Math.Max(1, table.Body.Columns.Count);
                 for (int i = 0; i < cells.Count; i += columns)
-                    yield return string.Join("\t", cells.Skip(i).Take(columns).Select(x => x is TextItemBase text ? Text(text, report, row) : string.Empty));
+                    yield return string.Join("\t", cells.Skip(i).Take(columns).Select(x => Cell(x, report, row)));
                 yield break;
             }
             if (item is TextItemBase textItem && textItem.Style.Visible)
@@ -113,6 +118,11 @@ namespace Telerik.Reporting.Processing
             foreach (ReportItemBase child in item.Items)
                 foreach (string line in ItemLines(child, report, row))
                     yield return line;
+        }
+
+        private static string Cell(ReportItemBase item, Report report, object row)
+        {
+            return item is TextItemBase text ? Text(text, report, row) : string.Empty;
         }
 
         internal static string Text(TextItemBase item, Report report, object row)
@@ -145,12 +155,14 @@ namespace Telerik.Reporting.Processing
         }
 
         /// <summary>
-        /// The expressions the reports use: Parameters.Name.Value, Fields.Name, "text" and
-        /// IIf(condition, then, else).
+        /// The expressions the reports use: Parameters.Name.Value, Fields.Name, "text",
+        /// IIf(condition, then, else) and Now().
         /// </summary>
         private static object Evaluate(string expression, Report report, object row)
         {
             expression = expression.Trim();
+            if (string.Equals(expression, "Now()", StringComparison.OrdinalIgnoreCase))
+                return DateTime.Now;
             if (expression.StartsWith("IIf(", StringComparison.OrdinalIgnoreCase) && expression.EndsWith(")"))
             {
                 List<string> arguments = Arguments(expression.Substring(4, expression.Length - 5));

@@ -7,6 +7,7 @@ using Belrador.Common.Modules.Sequence.Enums;
 using BelraRa.Data;
 using BelraRa.Data.Enums;
 using BelraRa.Data.Models.DataSource;
+using BelraRa.Data.Models.Reports.QAQCs;
 using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Models.Steps.Base;
@@ -130,6 +131,9 @@ namespace BelraRa.Tests.Processes
                 Assert.Equal(recorded, data.GetEvent(headerId).Select(e => e.Step));
                 Assert.Equal(method.Trap1TrappingTemperature, zones.Single(z => z.Step == "1").M1Setpoint);
                 Assert.Equal(method.Trap1PreheatTemperature, zones.Single(z => z.Step == "12E").M1);
+                // The QA/QC report's M1 preheat row shows that step's trap 1 temperatures.
+                Assert.Equal($"{method.Trap1PreheatTemperature} ({method.Trap1PreheatTemperature})",
+                    new CTSQAQCReportModel(connectionString).GetQAQCReport(headerId).ReportParameters["M1Preheat"].Value);
                 Assert.Equal(method.Trap2PreheatTemperature, zones.Single(z => z.Step == "16").M2);
                 Assert.Equal(method.Trap2DesorbTemperature, zones.Single(z => z.Step == "17").M2Setpoint);
                 // The flows of the internal standard, the sample, the sweep/purge gas and the M1 to M2

@@ -143,7 +143,7 @@ namespace BelraRa.Data.Models.Reports.QAQCs
         {
             get
             {
-                if (_ZoneTemperatureDictionary.ContainsKey("12C")) return _ZoneTemperatureDictionary["12C"];
+                if (_ZoneTemperatureDictionary.ContainsKey("12E")) return _ZoneTemperatureDictionary["12E"];
                 return new ZoneTemperature();
             }
         }
