@@ -57,7 +57,7 @@ namespace BelraRa.Data.Enums
         }
 
         /// <summary>
-        /// MIL and NONE both give "NONE".
+        /// The extension of the method files of the type; a type without method files gives "NONE".
         /// </summary>
         public static string GetExtensionsString(this MethodTypes methodType)
         {
@@ -71,6 +71,9 @@ namespace BelraRa.Data.Enums
 
                 case MethodTypes.CTSC117:
                     return "CTSC117";
+
+                case MethodTypes.MIL:
+                    return "MIL";
             }
             return "NONE";
         }

@@ -7,11 +7,13 @@ using Belrador.Common.Modules.Method.ViewModels;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Button.Navigation;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Factory.Parameters;
 using Belrador.Common.Modules.Navigation.LeftNavBar.Group;
+using Belrador.Common.Modules.Navigation.LeftNavBar.Item.ItemContainer;
 using Belrador.Common.Modules.Navigation.Maps;
 using Belrador.Common.Modules.Navigation.TopNavBar.Enums;
 using Belrador.Common.Modules.Navigation.TopNavBar.Map;
 using Belrador.Common.Modules.Process;
 using Belrador.Common.Modules.Process.Commands;
+using Belrador.MVVM.Modules.FileCommands;
 
 namespace Belrador.Common.Modules.Navigation.LeftNavBar.Map
 {
@@ -86,8 +88,9 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.Map
         }
 
         /// <summary>
-        /// Adds a navigation item for each editor page of each method type. The pages of a method
-        /// type show only while it is the default method of the program (model).
+        /// Adds a FILE entry with the file commands of each method type's editor and a navigation
+        /// item for each of its editor pages. They show only while the type is the default method
+        /// of the program (model).
         /// </summary>
         protected void MapMethodModule<TMethod>(MethodViewModelBase<TMethod, TView> methodViewModel, LeftNavNavigationSectionFactory<TView> factory, string model)
         {
@@ -95,6 +98,16 @@ namespace Belrador.Common.Modules.Navigation.LeftNavBar.Map
             {
                 Guid groupId = Guid.NewGuid();
                 IHideBehaviorMonitor monitor = IHideBehaviorMonitorFactory.CreateSingleValueMonitor(viewMap.Extension, IdMatchBehavior.False, model);
+                IFileCommands fileCommands = (IFileCommands)methodViewModel.MethodMap[viewMap.MethodType];
+                LeftNavItemContainerParameters fileContainer = factory.CreateItemContainer("FILE", null, monitor, false);
+                fileContainer.AddChildren(new List<ILeftNavBarItemParameters>
+                {
+                    factory.CreateSubCommand(fileCommands.LoadDefaultCommand, "New Method"),
+                    factory.CreateSubCommand(fileCommands.LoadCommand, "Open Method"),
+                    factory.CreateSubCommand(fileCommands.SaveDefaultCommand, "Save Method"),
+                    factory.CreateSubCommand(fileCommands.SaveCommand, "Save Method As")
+                });
+                AddMapItem(fileContainer);
                 foreach (MethodViewItem<TView> page in viewMap.Values)
                 {
                     AddMapItem(new LeftNavNavigationParameters<TView>(factory.SectionId, factory.Order, page.View, groupId, page.Text, null,
