@@ -4,10 +4,14 @@ using System.Linq;
 using Belrador.Ftdi;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Override;
+using BelraRa.Tests.Instrument;
+using Prism.Events;
 using Xunit;
 
 namespace BelraRa.Tests.Modules
 {
+    // The settings are the program's one instance, which the instruments of the other tests read.
+    [Collection("Program folders")]
     public class OverrideSettingsTests : IDisposable
     {
         private readonly string _Directory = Directory.CreateTempSubdirectory("belrara-override-").FullName;
@@ -54,6 +58,27 @@ namespace BelraRa.Tests.Modules
             Assert.Same(settings.BlankOverrideItem, settings.GetRotaryASOverrideItem(InletTypes.E7016CA2, 7, FtdiChannel.E));
             Assert.Same(settings.E7016CA2Board9, settings[InletTypes.E7016CA2, 9]);
             Assert.Same(settings.E7016DBoard8.Children.Single(q => Equals(q.Port, FtdiChannel.B)), settings.GetRotaryASOverrideItem(InletTypes.E7016D, 8, FtdiChannel.B));
+        }
+
+        /// <summary>
+        /// The drive's link opens its serial port as it is built, and no port but 0 (the drive
+        /// stand-in) is here: the drive's override port is seen as the port the start fails to open.
+        /// </summary>
+        [Fact]
+        public void A_7016D_on_inlet_one_opens_its_board_and_drive_on_the_override_ports()
+        {
+            var board = OverrideSettings.Current.E7016DBoard7.Children.Single(q => Equals(q.Port, FtdiChannel.B));
+            var drive = OverrideSettings.Current.E7016DBoard7.Children.Single(q => Equals(q.Port, FtdiChannel.E));
+            board.IsOverrideEnabled = drive.IsOverrideEnabled = true;
+            board.Comport = 5;
+
+            var instrument = InstrumentOnStandIns.Create(new EventAggregator(), change: q => q.InletOneValue = InletTypes.E7016D);
+            instrument.ShutDown();
+            Assert.Equal(5, instrument.RotaryAutoSamplers.Inlet1.Comport);
+
+            drive.Comport = 6;
+            var error = Record.Exception(() => InstrumentOnStandIns.Create(new EventAggregator(), change: q => q.InletOneValue = InletTypes.E7016D));
+            Assert.Contains("'COM6'", error?.Message);
         }
     }
 }

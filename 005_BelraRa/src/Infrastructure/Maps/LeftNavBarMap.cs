@@ -443,7 +443,7 @@ namespace BelraRa.Infrastructure.Maps
                 parentViewFactory.CreateSubCommand( saveCommand, "Save Override"),
                 parentViewFactory.CreateSubCommandSeparator(),
                 parentViewFactory.CreateSubCommand(
-                    new BelradorCommand(o => { Process.Start("devmgmt.msc"); }), "Device Manager")
+                    new BelradorCommand(o => { Process.Start(new ProcessStartInfo("devmgmt.msc") { UseShellExecute = true }); }), "Device Manager")
             };
 
             return agilentConfigChildren;

@@ -178,31 +178,31 @@ namespace BelraRa.Models.Instruments
         private void InitializeRotaryAutoSamplers(
             Modules.Configuration.Models.IConfigurationModel configuration)
         {
-            // Each inlet takes its type, whether override is on, the channel A port and the
-            // channel D port from the override settings, plus a trailing 0.
+            // Each inlet takes its type, whether override is on, the channel B port and the
+            // channel E port from the override settings, plus a trailing 0.
             var configurationItem = new InletConfiguration
             {
                 InletOne = new ConfigurationItem(configuration.InletOneValue.AsRotaryInletTypes(),
                     OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletOneValue,
                         IMSRotaryLocationOne).IsOverrideEnabled,
                     OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletOneValue,
-                        IMSRotaryLocationOne, FtdiChannel.A).Comport,
+                        IMSRotaryLocationOne, FtdiChannel.B).Comport,
                     OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletOneValue,
-                        IMSRotaryLocationOne, FtdiChannel.D).Comport, 0),
+                        IMSRotaryLocationOne, FtdiChannel.E).Comport, 0),
                 InletTwo = new ConfigurationItem(configuration.InletTwoValue.AsRotaryInletTypes(),
                     OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletTwoValue,
                         IMSRotaryLocationTwo).IsOverrideEnabled,
                     OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletTwoValue,
-                        IMSRotaryLocationTwo, FtdiChannel.A).Comport,
+                        IMSRotaryLocationTwo, FtdiChannel.B).Comport,
                     OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletTwoValue,
-                        IMSRotaryLocationTwo, FtdiChannel.D).Comport, 0),
+                        IMSRotaryLocationTwo, FtdiChannel.E).Comport, 0),
                 InletThree = new ConfigurationItem(configuration.InletThreeValue.AsRotaryInletTypes(),
                     OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletThreeValue,
                         IMSRotaryLocationThree).IsOverrideEnabled,
                     OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletThreeValue,
-                        IMSRotaryLocationThree, FtdiChannel.A).Comport,
+                        IMSRotaryLocationThree, FtdiChannel.B).Comport,
                     OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletThreeValue,
-                        IMSRotaryLocationThree, FtdiChannel.D).Comport, 0)
+                        IMSRotaryLocationThree, FtdiChannel.E).Comport, 0)
             };
 
             Debug.WriteLine(configurationItem);
@@ -335,28 +335,28 @@ namespace BelraRa.Models.Instruments
             Modules.Configuration.Models.IConfigurationModel configuration)
         {
             OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletOneValue,
-                IMSRotaryLocationOne, FtdiChannel.A).ComportInUse = RotaryAutoSamplers.Inlet1.Comport;
+                IMSRotaryLocationOne, FtdiChannel.B).ComportInUse = RotaryAutoSamplers.Inlet1.Comport;
             if (RotaryAutoSamplers.Inlet1 is Instrument7016D)
                 OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletOneValue,
-                        IMSRotaryLocationOne, FtdiChannel.D)
+                        IMSRotaryLocationOne, FtdiChannel.E)
                     .ComportInUse = (RotaryAutoSamplers.Inlet1 as Instrument7016D).IMSComport;
             else if (RotaryAutoSamplers.Inlet1 is Instrument7032D)
                 OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletOneValue,
-                        IMSRotaryLocationOne, FtdiChannel.D)
+                        IMSRotaryLocationOne, FtdiChannel.E)
                     .ComportInUse = (RotaryAutoSamplers.Inlet1 as Instrument7032D).IMSStreamComport;
 
             OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletTwoValue,
-                IMSRotaryLocationTwo, FtdiChannel.A).ComportInUse = RotaryAutoSamplers.Inlet2.Comport;
+                IMSRotaryLocationTwo, FtdiChannel.B).ComportInUse = RotaryAutoSamplers.Inlet2.Comport;
             if (RotaryAutoSamplers.Inlet2 is Instrument7016D)
                 OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletTwoValue,
-                        IMSRotaryLocationTwo, FtdiChannel.D)
+                        IMSRotaryLocationTwo, FtdiChannel.E)
                     .ComportInUse = (RotaryAutoSamplers.Inlet2 as Instrument7016D).IMSComport;
 
             OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletThreeValue,
-                IMSRotaryLocationThree, FtdiChannel.A).ComportInUse = RotaryAutoSamplers.Inlet3.Comport;
+                IMSRotaryLocationThree, FtdiChannel.B).ComportInUse = RotaryAutoSamplers.Inlet3.Comport;
             if (RotaryAutoSamplers.Inlet3 is Instrument7016D)
                 OverrideSettings.Current.GetRotaryASOverrideItem(configuration.InletThreeValue,
-                        IMSRotaryLocationThree, FtdiChannel.D)
+                        IMSRotaryLocationThree, FtdiChannel.E)
                     .ComportInUse = (RotaryAutoSamplers.Inlet3 as Instrument7016D).IMSComport;
         }
 
