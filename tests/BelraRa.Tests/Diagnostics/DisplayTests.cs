@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Belrador.Common.Modules.Process;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Display.ViewModels;
 using BelraRa.Tests.Instrument;
@@ -42,6 +43,31 @@ namespace BelraRa.Tests.Diagnostics
                 Assert.True(display.IsTrap1Cooling);
                 Assert.False(display.IsTrap2Cooling);
                 Assert.Contains(nameof(display.IsTrap1Cooling), changed);
+            }
+            finally
+            {
+                instrument.ShutDown();
+            }
+        }
+
+        /// <summary>
+        /// The display's error panel holds the error published on the event aggregator, as Core's
+        /// publisher sends it.
+        /// </summary>
+        [Fact]
+        public void TheDisplaysErrorPanelHoldsThePublishedError()
+        {
+            var eventAggregator = new EventAggregator();
+            var instrument = InstrumentOnStandIns.Create(eventAggregator);
+            try
+            {
+                var configuration = ScreensTests.LoadedConfiguration(eventAggregator);
+                var display = new MasterDisplayViewModel(eventAggregator, instrument, configuration.ShallowCloneOfUnderLyingModel(),
+                    ScreensTests.Diagnostics(eventAggregator, instrument, configuration)).DisplayViewModel;
+
+                new ProcessStatusPublisher(eventAggregator, "Core", "Default").SetError("Please configure your 7200 and restart.");
+
+                Assert.Equal("Please configure your 7200 and restart.", display.ErrorViewModel.Error);
             }
             finally
             {

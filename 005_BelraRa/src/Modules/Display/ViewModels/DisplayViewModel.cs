@@ -144,6 +144,7 @@ namespace BelraRa.Modules.Display.ViewModels
             E7650DiagnosticsViewModel = _MasterDiagnosticsViewModel.E7650Diagnostics;
             E7016DiagnosticsViewModel = _MasterDiagnosticsViewModel.E7016Diagnostics;
 
+            ErrorViewModel = new ErrorViewModel(EventAggregator);
             FlowRateDisplayViewModel = new FlowRateDisplayViewModel(EventAggregator);
             FlowRateViewModel = new FlowRateViewModel(EventAggregator);
             Valves = new ValvesViewModel(EventAggregator);
@@ -324,6 +325,7 @@ namespace BelraRa.Modules.Display.ViewModels
                 E7032DDiagnosticsViewModel?.Dispose();
                 E7650DiagnosticsViewModel?.Dispose();
 
+                ErrorViewModel?.Dispose();
                 FlowRateDisplayViewModel?.Dispose();
                 Valves?.Dispose();
                 PressureSensors?.Dispose();
