@@ -53,8 +53,8 @@ namespace BelraRa.Tests.Modules
             model.Collection.AddSingleCanItems(3);
             model.Collection[0].MethodName = "TO15.CTS";
             model.Collection[0].Status = Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Queued;
-            model.Collection[1].Status = Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Blank;
-            model.Collection[2].Status = Belrador.Common.Modules.Sequence.Enums.SequenceStatus.None;
+            model.Collection[1].Status = Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Complete;
+            model.Collection[2].Status = Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Blank;
             // As SequenceViewModel.GenerateReport hands the sequence to the report.
             var report = new SequenceReport { DocumentName = "Sequence" };
             report.objectDataSource1.Parameters["obj"].Value = model.ShallowClone();

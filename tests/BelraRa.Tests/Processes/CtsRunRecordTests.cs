@@ -12,9 +12,12 @@ using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Models.Steps.Base;
 using BelraRa.Modules.Cts.Process;
 using BelraRa.Modules.Methods.ViewModels.Cts;
+using BelraRa.Modules.Sequence.Models;
 using BelraRa.Modules.Sequence.Process;
 using BelraRa.Properties;
+using BelraRa.Views.Tabs.Sequence;
 using BelraRa.Tests.Data;
+using BelraRa.Tests.Diagnostics;
 using BelraRa.Tests.Instrument;
 using Prism.Events;
 using Xunit;
@@ -101,8 +104,7 @@ namespace BelraRa.Tests.Processes
                     "14A", "14B", "14C", "15", "16", "17", "19", "20A", "20B", "20C", "20D", "21" }, walked);
                 Assert.Empty(events.Errors(process));
                 Assert.Empty(events.Errors(nameof(CtsProcess)));
-                // A finished row keeps the status the sequence gave it when it started.
-                Assert.Equal(SequenceStatus.Started, item.Status);
+                Assert.Equal(SequenceStatus.Complete, item.Status);
                 Assert.Equal(0, core.SequenceViewModel.ItemsToComplete);
                 Assert.NotNull(item.EndTime);
                 Assert.False(core.SequenceViewModel.IsRunInProgress);
@@ -148,6 +150,55 @@ namespace BelraRa.Tests.Processes
                 core.Dispose();
                 instrument.ShutDown();
                 File.Delete(methodPath);
+            }
+        }
+
+        /// <summary>
+        /// A table saved with one queued CTS row and opened again, a row appended and given the
+        /// method there: the sequence runs both rows, and the sequence view shows each as complete.
+        /// </summary>
+        [Fact]
+        public async Task A_table_opened_from_a_file_with_a_row_appended_and_given_a_method_runs_both_rows_to_complete()
+        {
+            var core = InstrumentOnStandIns.CreateCore(new EventAggregator());
+            var instrument = InstrumentOnStandIns.InstrumentOf(core);
+            var methodPath = Paths.Current.Methods + "Can.CTS";
+            var tablePath = Paths.Current.Sequences + "Two.7200CTS.Seq";
+            try
+            {
+                StandInDevices.Board(instrument.Instrument7200, 4).Write("GCIn2", 1);
+                var methodFile = new CtsMethodViewModel();
+                methodFile.LoadDefaultFile();
+                methodFile.PostInjectDelayDuration = 0;
+                Assert.True(methodFile.SaveToPath(methodPath));
+                var table = core.SequenceViewModel;
+                void Fill(SequenceItem row)
+                {
+                    row.MethodName = methodPath;
+                    row.Inlet = InletPositionTypes.One;
+                    row.Position = "1";
+                    row.SampleVolume = 100;
+                    row.IntStdVolume = 50;
+                }
+                Fill(table.Collection.First());
+                Assert.True(table.SaveToPath(tablePath));
+                Assert.True(table.LoadFromPath(tablePath));
+                DiagnosticsValvesTests.Perform(table.AppendCommand, null);
+                Fill(table.Collection.Last());
+                Assert.Equal(2, table.ItemsToComplete);
+
+                await new PlayedHardware(instrument).Run(core.ProcessMap.GetProcess<SequenceProcess>(ProcessType.Sequence), TimeSpan.FromSeconds(180));
+
+                var rows = new[] { table.Collection.First(), table.Collection.Last() };
+                Assert.All(rows, row => Assert.Equal(SequenceStatus.Complete, row.Status));
+                Assert.All(rows, row => Assert.Equal("Green", new StatusToPropertyConvertor().Convert(row.Status, typeof(string), "Foreground", null)));
+            }
+            finally
+            {
+                core.Dispose();
+                instrument.ShutDown();
+                File.Delete(methodPath);
+                File.Delete(tablePath);
             }
         }
     }

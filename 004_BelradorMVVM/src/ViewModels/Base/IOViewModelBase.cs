@@ -1,6 +1,7 @@
 namespace Belrador.MVVM.ViewModels.Base
 {
     using System;
+    using System.Collections;
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.IO;
@@ -9,6 +10,8 @@ namespace Belrador.MVVM.ViewModels.Base
     using System.Xml.Serialization;
 
     using Commands;
+
+    using Models.Base;
 
     using Modules.FileCommands;
 
@@ -295,7 +298,8 @@ namespace Belrador.MVVM.ViewModels.Base
         #region Private Methods
         /// <summary>
         /// Copies the values that a file holds (public read/write properties not marked XmlIgnore)
-        /// from one model to another.
+        /// from one model to another. The collection of a collection model is refilled, not
+        /// replaced, so that CollectionViewModelBase and the view keep following the one they took.
         /// </summary>
         private static void CopyFileValues(TModel source, TModel target)
         {
@@ -303,7 +307,18 @@ namespace Belrador.MVVM.ViewModels.Base
             {
                 if (property.CanRead && property.CanWrite && property.GetSetMethod() != null
                     && property.GetIndexParameters().Length == 0 && !property.IsDefined(typeof(XmlIgnoreAttribute), true))
-                    property.SetValue(target, property.GetValue(source));
+                {
+                    object value = property.GetValue(source);
+                    if (property.DeclaringType.IsGenericType && property.DeclaringType.GetGenericTypeDefinition() == typeof(CollectionModelBase<,>)
+                        && value is IList items && property.GetValue(target) is IList collection)
+                    {
+                        collection.Clear();
+                        foreach (object item in items)
+                            collection.Add(item);
+                    }
+                    else
+                        property.SetValue(target, value);
+                }
             }
         }
 

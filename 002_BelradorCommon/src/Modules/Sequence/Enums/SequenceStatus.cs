@@ -1,20 +1,18 @@
 namespace Belrador.Common.Modules.Sequence.Enums
 {
     /// <summary>
-    /// The state of a row of a sequence or leak check table. The programs use several spellings
-    /// for some states (Cancelled and Canceled, Complete, COMPLETE and Completed, Running and
-    /// RUNNING); each is its own value,
-    /// but for Next, which is what some callers call Queued.
+    /// The state of a row of a sequence or leak check table. The programs use several names for
+    /// some states; those at the end take the value of the state they name (Blank is None, Next
+    /// is Queued, COMPLETE and Completed are Complete, Canceled is Cancelled). Running and RUNNING
+    /// are two values.
     /// </summary>
     public enum SequenceStatus
     {
         None,
-        Blank,
         Ready,
         Queued,
         NotQueued,
         Repeat,
-        Next = Queued,
         Pending,
         Scheduled,
         Started,
@@ -25,8 +23,6 @@ namespace Belrador.Common.Modules.Sequence.Enums
         RTEvacCancelled,
         Paused,
         Complete,
-        COMPLETE,
-        Completed,
         CompleteHasErrors,
         Passed,
         OK,
@@ -34,6 +30,10 @@ namespace Belrador.Common.Modules.Sequence.Enums
         Error,
         CanisterCleanError,
         Cancelled,
-        Canceled
+        Blank = None,
+        Next = Queued,
+        COMPLETE = Complete,
+        Completed = Complete,
+        Canceled = Cancelled
     }
 }

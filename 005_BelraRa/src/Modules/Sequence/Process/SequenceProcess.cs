@@ -287,10 +287,7 @@ namespace BelraRa.Modules.Sequence.Process
                             result = true;
                         }
                     }
-                    if (result)
-                    {
-                        CleanUp(result, seqItem);
-                    }
+                    CleanUp(result, seqItem);
                 }
                 // From the second pass on, the real-time item lookup no longer marks a running
                 // item.
