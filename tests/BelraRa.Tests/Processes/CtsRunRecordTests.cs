@@ -133,12 +133,12 @@ namespace BelraRa.Tests.Processes
                 Assert.Equal(method.Trap2PreheatTemperature, zones.Single(z => z.Step == "16").M2);
                 Assert.Equal(method.Trap2DesorbTemperature, zones.Single(z => z.Step == "17").M2Setpoint);
                 // The flows of the internal standard, the sample, the sweep/purge gas and the M1 to M2
-                // transfer, each to its volume; the DACs the core held seeded the internal standard and
+                // transfer, each to its volume at the rate it flowed; the DACs the core held seeded the internal standard and
                 // helium flows, and the DACs those flows ended with are the core's for the next run.
                 var flows = data.GetFlowDictionary(headerId);
                 Assert.Equal(new[] { ("5", 50.0), ("9", 100.0), ("11", method.FlushVolume), ("13A", method.M1M2Volume) },
                     new[] { FlowTypes.InternalStandard, FlowTypes.Sample, FlowTypes.Flush, FlowTypes.M1M2 }.Select(t => (flows[t].Step, flows[t].VolumeSetpoint.Value)));
-                Assert.All(flows.Values, f => Assert.True(f.Volume >= f.VolumeSetpoint));
+                Assert.All(flows.Values, f => Assert.True(f.Volume >= f.VolumeSetpoint && f.FlowRate > 0));
                 Assert.Equal((201, 202), (flows[FlowTypes.InternalStandard].InitialProportionalValveDAC, flows[FlowTypes.Flush].InitialProportionalValveDAC));
                 Assert.Equal((flows[FlowTypes.InternalStandard].FinalProportionalValveDAC, flows[FlowTypes.Flush].FinalProportionalValveDAC),
                     (core.CoreParameters.IntStdDAC, core.CoreParameters.HeliumDAC));

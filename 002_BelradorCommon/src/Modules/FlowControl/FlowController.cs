@@ -193,7 +193,7 @@ namespace Belrador.Common.Modules.FlowControl
         }
 
         /// <summary>
-        /// Ends the flow; its volume joins ExtendedVolume.
+        /// Ends the flow; its volume joins ExtendedVolume and its rate stays until Clear.
         /// </summary>
         public void StopFlowing()
         {
@@ -201,7 +201,6 @@ namespace Belrador.Common.Modules.FlowControl
                 ExtendedVolume += Volume;
 
             IsFlowing = false;
-            FlowRate = 0;
             PublishFlow();
         }
 
