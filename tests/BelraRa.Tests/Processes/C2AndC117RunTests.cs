@@ -66,14 +66,19 @@ namespace BelraRa.Tests.Processes
             var run = await RunOneItem(E7200Types.Is7200CtsC2, c => c.InletTwoValue = InletTypes.E7032, "Run.CTSC2", C2Method());
 
             // 3 is the M1 cool and the M2 flush, 5 the C2 trap cool, 8 the transfer line and sample
-            // flushes, 13F the water trap preheat and desorb, 13G the transfer and its stop, 13 the
-            // transfer group the GC wait closes, 15 the C2F and M2 preheats, 20 both bake-outs.
-            Assert.Equal(new[] { "1", "2", "3", "3", "5", "8", "8", "9", "12A", "12B", "12C", "13B", "13C", "13D", "13E", "13F", "13F",
+            // flushes, A the M1 to M2 transfer (its group), 13F the water trap preheat and desorb, 13G
+            // the transfer and its stop, 13 the transfer group the GC wait closes, 15 the C2F and M2
+            // preheats, 20 both bake-outs.
+            Assert.Equal(new[] { "1", "2", "3", "3", "5", "8", "8", "9", "12A", "12B", "12C", "A", "13B", "13C", "13D", "13E", "13F", "13F",
                 "13G", "13G", "13", "14", "15", "15", "16", "17", "19", "20", "20", "21" }, run.Finished);
             // Each step run with the call-back that records its end-of-step data; not the transfer
             // line flush, the M1 preflush and cool purge (run without it), nor the M2 flush and the
             // C2 trap cool (they record none).
-            AssertRecorded(run, "1,2,3,8B,9,12C,13B,13C,13D,13E,13E1,13F,13G,13H,14,14B,15,16,17,19,20A,20B,21");
+            AssertRecorded(run, "1,2,3,8B,9,12C,13A,13B,13C,13D,13E,13E1,13F,13G,13H,14,14B,15,16,17,19,20A,20B,21");
+            // The M1 to M2 transfer to the method's volume.
+            var m1m2 = new QAQCDataSource(BlankDatabase.ConnectionStringOf(_Recorded)).GetFlowDictionary(1)[FlowTypes.M1M2];
+            Assert.Equal(("13A", 50.0), (m1m2.Step, m1m2.VolumeSetpoint.Value));
+            Assert.True(m1m2.Volume >= 50);
         }
 
         [Fact]
@@ -117,7 +122,7 @@ namespace BelraRa.Tests.Processes
         /// <summary>
         /// The default C2 method with trap temperatures in the ranges a method file must hold to
         /// load (the model's defaults are not), short enough to run at once: no sweep/purge gas
-        /// flush and no M1 to M2 transfer (their flows would add seconds), a 1 min injection and
+        /// flush (its flow would add seconds), a 1 min injection and
         /// bake-out (PlayedHardware moves their clocks past), no post-injection delay.
         /// </summary>
         private static C2MethodModel C2Method()
@@ -132,7 +137,6 @@ namespace BelraRa.Tests.Processes
             method.Trap2PreheatTemperature = 40;
             method.Trap2DesorbTemperature = 210;
             method.FlushVolume = 0;
-            method.M1M2Volume = 0;
             method.InjectionDuration = 1;
             method.M2BakeOutDuration = 1;
             method.PostInjectDelayDuration = 0;

@@ -120,10 +120,10 @@ namespace BelraRa.Modules.C2.Process.Steps
                         _CurrentOperation = CurrentOperation.FlowEnding;
                     break;
                 case CurrentOperation.FlowEnding:
-                    // The final DAC is saved to Parameters before anything changes it. The flow
-                    // itself is not stopped in this state.
+                    // The final DAC is saved to Parameters before FlowEnding zeroes it.
                     Parameters.M1M2PVEndingDAC = Valves.ProportionalValveDAC;
                     SetStatus("M1 M2 Transfer Finished");
+                    FlowEnding();
                     Valves.M1DesorbIn = false;
                     _CurrentOperation = CurrentOperation.Finishing;
                     break;
