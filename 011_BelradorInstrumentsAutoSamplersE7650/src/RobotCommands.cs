@@ -310,8 +310,6 @@ namespace Belrador.Instruments.AutoSamplers.E7650
                 case TrayOptions.ELT403_012:
                     return _Configuration.ZAxis500ml;
                 case TrayOptions.LT900_006:
-                case TrayOptions.Six:
-                case TrayOptions.Tray6Lx6:
                 case TrayOptions.SixLeeTray:
                 case TrayOptions.SixLeeTrayWithSelectTray:
                     return _Configuration.ZAxis1400ml;

@@ -8,5 +8,10 @@ namespace System.Windows.Threading
         {
             callback();
         }
+
+        public object Invoke(Delegate method, params object[] args)
+        {
+            return method.DynamicInvoke(args);
+        }
     }
 }

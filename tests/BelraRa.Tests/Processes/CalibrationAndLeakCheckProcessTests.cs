@@ -7,12 +7,16 @@ using System.Threading;
 using System.Threading.Tasks;
 using Belrador.Common.Globalization.Dictionaries;
 using Belrador.Common.Modules.ApplicationStatus.Events;
+using Belrador.Common.Modules.Navigation.LeftNavBar.Factory.Parameters;
+using Belrador.Common.Modules.Navigation.LeftNavBar.Item.ItemContainer;
 using Belrador.Common.Modules.Process;
 using Belrador.Common.Modules.Sequence.Enums;
 using Belrador.Common.Modules.StepStatus.Events;
 using Belrador.Common.Modules.Timers;
 using Belrador.Instruments.AutoSamplers.E7650.Models.Trays;
+using Belrador.Instruments.AutoSamplers.E7650.ViewModels;
 using BelraRa.Infrastructure.Enums;
+using BelraRa.Infrastructure.Maps;
 using BelraRa.Models.Core;
 using BelraRa.Modules.Configuration.ViewModels;
 using BelraRa.Modules.LeakCheck.Process;
@@ -208,10 +212,18 @@ namespace BelraRa.Tests.Processes
             Assert.Equal(60, calibration.Sampler1FlowRate);
         }
 
+        /// <summary>
+        /// Started from its left-bar button as the program builds the left bar; the 6 L tray goes
+        /// by any of its names (the button shows for Six, the process asks for Tray6Lx6).
+        /// </summary>
         [Fact]
-        public async Task The_6_L_tray_test_homes_the_robot_and_visits_the_queued_places_of_its_tray_in_order()
+        public async Task The_6_L_tray_test_from_its_button_homes_the_robot_and_visits_the_queued_places_of_its_tray_in_order()
         {
-            CreateCore(c => { c.InletOneValue = InletTypes.E7650; c.TrayA = TrayOptions.Tray6Lx6; });
+            CreateCore(c => { c.InletOneValue = InletTypes.E7650; c.TrayA = TrayOptions.LT900_006; });
+            var positions = new FixedPositionsViewModel(_EventAggregator, new ConfigurationSub(_EventAggregator, _Core.ConfigurationViewModel.ShallowCloneOfUnderLyingModel()));
+            var leftBar = new LeftNavBarMap(_Core.ProcessMap, new ViewModelMap(_EventAggregator, Instrument, _Core, positions), _Core.ClearErrorCommand);
+            var button = leftBar.Groups.SelectMany(g => g.Items).OfType<LeftNavItemContainerParameters>().SelectMany(c => c.Children)
+                .OfType<LeftNavCommandParameters>().Single(b => b.Text == "Verify 6L Tray");
             var sequence = _Core.SequenceViewModel.Collection;
             sequence.Clear();
             foreach (var position in new[] { "5", "2" })
@@ -222,19 +234,22 @@ namespace BelraRa.Tests.Processes
             var process = _Core.ProcessMap.GetProcess<ProcessBase>(ProcessType.SixLTray);
             var visited = new List<(string, int, int, bool)>();
 
-            Task run = Task.Run(() => process.Start(null));
+            button.Command.Execute(null);
             foreach (var place in new[] { "A2", "A5" })
             {
-                Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.EndsWith($"on {place}.") == true, 15000));
+                Assert.True(SpinWait.SpinUntil(() => _Events.LastStatus(process)?.EndsWith($"on {place}.") == true, 15000), string.Join("|", _Events.Walk(process, WithoutCount)) + _Events.Errors(process).FirstOrDefault());
                 visited.Add((place, robot.XSetpoint, robot.YSetpoint, robot.IsGripperRaised));
                 PlayClockForward(process, TimeSpan.FromSeconds(2));
             }
-            await run.WaitAsync(TimeSpan.FromSeconds(20));
+            Assert.True(SpinWait.SpinUntil(() => !process.IsBusy, 20000));
 
             Assert.Equal(new[] { "Homing", "Moving Trap Valve to M1-M2 Position", "", "Starting 6L Test", "Waiting on A2.", "Waiting on A5.", "" }, _Events.Walk(process, WithoutCount));
             Assert.Empty(_Events.Errors(process));
             Assert.Equal(new[] { "A2", "A5" }.Select(p => (p, robot.GetPosition(p).X, robot.GetPosition(p).Y, false)), visited);
             Assert.True(robot.IsGripperRaised);
+            // A tray-A row edited takes the tray's six places.
+            sequence[0].Position = "6";
+            Assert.Equal(6, sequence[0].MaxPositions);
         }
 
         /// <summary>

@@ -24,8 +24,6 @@ namespace Belrador.Instruments.AutoSamplers.E7650.Models.Trays
                 case TrayOptions.LT384_010: return new HS_LT384_010(originX, originY, isTrayB);
                 case TrayOptions.LT407_010: return new HS_LT407_010(originX, originY, isTrayB);
                 case TrayOptions.LT900_006:
-                case TrayOptions.Six:
-                case TrayOptions.Tray6Lx6:
                 case TrayOptions.SixLeeTray:
                 case TrayOptions.SixLeeTrayWithSelectTray:
                     return new HS_LT900_006(originX, originY, isTrayB);

@@ -3,7 +3,8 @@ namespace Belrador.Instruments.AutoSamplers.E7650.Models.Trays
     /// <summary>
     /// The trays that can stand in the A and B places of the 7650. A tray name gives its vial
     /// pitch and the number of vials: LT115_086 holds 86 vials 11.5 mm apart. LT series are the
-    /// large trays, ST series the small ones, ELT series the extended large ones.
+    /// large trays, ST series the small ones, ELT series the extended large ones. Six and Tray6Lx6
+    /// are other names of the 6 L tray LT900_006.
     /// </summary>
     public enum TrayOptions
     {
@@ -36,9 +37,9 @@ namespace Belrador.Instruments.AutoSamplers.E7650.Models.Trays
         FixedD,
         FixedOven,
         Fixed,
-        Six,
-        Tray6Lx6,
-        SixLeeTray,
+        Six = LT900_006,
+        Tray6Lx6 = LT900_006,
+        SixLeeTray = 31,
         SixLeeTrayWithSelectTray,
         TraxB,
         StlcE7650,

@@ -670,7 +670,8 @@ namespace BelraRa.Modules.Configuration.ViewModels
 
         /// <summary>
         /// Tray A and tray B lists come from the same enum minus excluded options; tray B also
-        /// drops SixLeeTray. Each list keeps enum order and uses the enum name as its display text.
+        /// drops SixLeeTray. Each list keeps enum order and uses the enum name as its display text; a
+        /// tray with other names (the 6 L tray) is listed once.
         /// </summary>
         private void InitializeTrayCollections()
         {
@@ -687,7 +688,7 @@ namespace BelraRa.Modules.Configuration.ViewModels
                     case TrayOptions.StlcB:
                         continue;
                 }
-                TrayAPairs.Add(item, item.ToString());
+                TrayAPairs[item] = item.ToString();
             }
             foreach (var item in (TrayOptions[])Enum.GetValues(typeof(TrayOptions)))
             {
@@ -700,7 +701,7 @@ namespace BelraRa.Modules.Configuration.ViewModels
                     case TrayOptions.StlcB:
                         continue;
                 }
-                TrayBPairs.Add(item, item.ToString());
+                TrayBPairs[item] = item.ToString();
             }
         }
 
