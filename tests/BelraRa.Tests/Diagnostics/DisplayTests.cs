@@ -16,7 +16,7 @@ namespace BelraRa.Tests.Diagnostics
     public sealed class DisplayTests
     {
         [Fact]
-        public void TheDisplayShowsTheValvesFansAndZoneTemperaturesTheInstrumentPublishes()
+        public void TheDisplayShowsTheValvesFansZoneTemperaturesAndErrorsPublished()
         {
             var eventAggregator = new EventAggregator();
             var instrument = InstrumentOnStandIns.Create(eventAggregator);
@@ -43,30 +43,9 @@ namespace BelraRa.Tests.Diagnostics
                 Assert.True(display.IsTrap1Cooling);
                 Assert.False(display.IsTrap2Cooling);
                 Assert.Contains(nameof(display.IsTrap1Cooling), changed);
-            }
-            finally
-            {
-                instrument.ShutDown();
-            }
-        }
 
-        /// <summary>
-        /// The display's error panel holds the error published on the event aggregator, as Core's
-        /// publisher sends it.
-        /// </summary>
-        [Fact]
-        public void TheDisplaysErrorPanelHoldsThePublishedError()
-        {
-            var eventAggregator = new EventAggregator();
-            var instrument = InstrumentOnStandIns.Create(eventAggregator);
-            try
-            {
-                var configuration = ScreensTests.LoadedConfiguration(eventAggregator);
-                var display = new MasterDisplayViewModel(eventAggregator, instrument, configuration.ShallowCloneOfUnderLyingModel(),
-                    ScreensTests.Diagnostics(eventAggregator, instrument, configuration)).DisplayViewModel;
-
+                // The error panel holds an error published as Core's publisher sends it.
                 new ProcessStatusPublisher(eventAggregator, "Core", "Default").SetError("Please configure your 7200 and restart.");
-
                 Assert.Equal("Please configure your 7200 and restart.", display.ErrorViewModel.Error);
             }
             finally
