@@ -1,3 +1,4 @@
+using System.IO;
 using Belrador.Instruments.AutoSamplers.E7650.ViewModels;
 using BelraRa.Data.Support.Database;
 using BelraRa.Infrastructure.Directories;
@@ -5,9 +6,11 @@ using BelraRa.Infrastructure.Maps;
 using BelraRa.Models.Core;
 using BelraRa.Models.Instruments;
 using BelraRa.Modules.Configuration.ViewModels;
+using BelraRa.Modules.Display.ViewModels;
 using BelraRa.Modules.Display.ViewModels.CtsC2;
 using BelraRa.Modules.Navigation;
 using BelraRa.Modules.Sequence.ViewModels;
+using BelraRa.Tests.Data;
 using Prism.Events;
 using Xunit;
 
@@ -35,8 +38,12 @@ namespace BelraRa.Tests.Start
             // (It joins the blank database's path with a backslash, a Windows path; CommonData's
             // FileSupportTests check the copy.)
             FileSupport.CreateNewDatabase(Paths.Current.Database, "BelraRaSQL2019.db");
+            // The blank database where the tests' connection string names it.
+            File.Copy(BlankDatabase.BlankFile, "RecordedRuns.db", true);
 
             var configurationViewModel = new ConfigurationViewModel(eventAggregator);
+            // An empty machine: no configuration was saved (other tests save one).
+            File.Delete(Path.Combine(configurationViewModel.DefaultFolder, "Default." + configurationViewModel.DefaultExtension));
             configurationViewModel.LoadDefaultFile();
             var positionsViewModel = new FixedPositionsViewModel(eventAggregator,
                 new ConfigurationSub(eventAggregator, configurationViewModel.ShallowCloneOfUnderLyingModel()));
@@ -59,6 +66,12 @@ namespace BelraRa.Tests.Start
 
             // The top bar's default button opens the sequence tab.
             Assert.IsType<TabSequenceViewModel>(navigationBuilder.TabControlViewModel.SelectedTab.ViewModel);
+
+            // The display's warning tells the user what to do.
+            Assert.Equal("Please configure your 7200 and restart.",
+                navigationBuilder.ViewModelMap.GetViewModel<MasterDisplayViewModel>().DisplayViewModel.ErrorViewModel.Error);
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete("RecordedRuns.db");
         }
     }
 }

@@ -98,7 +98,7 @@ namespace BelraRa.Models.Core
         #region IRefreshable Properties
         public void Refresh()
         {
-            return;
+            ProcessStatusPublisher?.SetError(Error);
         }
 
         #endregion
