@@ -16,7 +16,9 @@ using BelraRa.Modules.Configuration.ViewModels;
 using BelraRa.Modules.Methods.Models.C117;
 using BelraRa.Modules.Methods.Models.C2;
 using BelraRa.Modules.Sequence.Models;
+using BelraRa.Modules.C2.Process;
 using BelraRa.Modules.Sequence.Process;
+using BelraRa.Modules.Sequence.ViewModels;
 using BelraRa.Properties;
 using BelraRa.Tests.Data;
 using BelraRa.Tests.Instrument;
@@ -116,6 +118,59 @@ namespace BelraRa.Tests.Processes
                 Assert.Null(run.Item.EndTime);
                 Assert.Equal("Process canceled", run.LastStatus);
                 Assert.Empty(new QAQCDataSource(BlankDatabase.ConnectionStringOf(_Recorded)).GetEvent(1));
+            }
+        }
+
+        /// <summary>
+        /// Real time on, inlet one a 7032: the day's schedule of the sequence tab's real-time
+        /// screen, a saved C2 method on both its templates, the next two rows moved a few minutes
+        /// ahead. The sequence picks the nearer, waits for its time (RealTimeWait), then runs its
+        /// C2 run; the operator stops the sequence once that run has begun.
+        /// </summary>
+        [Fact]
+        public async Task In_real_time_the_next_scheduled_row_waits_for_its_time_and_then_its_C2_run_begins()
+        {
+            var eventAggregator = new EventAggregator();
+            // A sampling and an evacuation of half a minute each: a row two minutes ahead is due at once.
+            var core = InstrumentOnStandIns.CreateCore(eventAggregator, E7200Types.Is7200CtsC2, c =>
+            {
+                c.InletOneValue = InletTypes.E7032;
+                c.IsRealTimeEnabled = true;
+                c.RTSamplingDuration = 0.5;
+                c.RTEvacPreFlushDuration = 0.5;
+            });
+            var instrument = InstrumentOnStandIns.InstrumentOf(core);
+            var methodPath = Path.Combine(Paths.Current.Methods, "RealTime.CTSC2");
+            try
+            {
+                var events = new ProcessEvents(eventAggregator);
+                var finished = new List<string>();
+                eventAggregator.GetEvent<StepChangedEvent>().Subscribe(e => { lock (finished) if (e.Status == StepStatusTypes.Finished) finished.Add(e.Id); }, true);
+                StandInDevices.Board(instrument.Instrument7200, 4).Write("GCIn2", 1);
+                new BelradorFileSerializationHelper().Serialize(methodPath, C2Method());
+                var schedule = new TabSequenceViewModel(eventAggregator, core.SequenceViewModel, core.ConfigurationViewModel).RealTimeScheduleViewModel;
+                schedule.SampleRunTemplate.MethodName = methodPath;
+                schedule.CalStandardRunTemplate.MethodName = methodPath;
+                var rows = core.SequenceViewModel.Collection;
+                var now = DateTime.Now;
+                var minute = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0);
+                rows[0].RealTime = minute.AddMinutes(2);
+                rows[1].RealTime = minute.AddMinutes(3);
+
+                var process = core.ProcessMap.GetProcess<SequenceProcess>(ProcessType.Sequence);
+                await new PlayedHardware(instrument).Run(process, TimeSpan.FromSeconds(30), () => { lock (finished) return finished.Contains("1"); });
+
+                Assert.Contains(events.Walk(process, s => s), s => s.EndsWith("until next run."));
+                Assert.Empty(events.Errors(nameof(C2Process)));
+                Assert.NotNull(rows[0].StartTime);
+                Assert.Null(rows[1].StartTime);
+                Assert.Equal(methodPath, new QAQCDataSource(BlankDatabase.ConnectionStringOf(_Recorded)).GetHeader(1).MethodName);
+            }
+            finally
+            {
+                core.Dispose();
+                instrument.ShutDown();
+                File.Delete(methodPath);
             }
         }
 

@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Belrador.Common.Modules.Sequence.Enums;
+using Belrador.Common.Modules.StepStatus.Enums;
+using Belrador.Common.Modules.StepStatus.Events;
 using BelraRa.Data;
 using BelraRa.Data.Enums;
 using BelraRa.Data.Models.DataSource;
@@ -148,6 +150,54 @@ namespace BelraRa.Tests.Processes
                 Assert.Equal((201, 202), (flows[FlowTypes.InternalStandard].InitialProportionalValveDAC, flows[FlowTypes.Flush].InitialProportionalValveDAC));
                 Assert.Equal((flows[FlowTypes.InternalStandard].FinalProportionalValveDAC, flows[FlowTypes.Flush].FinalProportionalValveDAC),
                     (core.CoreParameters.IntStdDAC, core.CoreParameters.HeliumDAC));
+            }
+            finally
+            {
+                core.Dispose();
+                instrument.ShutDown();
+                File.Delete(methodPath);
+            }
+        }
+
+        /// <summary>
+        /// A row set with the SEQUENCE left bar's Repeat entry runs at each pass and stays to run
+        /// again: its run ends, it starts again, and it runs until the operator stops the sequence.
+        /// </summary>
+        [Fact]
+        public async Task A_repeat_row_runs_again_after_its_run_ends_until_the_sequence_is_stopped()
+        {
+            var eventAggregator = new EventAggregator();
+            var core = InstrumentOnStandIns.CreateCore(eventAggregator);
+            var instrument = InstrumentOnStandIns.InstrumentOf(core);
+            var methodPath = Paths.Current.Methods + "Can.CTS";
+            try
+            {
+                var events = new ProcessEvents(eventAggregator);
+                var finished = new List<string>();
+                eventAggregator.GetEvent<StepChangedEvent>().Subscribe(e => { lock (finished) if (e.Status == StepStatusTypes.Finished && e.Id != "0") finished.Add(e.Id); }, true);
+                StandInDevices.Board(instrument.Instrument7200, 4).Write("GCIn2", 1);
+                var methodFile = new CtsMethodViewModel();
+                methodFile.LoadDefaultFile();
+                methodFile.PostInjectDelayDuration = 0;
+                Assert.True(methodFile.SaveToPath(methodPath));
+                var table = core.SequenceViewModel;
+                var row = table.Collection.First();
+                row.MethodName = methodPath;
+                row.Inlet = InletPositionTypes.One;
+                row.Position = "1";
+                table.SelectedItems.Add(row);
+                DiagnosticsValvesTests.Perform(table.AdvanceRepeatCommand, null);
+                Assert.Equal(SequenceStatus.Repeat, row.Status);
+
+                var process = core.ProcessMap.GetProcess<SequenceProcess>(ProcessType.Sequence);
+                await new PlayedHardware(instrument).Run(process, TimeSpan.FromSeconds(90), () => { lock (finished) return finished.Count(id => id == "1") == 2; });
+
+                // The first run walked to its last step, then the row's second run began.
+                Assert.Equal(2, finished.Count(id => id == "1"));
+                Assert.Equal("21", finished[finished.LastIndexOf("1") - 1]);
+                Assert.Empty(events.Errors(nameof(CtsProcess)));
+                Assert.Equal(SequenceStatus.Cancelled, row.Status);
+                Assert.False(table.IsRunInProgress);
             }
             finally
             {

@@ -27,14 +27,19 @@ namespace BelraRa.Tests.Processes
             _Instrument = instrument;
         }
 
-        /// <summary>Runs the process from its Start to its end, playing the hardware around each step it (or its sub-process) runs.</summary>
-        internal async Task Run(ProcessBase process, TimeSpan limit)
+        /// <summary>
+        /// Runs the process from its Start to its end, playing the hardware around each step it (or
+        /// its sub-process) runs; the operator stops it once stopWhen holds.
+        /// </summary>
+        internal async Task Run(ProcessBase process, TimeSpan limit, Func<bool> stopWhen = null)
         {
             var task = Task.Run(() => process.Start(null));
             var deadline = DateTime.Now + limit;
             while (!task.IsCompleted && DateTime.Now < deadline)
             {
                 await Task.Delay(50);
+                if (stopWhen?.Invoke() == true)
+                    process.Stop();
                 if (ProcessEvents.RunningStepOrSubProcessStep(process) is TimerBase step)
                     Play(step);
             }

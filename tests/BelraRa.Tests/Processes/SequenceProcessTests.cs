@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Belrador.Common.Modules.Sequence.Enums;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.Sequence.Process;
-using BelraRa.Modules.Sequence.ViewModels;
 using BelraRa.Properties;
 using BelraRa.Tests.Instrument;
 using Prism.Events;
@@ -50,25 +49,6 @@ namespace BelraRa.Tests.Processes
                 Assert.Equal("Error P-1001: Position not selected", item.Error);
                 Assert.Equal(SequenceStatus.Cancelled, item.Status);
                 Assert.False(core.SequenceViewModel.IsRunInProgress);
-            }
-            finally
-            {
-                InstrumentOnStandIns.InstrumentOf(core).ShutDown();
-            }
-        }
-
-        [Fact]
-        public void The_rows_of_a_real_time_schedule_are_neither_queued_nor_repeat()
-        {
-            var core = InstrumentOnStandIns.CreateCore(_EventAggregator, E7200Types.Is7200CtsC2, c => c.IsRealTimeEnabled = true);
-            try
-            {
-                // The sequence tab loads the schedule into the sequence, as ViewModelMap builds it.
-                new TabSequenceViewModel(_EventAggregator, core.SequenceViewModel, core.ConfigurationViewModel);
-
-                Assert.NotEmpty(core.SequenceViewModel.Collection);
-                Assert.All(core.SequenceViewModel.Collection, row => Assert.Equal(SequenceStatus.Scheduled, row.Status));
-                Assert.Equal(0, core.SequenceViewModel.ItemsToComplete);
             }
             finally
             {

@@ -3,7 +3,8 @@ namespace Belrador.Common.Modules.Sequence.Enums
     /// <summary>
     /// The state of a row of a sequence or leak check table. The programs use several names for
     /// some states; those at the end take the value of the state they name (Blank is None, Next
-    /// is Queued, COMPLETE and Completed are Complete, Canceled is Cancelled). Running and RUNNING
+    /// is Queued, Scheduled and RUNNING are Repeat, a row that runs at each pass and stays to run
+    /// again, COMPLETE and Completed are Complete, Canceled is Cancelled). Running and RUNNING
     /// are two values.
     /// </summary>
     public enum SequenceStatus
@@ -14,11 +15,9 @@ namespace Belrador.Common.Modules.Sequence.Enums
         NotQueued,
         Repeat,
         Pending,
-        Scheduled,
         Started,
         Processing,
         Running,
-        RUNNING,
         RTEvac,
         RTEvacCancelled,
         Paused,
@@ -32,6 +31,8 @@ namespace Belrador.Common.Modules.Sequence.Enums
         Cancelled,
         Blank = None,
         Next = Queued,
+        Scheduled = Repeat,
+        RUNNING = Repeat,
         COMPLETE = Complete,
         Completed = Complete,
         Canceled = Cancelled
