@@ -51,6 +51,15 @@ namespace BelraRa.Tests.Processes
             File.Delete(_Recorded);
         }
 
+        /// <summary>The default method, with no delay after the injection, saved as a row's method file.</summary>
+        private static void SaveMethod(string methodPath)
+        {
+            var methodFile = new CtsMethodViewModel();
+            methodFile.LoadDefaultFile();
+            methodFile.PostInjectDelayDuration = 0;
+            Assert.True(methodFile.SaveToPath(methodPath));
+        }
+
         /// <summary>
         /// A sample with internal standard and no calibration standard, with no row queued after it
         /// (so no next sample is flushed ahead), on a method with M1 to M2 transfer and no
@@ -71,11 +80,7 @@ namespace BelraRa.Tests.Processes
                 // DACs learned on an earlier run.
                 core.CoreParameters.IntStdDAC = 201;
                 core.CoreParameters.HeliumDAC = 202;
-                // The default method, with no delay after the injection, saved as the row's method file.
-                var methodFile = new CtsMethodViewModel();
-                methodFile.LoadDefaultFile();
-                methodFile.PostInjectDelayDuration = 0;
-                Assert.True(methodFile.SaveToPath(methodPath));
+                SaveMethod(methodPath);
                 var item = core.SequenceViewModel.Collection.First();
                 item.Name = "Can 7";
                 item.MethodName = methodPath;
@@ -176,10 +181,7 @@ namespace BelraRa.Tests.Processes
                 var finished = new List<string>();
                 eventAggregator.GetEvent<StepChangedEvent>().Subscribe(e => { lock (finished) if (e.Status == StepStatusTypes.Finished && e.Id != "0") finished.Add(e.Id); }, true);
                 StandInDevices.Board(instrument.Instrument7200, 4).Write("GCIn2", 1);
-                var methodFile = new CtsMethodViewModel();
-                methodFile.LoadDefaultFile();
-                methodFile.PostInjectDelayDuration = 0;
-                Assert.True(methodFile.SaveToPath(methodPath));
+                SaveMethod(methodPath);
                 var table = core.SequenceViewModel;
                 var row = table.Collection.First();
                 row.MethodName = methodPath;
@@ -221,10 +223,7 @@ namespace BelraRa.Tests.Processes
             try
             {
                 StandInDevices.Board(instrument.Instrument7200, 4).Write("GCIn2", 1);
-                var methodFile = new CtsMethodViewModel();
-                methodFile.LoadDefaultFile();
-                methodFile.PostInjectDelayDuration = 0;
-                Assert.True(methodFile.SaveToPath(methodPath));
+                SaveMethod(methodPath);
                 var table = core.SequenceViewModel;
                 void Fill(SequenceItem row)
                 {
