@@ -277,8 +277,7 @@ namespace Belrador.MVVM.Commands
                 Application.Current.Dispatcher.Invoke(_executeMethod, e.Argument);
             
             // Any exception thrown by the action is caught by BackgroundWorker and handed to
-            // RunWorkerCompleted in e.Error, where it is not examined; Completed is raised either
-            // way.
+            // RunWorkerCompleted in e.Error, where it stops Completed from being raised.
             e.Result = true;
         }
 
@@ -303,7 +302,8 @@ namespace Belrador.MVVM.Commands
             // synchronization context, normally the UI thread.
             IsBusy = false;
             RaiseCanExecuteChanged();
-            RaiseCompleted();
+            if (e.Error == null)
+                RaiseCompleted();
         }
 
         #endregion Private Methods
