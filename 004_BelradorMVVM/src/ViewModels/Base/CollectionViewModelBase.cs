@@ -30,9 +30,8 @@ namespace Belrador.MVVM.ViewModels.Base
         /// </summary>
         public CollectionViewModelBase()
         {
-            // Assigned straight to the field, bypassing the setter, so this initial model has no
-            // subscriptions until Model is set.
-            _Model = new TModel();
+            // Assigned through the setter so this initial model is subscribed like any later one.
+            Model = new TModel();
         }
         #endregion Public Constructors
 
