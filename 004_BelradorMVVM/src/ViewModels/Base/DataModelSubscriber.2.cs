@@ -42,7 +42,7 @@ namespace Belrador.MVVM.ViewModels.Base
         public DataModelSubscriber() : this(null, default(TFilter), false)
         {
             // Filter here is default(TFilter), which is null for reference types; OnChangeCallBack
-            // calls Filter.Equals and would throw before its try block on any event.
+            // compares it with the null-safe object.Equals.
             DataModel.SetDefaultValues();
         }
 
@@ -121,9 +121,8 @@ namespace Belrador.MVVM.ViewModels.Base
             if (DataModel == null)
                 return;
 
-            // Checked before the try, so a failure in Equals reaches the publisher instead of the
-            // error log.
-            if (!this.Filter.Equals(e.Filter))
+            // object.Equals is null-safe: a null filter matches only events whose filter is null.
+            if (!object.Equals(this.Filter, e.Filter))
                 return;
 
             try
