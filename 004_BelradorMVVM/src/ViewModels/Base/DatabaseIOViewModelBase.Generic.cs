@@ -60,8 +60,11 @@ namespace Belrador.MVVM.ViewModels.Base
         {
             // DefaultModel is the same instance as the model it came from, not a copy, so edits to
             // Model also change the cached default until Model is replaced.
-            Model = DefaultModel;
-            SaveToDefaultFile();
+            if (DefaultModel != null)
+            {
+                Model = DefaultModel;
+                SaveToDefaultFile();
+            }
             LoadDefaultFile();
         }
 
