@@ -29,6 +29,10 @@ namespace BelraRa.Infrastructure.Models.Inlet {
     /// <value>True if there is at least one 7410 inlet</value>
     bool IsAnyInletA7410 { get; }
 
+    /// <summary>Is Any InletItem 7032</summary>
+    /// <value>True if there is at least one 7032 inlet</value>
+    bool IsAnyInletA7032 { get; }
+
     /// <summary>Is Any InletItem A Tower Or 7032</summary>
     /// <value>True if there is a tower or any 7032</value>
     bool IsAnyInletATowerOr7032 { get; }

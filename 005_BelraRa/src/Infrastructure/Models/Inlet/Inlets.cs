@@ -22,8 +22,9 @@ namespace BelraRa.Infrastructure.Models.Inlet
             Inlet2 = new InletItem(copyFrom.Inlet2);
             Inlet3 = new InletItem(copyFrom.Inlet3);
             Inlet4 = new InletItem(copyFrom.Inlet4);
-            // The A7032 flag is not copied; the copy leaves it false.
+            // The summary flags are copied as stored values.
             IsAnyInletA7410 = copyFrom.IsAnyInletA7410;
+            IsAnyInletA7032 = copyFrom.IsAnyInletA7032;
             IsAnyInletA7650 = copyFrom.IsAnyInletA7650;
             IsAnyInletATower = copyFrom.IsAnyInletATower;
             IsAnyInletATowerOr7032 = copyFrom.IsAnyInletATowerOr7032;
