@@ -30,6 +30,7 @@ namespace BelraRa.Infrastructure.Models.Inlet
         /// Constructor for the Factory. **Do not change without checking to see if it breaks anything. **
         /// </summary>
         internal InletsSub(IEventAggregator eventAggregator = null, IInlets inlets = null)
+            : base(eventAggregator)
         {
             Initialize(inlets);
         }
