@@ -215,6 +215,7 @@ namespace BelraRa.Infrastructure.Models.Steps.Base
             }
             catch (Exception ex)
             {
+                DebugLog.WriteToLog(Paths.Current.Logs, ex.ToString(), "Database");
                 Debug.WriteLine(ex.Message);
                 Debug.WriteLine(ex.StackTrace);
             }
