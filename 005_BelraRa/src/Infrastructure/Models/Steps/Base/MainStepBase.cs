@@ -497,9 +497,8 @@ namespace BelraRa.Infrastructure.Models.Steps.Base
                         {
                             DebugLog.WriteToLog(Paths.Current.Logs, ex);
                         }
-                        // A failed or throwing move to "He" gets one retry. Only an exception on
-                        // the retry reaches the continue-on-error handling, and a retry that
-                        // returns false still ends in true.
+                        // A failed or throwing move to "He" gets one retry. A retry that throws or
+                        // returns false reaches the continue-on-error handling.
                         if (!successful)
                         {
                             bool retrySuccessful = false;
@@ -512,9 +511,9 @@ namespace BelraRa.Infrastructure.Models.Steps.Base
                                 DebugLog.WriteToLog(Paths.Current.Logs, ex);
                                 return SetOnErrorContinueError(ex);
                             }
+                            if (!retrySuccessful) { return SetOnErrorContinueError("Inlet 7410 failed to move to flush position."); }
                         }
-                        // The gripper is left lowered after the flush move, whatever the outcome
-                        // of the retry.
+                        // The gripper is left lowered after a successful flush move.
                         if (Instrument.Instrument7410.IsGripperRaised) { Instrument.Instrument7410.LowerGripper(); }
                     }
                     break;
@@ -586,6 +585,7 @@ namespace BelraRa.Infrastructure.Models.Steps.Base
                                 DebugLog.WriteToLog(Paths.Current.Logs, ex);
                                 return SetOnErrorContinueError(ex);
                             }
+                            if (!retrySuccessful) { return SetOnErrorContinueError("Inlet 7410 failed to move to bake position."); }
                         }
                     }
                     break;
