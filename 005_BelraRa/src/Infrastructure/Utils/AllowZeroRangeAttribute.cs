@@ -73,8 +73,8 @@ namespace BelraRa.Infrastructure.Utils
             return new ValidationResult("Value cannot be converted. Please enter a valid number.");
          }
 
-         // Text that does not parse as a double falls through to the base validator.
-         return base.IsValid(value, validationContext);
+         // Text that does not parse as a double gets the conversion message.
+         return new ValidationResult("Value cannot be converted. Please enter a valid number.");
       }
 
       #endregion
