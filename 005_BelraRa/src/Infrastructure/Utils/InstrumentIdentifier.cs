@@ -43,23 +43,24 @@ namespace BelraRa.Infrastructure.Utils
       }
 
       /// <summary>
-      /// Returns the first dictionary signature that starts any device description; the dictionary
-      /// is checked in order, so "E7200 CTS" matches before the longer C2 and C117 names.
+      /// Returns the longest dictionary signature that starts any device description, so the
+      /// C2 and C117 names win over the shorter "E7200 CTS".
       /// </summary>
       public static string GetDescriptionFromHub()
       {
          const string defaulT = "E7200";
+         string best = null;
          foreach (KeyValuePair<E7200Types, string> pair in _Dictionary)
          {
             if (string.IsNullOrEmpty(pair.Value)) continue;
 
             foreach (string s in _List)
             {
-               if (s.StartsWith(pair.Value))
-                  return pair.Value;
+               if (s.StartsWith(pair.Value) && (best == null || pair.Value.Length > best.Length))
+                  best = pair.Value;
             }
          }
-         return defaulT;
+         return best ?? defaulT;
       }
 
       /// <summary>
