@@ -36,6 +36,29 @@ namespace BelraRa.Tests.Instrument
         }
 
         [Fact]
+        public void ASecondSetValvesConfirmsEachValveOnThreeReadingsAsTheFirstDid()
+        {
+            OnTheStandIns((controller, valves) =>
+            {
+                int Calls(EightPortValvePositions stream, TrapValvePositions trap, LoopValvePositions loop)
+                {
+                    int calls = 1;
+                    for (; !controller.SetValves(stream, trap, loop); calls++)
+                    {
+                        Assert.True(calls < 40, "the valves never reported done");
+                        valves.Turn();
+                        Thread.Sleep(300);
+                    }
+                    return calls;
+                }
+
+                int first = Calls(EightPortValvePositions.Position3, TrapValvePositions.M1M2, LoopValvePositions.Inline);
+
+                Assert.Equal(first, Calls(EightPortValvePositions.Position1, TrapValvePositions.M2M3, LoopValvePositions.Flush));
+            });
+        }
+
+        [Fact]
         public void ALoopOrTrapValveAskedToBeIgnoredIsLeftWhereItStands()
         {
             OnTheStandIns((controller, valves) =>

@@ -204,6 +204,9 @@ namespace BelraRa.Models.Instruments.E7200.Multi
             _LoopValveController.Reset();
             _TrapValveController.Reset();
             _StreamValveController.Reset();
+            _LoopPositionReachedCounter = 0;
+            _TrapPositionReachedCounter = 0;
+            _StreamPositionReachedCounter = 0;
         }
 
 
