@@ -178,10 +178,11 @@ namespace BelraRa.Modules.C117.Process.Steps
                 {
                     if (Method.IsSampleHeated)
                     {
-                        // _PreheatStartTime is read with .Value. It is set only when this step
-                        // moves the sample, so a sample already in the oven at Start leaves it
-                        // null.
-                        if (DateTime.Now.Subtract(_PreheatStartTime.Value).TotalMinutes
+                        // _PreheatStartTime is set only when this step moves the sample, so a
+                        // sample already in the oven at Start leaves it null and no preheat wait
+                        // is applied.
+                        if (_PreheatStartTime.HasValue &&
+                            DateTime.Now.Subtract(_PreheatStartTime.Value).TotalMinutes
                             < Method.OvenPreheatDuration)
                         {
                             // The preheat gives back control each tick until OvenPreheatDuration
@@ -228,11 +229,12 @@ namespace BelraRa.Modules.C117.Process.Steps
                 // 7200 Sample Transfer Line
                 else
                 {
-                    // This only sets the status. The timer is stopped below in any case, so the
-                    // step does not wait for this line.
+                    // While the sample transfer line is heating, the status is set and the tick stops
+                    // here.
                     if (Instrument.Instrument7200.TemperatureZones.SampleTransferLine.Controller.IsHeating(-10))
                     {
                         SetStatus("Waiting for Sample Transfer Line");
+                        return;
                     }
                 }
                 // Reached once no zone holds the step back, so this tick ends the step.
