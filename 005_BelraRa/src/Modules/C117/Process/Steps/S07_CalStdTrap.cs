@@ -108,9 +108,10 @@ namespace BelraRa.Modules.C117.Process.Steps
                 if (isTargetInRange)
                 {
                     SetError($"Cal. Std. Timed Out. Continuing on", false);
-                    // No return after ending the flow, so the state machine still runs on this
-                    // tick.
+                    // The step ends on this tick after ending the flow.
                     FlowEnding();
+                    StopTimer();
+                    return;
                 }
                 else
                 {
