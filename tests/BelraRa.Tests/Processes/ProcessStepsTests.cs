@@ -3,7 +3,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using Belrador.Common.Modules.Process;
 using Belrador.Common.Modules.Timers;
+using BelraRa.Infrastructure.Enums;
 using BelraRa.Modules.BakeOut.Process.Steps;
+using BelraRa.Modules.C2.Process.Parameters;
 using BelraRa.Modules.Configuration.Models;
 using BelraRa.Modules.Configuration.ViewModels;
 using BelraRa.Modules.CoolDown.Process.Parameters;
@@ -14,6 +16,7 @@ using BelraRa.Modules.FlowRate.Process.Steps;
 using BelraRa.Modules.IdleSetpoints.Process.Parameters;
 using BelraRa.Modules.IdleSetpoints.Process.Steps;
 using BelraRa.Modules.LeakCheck.Process.Steps;
+using BelraRa.Modules.Methods.Models.C2;
 using BelraRa.Modules.Methods.Models.Cts;
 using BelraRa.Modules.Sequence.Models;
 using BelraRa.Modules.Temperatures.Models;
@@ -261,6 +264,37 @@ namespace BelraRa.Tests.Processes
             Assert.True(process.Step.IsTimedOut);
             Assert.Contains("timed out", process.Step.Error);
             Assert.False(Instrument.Valves.CtsResIsoValve);
+        }
+
+        [Fact]
+        public async Task A_C2_sample_short_of_its_volume_past_its_time_limit_under_continue_on_error_ends_its_step_with_the_sample_errored()
+        {
+            var eventAggregator = new EventAggregator();
+            var instrument = InstrumentOnStandIns.Create(eventAggregator, E7200Types.Is7200CtsC2);
+            var core = new StepCore(eventAggregator, instrument);
+            try
+            {
+                _Configuration.IsContinueOnErrorEnabled = true;
+                var method = new C2MethodModel();
+                method.SetDefaultValues();
+                C2Parameters parameters = null;
+                var process = new OneStepProcess(eventAggregator, p => new BelraRa.Modules.C2.Process.Steps.S09_SampleTrap(core,
+                    parameters = new C2Parameters(_Configuration, p) { Method = method, SequenceItem = new SequenceItem { Inlet = InletPositionTypes.One, SampleVolume = 100 } }));
+                Task run = Task.Run(() => process.Start(null));
+                Assert.True(SpinWait.SpinUntil(() => process.Step?.Status == "Sample Flowing", 15000));
+
+                // The reservoir does not fill, so no sample flows before the time limit passes.
+                ProcessEvents.StepStartTime.SetValue(process.Step, process.Step.TimerStartTime - TimeSpan.FromMinutes(301));
+                await run.WaitAsync(TimeSpan.FromSeconds(20));
+
+                Assert.True(parameters.IsSampleErrored);
+                Assert.True(process.Result);
+            }
+            finally
+            {
+                core.Dispose();
+                instrument.ShutDown();
+            }
         }
 
         private CtsParameters CtsParameters(IProcessStatusPublisher publisher)

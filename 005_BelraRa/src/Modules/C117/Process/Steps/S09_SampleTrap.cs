@@ -234,8 +234,9 @@ namespace BelraRa.Modules.C117.Process.Steps
                             $"C.O.E. Sampling Timed Out. Ending System Psia: {PressureSensors.System.Value.ToString("N2")}. Ending Reservoir Psia:{PressureSensors.Reservoir.Value.ToString("N2")}. {temp}",
                             false);
                         Parameters.IsSampleErrored = true;
-                        // The timeout check stays armed, so this branch runs again on every later
-                        // tick.
+                        // Cleared so the error is raised once and the step can finish.
+                        if (_CurrentOperation == CurrentOperation.Flowing) _CurrentOperation = CurrentOperation.FlowEnding;
+                        _CheckForTimeOut = false;
                         return;
                     }
                     else
@@ -415,12 +416,11 @@ namespace BelraRa.Modules.C117.Process.Steps
                     _DT = DateTime.Now;
                     _EvacCount++;
 
-                    // After more than PulseEvacAttempts re-evacs the step goes straight to
-                    // Finishing without FlowEnding, so no trapping flow data is recorded on that
-                    // path.
+                    // After more than PulseEvacAttempts re-evacs the step goes to FlowEnding,
+                    // which records the trapping flow data and clears the controller.
                     if (_EvacCount > Method.PulseEvacAttempts )
                     {
-                        _CurrentOperation = CurrentOperation.Finishing;
+                        _CurrentOperation = CurrentOperation.FlowEnding;
                     }
                     else
                     {

@@ -189,9 +189,11 @@ namespace BelraRa.Modules.C2.Process.Steps
                             PressureSensors.System.Value.ToString("N2"),
                             PressureSensors.Reservoir.Value.ToString("N2"),lastVoltages), false);
                             Parameters.IsSampleErrored = true;
-                            // The step is left running here. It is IsSampleErrored that lets later
-                            // handling take over.
-                            return; // Error Flow Marker will take up
+                            // Cleared so the error is raised once and the step can finish.
+                            if (_CurrentOperation == CurrentOperation.Flowing)
+                                _CurrentOperation = CurrentOperation.FlowEnding;
+                            _CheckForTimeOut = false;
+                            return;
                         }
                         else
                         {
@@ -344,11 +346,11 @@ namespace BelraRa.Modules.C2.Process.Steps
                         _DT = DateTime.Now;
 
                         _EvacCount++;
-                        // Once the pulse count exceeds PulseEvacAttempts, the step finishes
-                        // without FlowEnding, so flow data are not recorded on this path.
+                        // Once the pulse count exceeds PulseEvacAttempts, the step goes to
+                        // FlowEnding, which records the flow data and clears the controller.
                         if (_EvacCount > Method.PulseEvacAttempts)
                         {
-                            _CurrentOperation = CurrentOperation.Finishing;
+                            _CurrentOperation = CurrentOperation.FlowEnding;
                             return;
                         }
                         
