@@ -207,7 +207,7 @@ namespace BelraRa.Modules.C117.Process.Steps
 
         protected override void ControlTrap2()
         {
-            ControlHeater2(Method.Trap2TrappingTemperature);
+            ControlHeater2(Method.Trap2M1M2Temperature);
         }
 
         protected override void ControlC2Trap()

@@ -150,7 +150,7 @@ namespace BelraRa.Modules.C2.Process.Steps
 
         protected override void ControlTrap2()
         {
-            ControlHeater2(Method.Trap2TrappingTemperature, 25, 3);
+            ControlHeater2(Method.Trap2M1M2Temperature, 25, 3);
         }
         protected override void ControlC2Trap()
         {
