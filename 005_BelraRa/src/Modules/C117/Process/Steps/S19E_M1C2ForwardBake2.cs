@@ -24,7 +24,7 @@ namespace BelraRa.Modules.C117.Process.Steps
             GroupId = "19";
             Description = "M1 C2 Trap Forward Bake Out 2";
 
-            base.TimeOutMinutes = Method.M1C2ForwardBakeOutDuration + 5;
+            base.TimeOutMinutes = Method.M1ForwardBakeStage2Duration + 5;
             if (this.TimeOutMinutes < 5)
                 this.TimeOutMinutes = 5;
         }
@@ -119,7 +119,7 @@ namespace BelraRa.Modules.C117.Process.Steps
 
             ControlAllTraps();
             
-            // Bake time uses M1ForwardBakeStage2Duration, while the timeout and CSV text use
+            // Bake time and the timeout use M1ForwardBakeStage2Duration, while the CSV text uses
             // M1C2ForwardBakeOutDuration.
             if (Elapsed.TotalMinutes < Method.M1ForwardBakeStage2Duration)
             {
