@@ -319,7 +319,7 @@ namespace BelraRa.Modules.C2.Process
                             // need to fetch the next sample info.
                             var step = new S18_SampleFlush(_Core, p);
 
-                            if (!isError && !PerformWork(step))
+                            if (isError || !PerformWork(step))
                             {
                                 isError = true;
                             }
