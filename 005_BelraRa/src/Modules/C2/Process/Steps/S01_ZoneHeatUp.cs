@@ -184,9 +184,9 @@ namespace BelraRa.Modules.C2.Process.Steps
 
             if (GetIs7650Sample())
             {
-                // This reads _PreheatStartTime.Value, so it relies on Start having moved the
-                // sample to the oven in this step.
-                if (Method.IsSampleHeated && Method.IsWaitForOvenEnabled &&
+                // This reads _PreheatStartTime.Value only when Start has moved the sample to the
+                // oven in this step.
+                if (Method.IsSampleHeated && Method.IsWaitForOvenEnabled && _PreheatStartTime.HasValue &&
                     DateTime.Now.Subtract(_PreheatStartTime.Value).TotalMinutes < Method.OvenPreheatDuration)
                 {
                     SetStatusByMinutes("Preheating Sample", DateTime.Now.Subtract(_PreheatStartTime.Value).TotalMinutes,
@@ -218,11 +218,12 @@ namespace BelraRa.Modules.C2.Process.Steps
             }
             else
             {
-                // Here the status is set but nothing returns, so the step still finishes through
-                // StopTimer on the same tick.
+                // While the sample transfer line is heating, the status is set and the tick stops
+                // here.
                 if (Instrument.Instrument7200.TemperatureZones.SampleTransferLine.Controller.IsHeating())
                 {
                     SetStatus("Waiting for Sample Transfer Line");
+                    return;
                 }
             }
 
