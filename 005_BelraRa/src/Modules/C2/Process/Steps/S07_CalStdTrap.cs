@@ -128,6 +128,7 @@ namespace BelraRa.Modules.C2.Process.Steps
                     {
                         SetError("Cal. Std. Timed Out. Continuing on", false);
                         FlowEnding();
+                        _CurrentOperation = CurrentOperation.Finishing;
                     }
                     else
                     {
