@@ -36,9 +36,8 @@ namespace BelraRa.Modules.C2.Process.Steps
         protected override bool Finish()
         {
             this.RecordEndOfStepData();
-            // Finish enables the C2 alias again rather than disabling it, so it stays active when
-            // the step ends.
-            this.Instrument.Instrument7200.TemperatureZones.C2Trap.Controller.EnableSetpointAlias();
+            // Finish disables the C2 alias so it does not stay active when the step ends.
+            this.Instrument.Instrument7200.TemperatureZones.C2Trap.Controller.DisableSetpointAlias();
             this.TurnOffAllValves();
             return base.Finish();
         }
