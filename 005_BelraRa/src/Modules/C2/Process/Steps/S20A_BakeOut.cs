@@ -128,7 +128,7 @@ namespace BelraRa.Modules.C2.Process.Steps
         /// </summary>
         protected override void Tick()
         {
-            Valves.WtToC2F3Way = false;
+            Valves.WtToC2F3Way = true;
             Valves.C2FCarrier = true;
 
             var throwAway = SetValvesAndGetSuccess(EightPortValvePositions.Pos10, TrapValvePositions.M1M2, LoopValvePositions.Inline);
@@ -191,6 +191,7 @@ namespace BelraRa.Modules.C2.Process.Steps
             Valves.M1DesorbIn = false;
             Valves.M2DesorbIn = false;
             Valves.CtsPumpIsoValve = false;
+            Valves.WtToC2F3Way = false;
         }
 
         #endregion
