@@ -129,9 +129,12 @@ namespace BelraRa.Modules.C2.Process.Steps
             Instrument.Instrument7200.TemperatureZones.BackRotary.Controller.SetHeaterMax(255);
             Instrument.Instrument7200.TemperatureZones.BackRotary.Controller.SetSetpoint(Method.RotaryValveBlockTemperature);
 
-            // Only the C2 trap is controlled here; Trap1, Trap2, C2F and water trap overrides are
-            // not called from this tick.
+            // Trap1, Trap2, C2 trap, C2F and water trap overrides are all called from this tick.
+            ControlTrap1();
+            ControlTrap2();
             ControlC2Trap();
+            ControlC2FTrap();
+            ControlWaterTrap();
 
             if (Elapsed.TotalMinutes < Method.StageTwoBakeOutDuration)
             {
