@@ -265,7 +265,7 @@ namespace BelraRa.Modules.Cts.Process
 
                             var beforeInjection = new S18_SampleFlush(_Core, shallowCopy);
 
-                            if (!haveErrors && !PerformWork(beforeInjection))
+                            if (haveErrors || !PerformWork(beforeInjection))
                             {
                                 haveErrors = true;
                             }
