@@ -111,9 +111,8 @@ namespace BelraRa.Modules.Cts.Process.Steps {
             else {
                 if(GetIs7650Sample()) {
                     if(Method.IsSampleHeated) {
-                        // Relies on _PreheatStartTime being set; if a 7650 heated sample never
-                        // went through the move in Start, .Value throws.
-                        if(DateTime.Now.Subtract(_PreheatStartTime.Value).TotalMinutes<Method.OvenPreheatDuration) {
+                        // No preheat wait when Start did not move the sample to the oven.
+                        if(_PreheatStartTime.HasValue && DateTime.Now.Subtract(_PreheatStartTime.Value).TotalMinutes<Method.OvenPreheatDuration) {
                             SetStatusByMinutes("Preheating Sample", DateTime.Now.Subtract(_PreheatStartTime.Value).TotalMinutes, Method.OvenPreheatDuration);
                             return;
                         }
