@@ -323,9 +323,9 @@ namespace BelraRa.Modules.Cts.Process.Steps
         private void Record1ccFlowRateData()
         {
             RecordFlowRateData(FlowTypes.CalibrationStandard);
-            // The QAQC record reports the sample volume rounded to 2 places as both the volume and
+            // The QAQC record reports the calibration-standard volume rounded to 2 places as both the volume and
             // its setpoint, and a flow rate of 0, because no flow was metered.
-            double calAmount = Math.Round(Parameters.SequenceItem.SampleVolume, 2);
+            double calAmount = Math.Round(SequenceItem.CalStdVolume, 2);
             QAQCModel.Flow.FlowRate = 0.0;
             QAQCModel.Flow.FlowRateSetpoint = 0.0;
             QAQCModel.Flow.Volume = calAmount;
