@@ -72,9 +72,9 @@ namespace BelraRa.Modules.C117.Process.Steps
             {
                 Parameters.SamplePreflushPressure = PressureSensors.System.Value;
                 _IsInitialPressureSet = true;
-                // An invalid position returns on that tick only; the position is not checked
-                // again, so the flush continues on later ticks. The sample is flagged as errored
-                // only when continue on error is enabled.
+                // An invalid position has set the step errored, so the timer stops after this
+                // tick and no flush runs. The sample is flagged as errored only when continue on
+                // error is enabled.
                 if (!IsPositionValid(Method.IsSampleHeated))
                 {
                     if (Configuration.IsContinueOnErrorEnabled)

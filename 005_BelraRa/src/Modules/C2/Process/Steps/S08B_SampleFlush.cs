@@ -72,9 +72,9 @@ namespace BelraRa.Modules.C2.Process.Steps
                 Parameters.SamplePreflushPressure = PressureSensors.System.Value;
                 _IsInitialPressureSet = true;
 
-                // When the position is invalid, this tick returns before the traps are controlled;
-                // the error flag is set only when continue on error is enabled, and later ticks
-                // still run the preflush.
+                // When the position is invalid, IsPositionValid has set the step errored, so this
+                // tick returns before the traps are controlled and the timer stops after it; the
+                // sample error flag is set only when continue on error is enabled.
                 if (!IsPositionValid(Method.IsSampleHeated))
                 {
                     if (Configuration.IsContinueOnErrorEnabled)

@@ -67,12 +67,11 @@ namespace BelraRa.Modules.Cts.Process.Steps
                 _IsInitialPressureSet = true;
 
                 // The position is checked only once, together with the pressure capture. If it is
-                // not valid the tick returns, and later ticks skip this check and go on to the
-                // flush.
+                // not valid, IsPositionValid has set the step errored, so the timer stops after
+                // this tick and no flush runs.
                 if( !IsPositionValid( Method.IsSampleHeated ) )
                 {
                     // The sample is marked as errored only when continue-on-error is enabled.
-                    // Either way, the flush goes on from the next tick.
                     if( Configuration.IsContinueOnErrorEnabled )
                         Parameters.IsSampleErrored = true;
                     return;
