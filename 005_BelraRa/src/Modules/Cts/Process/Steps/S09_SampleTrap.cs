@@ -174,6 +174,9 @@ namespace BelraRa.Modules.Cts.Process.Steps
                             SetError(
                                 $"C.O.E. Sampling Timed Out. Ending System Psia: {PressureSensors.System.Value.ToString("N2")}. Ending Reservoir Psia:{PressureSensors.Reservoir.Value.ToString("N2")}. {strAB}");
                             Parameters.IsSampleErrored = true;
+                            if (_CurrentOperation == CurrentOperation.Flowing)
+                                _CurrentOperation = CurrentOperation.FlowEnding;
+                            _CheckForTimeOut = false;
                             return;
                         }
                         
@@ -308,11 +311,11 @@ namespace BelraRa.Modules.Cts.Process.Steps
                         Valves.CtsEvacReservoir = false;
                         _DT = DateTime.Now;
                         _EvacCount++;
-                        // Once the attempts are exhausted, the step goes to Finishing. FlowEnding
-                        // is not reached on this path, and StopFlow above has already run.
+                        // Once the attempts are exhausted, the step goes to FlowEnding, which
+                        // records the flow data and clears the controller.
                         if (_EvacCount > Method.PulseEvacAttempts)
                         {
-                            _CurrentOperation = CurrentOperation.Finishing;
+                            _CurrentOperation = CurrentOperation.FlowEnding;
                             return;
                         }
                         _CurrentOperation = CurrentOperation.Stablizing;
