@@ -32,9 +32,8 @@ namespace BelraRa.Modules.Diagnostics.Process.Steps
 			if (_FinalPressure > _InitialPressure + 0.1)
 				statusType = StatusTypes.Passed;
 
-			// Reads _InitialPressure.Value, so this throws if Tick never got past setting the
-			// valves.
-			string message = string.Format("PressureFillGasValve Status I: {1}psia F: {2}psia. Status: {0}", statusType.ToString(), _InitialPressure.Value.ToString("N2"), _FinalPressure.ToString("N2"));
+			// Reports "n/a" for the initial reading if Tick never got past setting the valves.
+			string message = string.Format("PressureFillGasValve Status I: {1}psia F: {2}psia. Status: {0}", statusType.ToString(), _InitialPressure.HasValue ? _InitialPressure.Value.ToString("N2") : "n/a", _FinalPressure.ToString("N2"));
 
 			ValveResultEventArgs result = new ValveResultEventArgs(statusType, ValveTypes.PressureFillGasValve, message);
 
