@@ -80,19 +80,26 @@ namespace BelraRa.Modules.Diagnostics.ViewModels.E7650
 
         /// <summary>
         /// The parameter must render as "True" or "False" (any case); other text does nothing, and
-        /// a null parameter throws before the parse.
+        /// a null parameter is reported through the error publisher.
         /// </summary>
         private void MixExecute(object obj)
         {
-            // Unlike the other actions this one has no try/catch, so failures from the mixing oven
-            // are not sent to the error publisher.
-            var success = bool.TryParse(obj.ToString(), out bool result);
-            if (success)
+            // Like the other actions, failures from the mixing oven are sent to the error
+            // publisher.
+            try
             {
-                if (result)
-                    _Instrument.MixingOven.Start(50);
-                else
-                    _Instrument.MixingOven.Stop();
+                var success = bool.TryParse(obj.ToString(), out bool result);
+                if (success)
+                {
+                    if (result)
+                        _Instrument.MixingOven.Start(50);
+                    else
+                        _Instrument.MixingOven.Stop();
+                }
+            }
+            catch (Exception e)
+            {
+                _ErrorPublisher.SetValue(e.Message);
             }
         }
 
