@@ -204,6 +204,7 @@ namespace BelraRa.Modules.IdleSetpoints.Process.Steps
                 }
 
                 // Stopping the timer ends this step once the three-second window has passed.
+                PublishIs7200CtsEvent();
                 StopTimer();
             }
             catch (Exception ex)
