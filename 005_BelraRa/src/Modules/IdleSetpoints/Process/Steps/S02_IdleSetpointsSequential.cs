@@ -342,6 +342,7 @@ namespace BelraRa.Modules.IdleSetpoints.Process.Steps
                 else
                 {
                     // After 3 seconds the step stops its timer, which ends the idle sequence.
+                    PublishIs7200CtsEvent();
                     StopTimer();
                 }
             }
