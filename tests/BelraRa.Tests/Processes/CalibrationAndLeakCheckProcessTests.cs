@@ -124,6 +124,7 @@ namespace BelraRa.Tests.Processes
             Assert.False(process.IsBusy);
             Assert.Single(_Events.Walk(process, WithoutCount), "Leak Checking");
             Assert.DoesNotContain("Flushing", _Events.Walk(process, WithoutCount));
+            Assert.DoesNotContain("Leak Check Complete.", _Events.Walk(process, WithoutCount));
         }
 
         [Fact]

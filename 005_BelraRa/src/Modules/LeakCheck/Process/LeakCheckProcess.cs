@@ -142,9 +142,9 @@ namespace BelraRa.Modules.LeakCheck.Process
                     }
                 }
 
-                if (isLeakCheck)
+                if (!isCancelled && isLeakCheck)
                     SetStatus("Leak Check Complete.");
-                else if (isFlush)
+                else if (!isCancelled && isFlush)
                     SetStatus("Flush Complete.");
             }
 
