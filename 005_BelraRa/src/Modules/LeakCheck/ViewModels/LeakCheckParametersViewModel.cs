@@ -119,7 +119,8 @@ namespace BelraRa.Modules.LeakCheck.ViewModels
                 if (disposing)
                 {
                     //Cleanup code goes here
-                    LeakCheckViewModel?.Dispose();
+                    // The shared view model belongs to the leak-check process; only a design-time instance is owned here.
+                    if (_Core == null) LeakCheckViewModel?.Dispose();
 
                     Voltages?.Dispose();
                 }

@@ -107,7 +107,7 @@ namespace BelraRa.Modules.ValveCalibration.ViewModels
         }
 
         /// <summary>
-        /// Also disposes the ValvesCalibrationViewModel instance that the process exposes.
+        /// The ValvesCalibrationViewModel belongs to the valve-calibration process and is not disposed here.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
@@ -118,7 +118,6 @@ namespace BelraRa.Modules.ValveCalibration.ViewModels
                     UnsubscribeFromEvents();
 
                     PressureSensors?.Dispose();
-                    ValvesCalibrationViewModel?.Dispose();
                     Voltages?.Dispose();
                 }
                 _Disposed = true;
