@@ -1053,7 +1053,7 @@ namespace BelraRa.Modules.Methods.Models.C117
 
         /// <summary>
         /// Option defaults. The GC-ready wait is set to Step14, the autosampler preflush is
-        /// switched on, and the M2 flush and both GC split options are switched off. The second
+        /// switched on, and the M2 flush and all three GC split options are switched off. The second
         /// bake-out stage gets a zero duration and a zero temperature. The M2 preheat rotary trap
         /// option starts at M1M2.
         /// </summary>
@@ -1063,6 +1063,7 @@ namespace BelraRa.Modules.Methods.Models.C117
             PCSDelayDuration = 0;
             IsExtendedGCSplitValveEnabled = false;
             IsPCSPostInjectionSplitEnabled = false;
+            IsPostInjectionDelayGCSplitValveEnabled = false;
             IsASPreFlushEnabled = true;
             IsM2FlushEnabled = false;
             M2ForwardBakeVolume = 3;
