@@ -1,4 +1,5 @@
 using BelraRa.Data;
+using BelraRa.Infrastructure.Directories;
 using BelraRa.Data.Models.DataSource;
 using System;
 using System.Collections.Generic;
@@ -7,6 +8,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using Belrador.Common.Data.Support;
+using Belrador.Logging;
 using Belrador.Common.Extensions.Text;
 
 namespace BelraRa.Modules.Methods.Models
@@ -67,18 +69,20 @@ namespace BelraRa.Modules.Methods.Models
         {
             try
             {
-                // Both catch blocks swallow the exception, so SaveMethod never throws from a
-                // failed save.
+                // Both catch blocks write the exception to the log and swallow it, so SaveMethod
+                // never throws from a failed save.
                 this.SavingMethod(method);
             }
             catch (DbEntityValidationException exception)
             {
                 var errors = EntityFrameworkExceptionHandler.GetListOfDbEntityValidationErrors(exception, true);
+                errors.ForEach(x => DebugLog.WriteToLog(Paths.Current.Logs, x, "Database"));
             }
             catch (Exception exception)
             {
                 Debug.WriteLine(exception.Message);
                 Debug.WriteLine(exception.StackTrace);
+                DebugLog.WriteToLog(Paths.Current.Logs, exception.ToString(), "Database");
             }
         }
 
@@ -130,7 +134,7 @@ namespace BelraRa.Modules.Methods.Models
 
                     // The value is stored as ToString text. For doubles this follows the current
                     // culture, so 0.5 may be stored as "0,5". A null property value throws here
-                    // and is swallowed above. Rows already saved by an earlier SaveChanges in this
+                    // and is logged above. Rows already saved by an earlier SaveChanges in this
                     // loop stay in the database.
                     var newMethod = new Method
                     {
