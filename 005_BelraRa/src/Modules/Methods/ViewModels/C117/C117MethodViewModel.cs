@@ -59,6 +59,7 @@ namespace BelraRa.Modules.Methods.ViewModels.C117
             this.Initialize();
             this._Configuration = new ConfigurationSub(eventAggregator, configuration);
             this._Configuration.PropertyChanged += this._Configuration_PropertyChanged;
+            this.UpdateIsMixingOvenVisible();
         }
 
         public double Trap1BakeOutStage2Temperature
@@ -1370,8 +1371,8 @@ namespace BelraRa.Modules.Methods.ViewModels.C117
         }
 
         /// <summary>
-        /// The mixing-oven flag is recalculated only when the configuration reports an OvenType
-        /// change. Until that event fires, IsMixingOvenVisible keeps its default of false.
+        /// The mixing-oven flag is computed once by the run-time constructor and recalculated
+        /// whenever the configuration reports an OvenType change.
         /// </summary>
         private void _Configuration_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
