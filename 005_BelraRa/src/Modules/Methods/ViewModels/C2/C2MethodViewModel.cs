@@ -44,6 +44,7 @@ namespace BelraRa.Modules.Methods.ViewModels.C2
             Initialize();
             _Configuration = new ConfigurationSub(eventAggregator, configuration);
             _Configuration.PropertyChanged += _Configuration_PropertyChanged;
+            UpdateIsMixingOvenVisible();
         }
 
         private void _Configuration_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
