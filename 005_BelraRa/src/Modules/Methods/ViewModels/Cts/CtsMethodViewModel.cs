@@ -47,6 +47,7 @@ namespace BelraRa.Modules.Methods.ViewModels.Cts
             // _Configuration stays null, and the subscribe and unsubscribe paths check for that.
             _Configuration = new ConfigurationSub(eventAggregator, configuration);
             Initialize();
+            UpdateIsMixingOvenVisible();
         }
 
         #endregion Constructor and Destructor
@@ -275,7 +276,7 @@ namespace BelraRa.Modules.Methods.ViewModels.Cts
         }
 
         /// <summary>
-        /// Set only from configuration changes and starts false, so it stays hidden until the oven
+        /// Set from the configuration when the view model is created and again whenever the oven
         /// type changes.
         /// </summary>
         public bool IsMixingOvenVisible
@@ -967,8 +968,8 @@ namespace BelraRa.Modules.Methods.ViewModels.Cts
 
         /// <summary>
         /// Shown only for the Mixing485C oven type; every other type hides it. Reads _Configuration
-        /// without a null check, so it relies on the configuration being present, which the handler
-        /// that calls it ensures.
+        /// without a null check, so it relies on the configuration being present, which its callers
+        /// ensure.
         /// </summary>
         private void UpdateIsMixingOvenVisible()
         {
