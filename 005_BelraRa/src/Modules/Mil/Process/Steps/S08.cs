@@ -119,7 +119,7 @@ namespace BelraRa.Modules.Mil.Process.Steps
                                 SetStatus($"Start GC Delay {DateTime.Now.Subtract(_EquilibrationStartTime2.Value).TotalMinutes.ToString("N2")} ({Method.GCStartDelayDuration}) min");
                                 return;
                             }
-                            else
+                            else if (!_EquilibrationStartTime3.HasValue)
                             {
                                 // Without the focuser, the inject time is recorded and the GC
                                 // started here; with it, S10 does this.
