@@ -96,10 +96,10 @@ namespace BelraRa.Modules.Override
 
          bool doesInletTypeHaveHub = DoesInletTypeHaveHub(inletType);
 
-         // can't have rotary valve AS on D since it is reserved for IMS Controller
+         // can't have rotary valve AS on E since it is reserved for IMS Controller
          if (!doesInletTypeHaveHub && port == FtdiChannel.E)
          {
-            sb.AppendLine("Returning blank override item - inlet type is not a hub and port requested is D (IMS Controller)");
+            sb.AppendLine("Returning blank override item - inlet type is not a hub and port requested is E (IMS Controller)");
             System.Diagnostics.Debug.WriteLine(sb.ToString());
             return BlankOverrideItem;
          }
