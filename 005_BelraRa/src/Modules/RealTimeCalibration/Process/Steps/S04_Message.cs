@@ -81,7 +81,7 @@ namespace BelraRa.Modules.RealTimeCalibration.Process.Steps
             {
                 var fullTurns = (int)(difference / 7);
                 numberOfTurns += fullTurns;
-                difference = difference - (fullTurns * 10);
+                difference = difference - (fullTurns * 7);
             }
             if (difference > 4)
             {
