@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.Common.Modules.Sequence.Enums;
@@ -171,6 +172,29 @@ namespace BelraRa.Tests.Processes
                 core.Dispose();
                 instrument.ShutDown();
                 File.Delete(methodPath);
+            }
+        }
+
+        [Fact]
+        public void With_real_time_off_a_real_time_duration_changed_on_the_sequence_tab_leaves_the_single_can_rows()
+        {
+            var eventAggregator = new EventAggregator();
+            var core = InstrumentOnStandIns.CreateCore(eventAggregator);
+            try
+            {
+                var rows = core.SequenceViewModel.Collection;
+                var singleCanRows = rows.ToList();
+                var wizard = new TabSequenceViewModel(eventAggregator, core.SequenceViewModel, core.ConfigurationViewModel).RealTimeScheduleViewModel.RealTimeScheduleWizardViewModel;
+
+                wizard.RTSamplingDuration = 2;
+
+                Assert.True(SpinWait.SpinUntil(() => !core.ConfigurationViewModel.SaveDefaultCommand.IsBusy, 5000));
+                Assert.Equal(singleCanRows, rows);
+            }
+            finally
+            {
+                core.Dispose();
+                InstrumentOnStandIns.InstrumentOf(core).ShutDown();
             }
         }
 

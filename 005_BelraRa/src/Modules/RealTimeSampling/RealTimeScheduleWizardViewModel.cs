@@ -129,9 +129,9 @@ namespace BelraRa.Modules.RealTimeSampling
             bool IsInjectionRequired = false;
             bool IsCalRunned = false;
 
-            // More than 24 runs means the interval is under an hour, so times need minutes.
-            // Despite its name, this flag is only the minute-resolution switch.
-            if (samplerCount > 24) IsCalRunned = true;
+            // More than 24 runs, or an interval that is not a whole number of hours, means times
+            // need minutes. Despite its name, this flag is only the minute-resolution switch.
+            if (samplerCount > 24 || interval % 1 != 0) IsCalRunned = true;
 
             for (int i = 0; i < samplerCount; i++)
             {
@@ -173,9 +173,9 @@ namespace BelraRa.Modules.RealTimeSampling
                         // If the Cal Std hour falls strictly between this run and the next, an
                         // extra Cal Std run is inserted after this one. With interval 3 and Cal
                         // Std at 10, it goes after the 09:00 run.
-                        double nextSTDInterval = (i + 1) * interval;
+                        double nextSTDInterval = Math.Min((i + 1) * interval, 24);
 
-                        if (nextSTDInterval < 24)
+                        if (nextSTDInterval <= 24)
                         {
                             if (clonedMethod.CalStandardRunSchedule.Value.Hour > Schedule.Hour &&
                                 clonedMethod.CalStandardRunSchedule.Value.Hour < nextSTDInterval)
@@ -304,7 +304,7 @@ namespace BelraRa.Modules.RealTimeSampling
             {
                 // Duration changes are saved first, then the schedule is rebuilt with them.
                 _ConfigurationViewModel.SaveDefaultCommand.Execute(null);
-                LoadRealTimeSchedule();
+                if (_ConfigurationViewModel.IsRealTimeEnabled) LoadRealTimeSchedule();
                 RaisePropertyChanged(e.PropertyName);
             }
         }
@@ -385,7 +385,7 @@ namespace BelraRa.Modules.RealTimeSampling
             if (e.PropertyName == nameof(RealTimeMethodViewModel.FileSavedAt)) return;
             if (IsBusyViewModel.IsBusy) return;
 
-            LoadRealTimeSchedule();
+            if (_ConfigurationViewModel.IsRealTimeEnabled) LoadRealTimeSchedule();
 
             // Many edits within 30 seconds lead to one save. The save runs on a thread-pool thread
             // after the delay, and _IsSaving is reset only after it finishes.
