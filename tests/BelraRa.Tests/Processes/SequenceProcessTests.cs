@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
+using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.Common.Modules.Sequence.Enums;
 using BelraRa.Infrastructure.Enums;
+using BelraRa.Modules.CoolDown.Process;
 using BelraRa.Modules.Sequence.Process;
 using BelraRa.Properties;
 using BelraRa.Tests.Instrument;
@@ -49,6 +53,30 @@ namespace BelraRa.Tests.Processes
                 Assert.Equal("Error P-1001: Position not selected", item.Error);
                 Assert.Equal(SequenceStatus.Cancelled, item.Status);
                 Assert.False(core.SequenceViewModel.IsRunInProgress);
+            }
+            finally
+            {
+                InstrumentOnStandIns.InstrumentOf(core).ShutDown();
+            }
+        }
+
+        [Fact]
+        public async Task A_row_without_a_method_name_is_refused_and_the_sequence_ends_cancelled_with_the_cool_down()
+        {
+            var started = new List<string>();
+            _EventAggregator.GetEvent<IsBusyChangedEvent>().Subscribe(e => { lock (started) if (e.Value) started.Add(e.Filter); }, true);
+            var core = InstrumentOnStandIns.CreateCore(_EventAggregator);
+            try
+            {
+                var item = core.SequenceViewModel.Collection.First();
+                item.MethodName = string.Empty;
+                item.Status = SequenceStatus.Queued;
+
+                var process = core.ProcessMap.GetProcess<SequenceProcess>(ProcessType.Sequence);
+                await Task.Run(() => process.Start(null)).WaitAsync(TimeSpan.FromSeconds(30));
+
+                Assert.Equal(SequenceStatus.Cancelled, item.Status);
+                Assert.True(SpinWait.SpinUntil(() => { lock (started) return started.Contains(nameof(CoolDownProcess)); }, 10000));
             }
             finally
             {

@@ -213,6 +213,7 @@ namespace BelraRa.Modules.Sequence.Process
                         seqItem.Error = GetErrorMessage(ProcessError.BadItemStatus);
                         result = true;
                         CleanUp(result, seqItem);
+                        CleanUp(result);
                         return result;
                     }
 
@@ -224,6 +225,7 @@ namespace BelraRa.Modules.Sequence.Process
                         seqItem.Error = GetErrorMessage(ProcessError.InvalidMethodName);
                         result = true;
                         CleanUp(result, seqItem);
+                        CleanUp(result);
                         return result;
                     }
 
