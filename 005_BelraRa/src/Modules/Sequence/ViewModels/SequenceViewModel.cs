@@ -552,6 +552,7 @@ namespace BelraRa.Modules.Sequence.ViewModels
         private void InitiaizeForDesignTime()
         {
             Model = new SequenceModel();
+            _ConfigSub = new ConfigurationSub(_EventAggregator);
             AddDefaultSequenceItems();
             // Design-time data relies on the default queue having at least three rows.
             Collection.First().Status = Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Running; // for fun colors.
