@@ -37,7 +37,7 @@ namespace BelraRa.Data.Enums
         }
 
         /// <summary>
-        /// This overload has no case for MIL, so MIL maps to 0 here, while the string overload maps
+        /// This overload maps MIL to 3, as the string overload maps
         /// "MIL" to 3.
         /// </summary>
         public static int ToInt32(MethodTypes methodType)
@@ -49,6 +49,9 @@ namespace BelraRa.Data.Enums
 
                 case MethodTypes.CTSC2:
                     return 2;
+
+                case MethodTypes.MIL:
+                    return 3;
 
                 case MethodTypes.CTSC117:
                     return 4;
