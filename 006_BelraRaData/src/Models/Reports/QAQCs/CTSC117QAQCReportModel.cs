@@ -295,8 +295,8 @@ namespace BelraRa.Data.Models.Reports.QAQCs
 
         /// <summary>
         /// Loads all run data, then builds the report. The per-run dictionaries and events are
-        /// filled only when a header was found. If HeaderId is 0 they remain null, and the zone and
-        /// flow properties used by SetReportParameters will dereference null dictionaries.
+        /// filled only when a header was found. If HeaderId is 0 they are set to empty values, so
+        /// the report builds with blank readings.
         /// </summary>
         public Report GetQAQCReport(Int64 headerId)
         {
@@ -320,6 +320,16 @@ namespace BelraRa.Data.Models.Reports.QAQCs
 
                 _Step9Event = _QAQCDataSource.GetEvent(headerId, "9");
                 _OtherDataPoints = _QAQCDataSource.GetOtherDataPoints(headerId);
+            }
+            else
+            {
+                _FlowDictionary = new Dictionary<FlowTypes, Flow>();
+                _ZoneTemperatureDictionary = new Dictionary<string, ZoneTemperature>();
+                _ASRotary = new ASRotary();
+                _AS7650 = new AS7650();
+                _MethodDictionary = new Dictionary<string, string>();
+                _Step9Event = new Event();
+                _OtherDataPoints = new List<OtherDataPoint>();
             }
 
             return SetReportParameters();
