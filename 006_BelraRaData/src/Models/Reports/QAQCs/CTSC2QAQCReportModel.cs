@@ -279,6 +279,16 @@ namespace BelraRa.Data.Models.Reports.QAQCs
                 _OtherDataPoints = _QAQCDataSource.GetOtherDataPoints(headerId);
 
             }
+            else
+            {
+                _FlowDictionary = new Dictionary<FlowTypes, Flow>();
+                _ZoneTemperatureDictionary = new Dictionary<string, ZoneTemperature>();
+                _ASRotary = new ASRotary();
+                _AS7650 = new AS7650();
+                _MethodDictionary = new Dictionary<string, string>();
+                _Step9Event = new Event();
+                _OtherDataPoints = new List<OtherDataPoint>();
+            }
 
             return SetReportParameters();
         }
