@@ -36,7 +36,7 @@ namespace BelraRa.Data.Models.Reports.QAQCs
             Header = _QAQCDataSource.GetHeader(headerId);
             _OtherDataPointTypes = _QAQCDataSource.GetOtherDataPointTypes();
             // The detail tables are loaded only when a header row was found. With HeaderId 0 these
-            // fields keep whatever they held before, and SetReportParameters still runs.
+            // fields are set to empty values, and SetReportParameters still runs.
             if (Header.HeaderId != 0)
             {
                 _FlowDictionary = _QAQCDataSource.GetFlowDictionary(headerId);
@@ -48,6 +48,16 @@ namespace BelraRa.Data.Models.Reports.QAQCs
                 _MethodDictionary = _QAQCDataSource.GetMethodDictionary(headerId);
                 _Step9Event = _QAQCDataSource.GetEvent(headerId, "9");
                 _OtherDataPoints = _QAQCDataSource.GetOtherDataPoints(headerId);
+            }
+            else
+            {
+                _FlowDictionary = new Dictionary<FlowTypes, Flow>();
+                _ZoneTemperatureDictionary = new Dictionary<string, ZoneTemperature>();
+                _ASRotary = new ASRotary();
+                _AS7650 = new AS7650();
+                _MethodDictionary = new Dictionary<string, string>();
+                _Step9Event = new Event();
+                _OtherDataPoints = new List<OtherDataPoint>();
             }
             return SetReportParameters();
         }
