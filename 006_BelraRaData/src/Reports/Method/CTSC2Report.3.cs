@@ -185,7 +185,7 @@ namespace BelraRa.Data.Reports.Method
             this.textBox229.Style.TextAlign = Telerik.Reporting.Drawing.HorizontalAlign.Center;
             this.textBox229.Style.VerticalAlign = Telerik.Reporting.Drawing.VerticalAlign.Middle;
             this.textBox229.StyleName = "";
-            this.textBox229.Value = "{= Parameters.C2TrapToUltraLightsModuleTransferDuration.Value} °C";
+            this.textBox229.Value = "{= Parameters.C2TrapToUltraLightsModuleTransferDuration.Value} min";
             // 
             // textBox230
             // 
@@ -222,7 +222,7 @@ namespace BelraRa.Data.Reports.Method
             this.textBox231.Style.TextAlign = Telerik.Reporting.Drawing.HorizontalAlign.Center;
             this.textBox231.Style.VerticalAlign = Telerik.Reporting.Drawing.VerticalAlign.Middle;
             this.textBox231.StyleName = "";
-            this.textBox231.Value = "{= Parameters.C2SeparationDuration.Value} °C";
+            this.textBox231.Value = "{= Parameters.C2SeparationDuration.Value} min";
             // 
             // textBox232
             // 
@@ -258,7 +258,7 @@ namespace BelraRa.Data.Reports.Method
             this.textBox233.Style.TextAlign = Telerik.Reporting.Drawing.HorizontalAlign.Center;
             this.textBox233.Style.VerticalAlign = Telerik.Reporting.Drawing.VerticalAlign.Middle;
             this.textBox233.StyleName = "";
-            this.textBox233.Value = "{= Parameters.WaterVentDuration.Value} °C";
+            this.textBox233.Value = "{= Parameters.WaterVentDuration.Value} min";
             // 
             // textBox234
             // 
@@ -323,7 +323,7 @@ namespace BelraRa.Data.Reports.Method
             this.textBox239.Style.TextAlign = Telerik.Reporting.Drawing.HorizontalAlign.Center;
             this.textBox239.Style.VerticalAlign = Telerik.Reporting.Drawing.VerticalAlign.Middle;
             this.textBox239.StyleName = "";
-            this.textBox239.Value = "{= Parameters.WaterTrapToC2FTransferDuration.Value} °C";
+            this.textBox239.Value = "{= Parameters.WaterTrapToC2FTransferDuration.Value} min";
             // 
             // textBox238
             // 
@@ -371,7 +371,7 @@ namespace BelraRa.Data.Reports.Method
             this.textBox253.Style.TextAlign = Telerik.Reporting.Drawing.HorizontalAlign.Center;
             this.textBox253.Style.VerticalAlign = Telerik.Reporting.Drawing.VerticalAlign.Middle;
             this.textBox253.StyleName = "";
-            this.textBox253.Value = "{= Parameters.UltraLightsInjectionDuration.Value} °C";
+            this.textBox253.Value = "{= Parameters.UltraLightsInjectionDuration.Value} min";
             // 
             // textBox252
             // 
