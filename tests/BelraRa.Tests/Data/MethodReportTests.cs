@@ -27,7 +27,7 @@ namespace BelraRa.Tests.Data
                 context.Headers.Add(header);
                 context.SaveChanges();
                 headerId = header.HeaderId;
-                foreach (var (name, value) in new[] { ("Trap1TrappingTemperature", "35"), ("Trap1PreheatTemperature", "40"), ("Trap1DesorbTemperature", "200"), ("Trap1BakeOutTemperature", "250") })
+                foreach (var (name, value) in new[] { ("Trap1TrappingTemperature", "35"), ("Trap1PreheatTemperature", "40"), ("Trap1DesorbTemperature", "200"), ("Trap1BakeOutTemperature", "250"), ("C2PurgingTemperature", "150") })
                     context.Methods.Add(new Method { HeaderId = headerId, Value = value, MethodParameter = new MethodParameter { Value = name } });
                 context.SaveChanges();
             }
@@ -40,6 +40,7 @@ namespace BelraRa.Tests.Data
             // The temperatures table's M1 row stands in its column headers, under their titles.
             Assert.Contains("Zones\tTrapping\tM1 Preheat\tM1 => M2\tM2 Preheat\tM2 Inject\tM1 &M2 Bakeout", lines);
             Assert.Contains("Mod 1 : \t35 °C\t40  °C\t200 °C\t--\t--\t250 °C", lines);
+            Assert.Contains("C2 Purge Temperature\t150 °C", lines);
             // The page header's "= NOW()", in its "{0:g}" format.
             Assert.Contains(lines, x => x == before.ToString("g") || x == DateTime.Now.ToString("g"));
         }

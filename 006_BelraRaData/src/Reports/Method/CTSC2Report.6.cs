@@ -378,7 +378,7 @@ namespace BelraRa.Data.Reports.Method {
             this.textBox191.Style.TextAlign = Telerik.Reporting.Drawing.HorizontalAlign.Center;
             this.textBox191.Style.VerticalAlign = Telerik.Reporting.Drawing.VerticalAlign.Middle;
             this.textBox191.StyleName = "";
-            textBox191.Value = "{= Parameters.M1MidRampTemperature.Value} min";
+            textBox191.Value = "{= Parameters.M1MidRampTemperature.Value} °C";
             // 
             // table14
             // 
@@ -464,7 +464,7 @@ namespace BelraRa.Data.Reports.Method {
             this.textBox189.Style.TextAlign = Telerik.Reporting.Drawing.HorizontalAlign.Center;
             this.textBox189.Style.VerticalAlign = Telerik.Reporting.Drawing.VerticalAlign.Middle;
             this.textBox189.StyleName = "";
-            textBox189.Value = "{= Parameters.M1PreheatHoldDuration.Value} min";
+            textBox189.Value = "{= Parameters.C2PurgingTemperature.Value} °C";
             // 
             // textBox192
             // 
