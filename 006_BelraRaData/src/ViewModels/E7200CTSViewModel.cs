@@ -412,15 +412,18 @@ namespace BelraRa.Data.ViewModels
         {
             if(e.PropertyName == "SelectedItem")
             {
-                // This reads Samples.SelectedItem.HeaderId with no null check, so clearing the
-                // selection while it raises SelectedItem would throw.
-                MethodTypes methodType = GetMethodType();
+                // These read Samples.SelectedItem.HeaderId, so they run only while an item is
+                // selected.
+                if (Samples.SelectedItem != null)
+                {
+                    MethodTypes methodType = GetMethodType();
 
-                SetQAQCReport(methodType);
+                    SetQAQCReport(methodType);
 
-                SetMethodReport(methodType);
+                    SetMethodReport(methodType);
 
-                SetRawReport();
+                    SetRawReport();
+                }
                 // The raw and data export commands depend on SelectedItem, so they must be
                 // re-queried after every selection change.
                 ExportRawCommand.RaiseCanExecuteChanged();
