@@ -10,9 +10,9 @@ namespace Belrador.Common.Data.Connections
         {
             // A name missing from configuration makes the indexer return null, so this line throws
             // NullReferenceException.
-            var connectionStringName1 = ConfigurationManager.ConnectionStrings[connectionStringName].ConnectionString;
+            var connectionString = ConfigurationManager.ConnectionStrings[connectionStringName].ConnectionString;
             var sb = new DbConnectionStringBuilder();
-            sb.ConnectionString = connectionStringName1;
+            sb.ConnectionString = connectionString;
 
             return sb.ConnectionString;
         }

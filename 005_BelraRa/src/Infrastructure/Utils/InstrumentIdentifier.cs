@@ -48,7 +48,7 @@ namespace BelraRa.Infrastructure.Utils
       /// </summary>
       public static string GetDescriptionFromHub()
       {
-         const string defaulT = "E7200";
+         const string defaultDescription = "E7200";
          string best = null;
          foreach (KeyValuePair<E7200Types, string> pair in _Dictionary)
          {
@@ -60,7 +60,7 @@ namespace BelraRa.Infrastructure.Utils
                   best = pair.Value;
             }
          }
-         return best ?? defaulT;
+         return best ?? defaultDescription;
       }
 
       /// <summary>

@@ -114,9 +114,9 @@ namespace BelraRa.Models.Instruments.E7410
 
 					if (bitArray.Count > 1)
 					{
-						Boolean inGripperMotion = !bitArray[1];
+						Boolean isGripperRaised = !bitArray[1];
 
-						return inGripperMotion;
+						return isGripperRaised;
 					}
 				}
 

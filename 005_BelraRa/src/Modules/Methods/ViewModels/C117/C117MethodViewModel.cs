@@ -1403,7 +1403,7 @@ namespace BelraRa.Modules.Methods.ViewModels.C117
         /// small nor large flush volume. Such a file gets both new fields filled and is written
         /// straight back to its own path, so the update happens only once per file.
         /// </summary>
-        private void CtsMethodViewModel_FileLoaded(object sender, string fileName)
+        private void C117MethodViewModel_FileLoaded(object sender, string fileName)
         {
             // Begin Migration and Compatibility Code
             if (this.FlushVolume > 0 && this.LargeSampleFlushVolume == 0 && this.SmallSampleFlushVolume == 0)
@@ -1450,7 +1450,7 @@ namespace BelraRa.Modules.Methods.ViewModels.C117
             this.PropertyChanged += this.MethodViewModel_PropertyChanged;
             // Subscribed once here, so the migration handler runs for every file this instance
             // loads, including later loads into the same instance.
-            this.FileLoaded += this.CtsMethodViewModel_FileLoaded;
+            this.FileLoaded += this.C117MethodViewModel_FileLoaded;
         }
 
         // This handler is only to run ValidateProperty for the changed Property.

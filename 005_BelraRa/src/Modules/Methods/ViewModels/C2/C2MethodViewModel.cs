@@ -999,7 +999,7 @@ namespace BelraRa.Modules.Methods.ViewModels.C2
             Model.SetDefaultValues();
         }
 
-        private void CtsMethodViewModel_FileLoaded(object sender, string fileName)
+        private void C2MethodViewModel_FileLoaded(object sender, string fileName)
         {
             // Upgrade of an older flush layout: such a file carries only the single FlushVolume,
             // and both split volumes read zero. The upgrade runs only when FlushVolume is positive
@@ -1036,7 +1036,7 @@ namespace BelraRa.Modules.Methods.ViewModels.C2
             // would attach them again, and every change would then be validated twice and every
             // load upgraded twice.
             this.PropertyChanged += MethodViewModel_PropertyChanged;
-            this.FileLoaded += CtsMethodViewModel_FileLoaded;
+            this.FileLoaded += C2MethodViewModel_FileLoaded;
         }
 
         /// <summary>
