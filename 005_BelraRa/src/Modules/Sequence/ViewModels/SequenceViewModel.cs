@@ -172,7 +172,7 @@ namespace BelraRa.Modules.Sequence.ViewModels
             {
                 // The run type is compared case-insensitively with "CTS". A null RunType throws
                 // here.
-                if (item.Status == Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Queued && item.RunType.ToUpper() == "CTS".ToString().ToUpper())
+                if (item.Status == Belrador.Common.Modules.Sequence.Enums.SequenceStatus.Queued && item.RunType.ToUpper() == "CTS")
                     return true;
             }
 

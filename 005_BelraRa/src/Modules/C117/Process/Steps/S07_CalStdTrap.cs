@@ -107,7 +107,7 @@ namespace BelraRa.Modules.C117.Process.Steps
                 bool isTargetInRange = FlowController.Volume / FlowController.VolumeSetpoint >= 0.50; //if 50% of the target volume is reached than just continue on.
                 if (isTargetInRange)
                 {
-                    SetError($"Cal. Std. Timed Out. Continuing on", false);
+                    SetError("Cal. Std. Timed Out. Continuing on", false);
                     // The step ends on this tick after ending the flow.
                     FlowEnding();
                     StopTimer();

@@ -23,7 +23,7 @@ namespace BelraRa.Modules.C117.Process.Steps
 
         protected override void UpdateCSVStepValues()
         {
-            UpdateCSVItem("Duration", $"SamplePreflushDuration");
+            UpdateCSVItem("Duration", "SamplePreflushDuration");
             UpdateCSV_IMSValvePositions(EightPortValvePositions.StageOnePressureFill, Infrastructure.Enums.TrapValvePositions.Off, Infrastructure.Enums.LoopValvePositions.Inline);
             UpdateCSVItem("CtsPressureFillGasValve", ConvertTrueFalseToOnOff(false));
             UpdateCSVItem("CtsEvacControlValve", ConvertTrueFalseToOnOff(true));

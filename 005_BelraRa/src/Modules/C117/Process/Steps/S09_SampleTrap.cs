@@ -205,7 +205,7 @@ namespace BelraRa.Modules.C117.Process.Steps
                 {
                     if (FlowController.TotalVolume / FlowController.VolumeSetpoint >= 0.5)
                     {
-                        SetError($"Sample Volume Timed Out. Continuing on", false);
+                        SetError("Sample Volume Timed Out. Continuing on", false);
                         if (_CurrentOperation == CurrentOperation.Flowing) _CurrentOperation = CurrentOperation.FlowEnding;
                         // Cleared so the warning is raised once and flow is allowed to finish
                         // normally.

@@ -56,8 +56,8 @@ namespace BelraRa.Modules.C117.Process.Steps
         {
             UpdateCSVItem("Duration", "Until target volume reached");
             UpdateCSV_IMSValvePositions(EightPortValvePositions.N, TrapValvePositions.M2M3, LoopValvePositions.Inline);
-            UpdateCSVItem("M1BulkHead", "Preheat".ToString());
-            UpdateCSVItem("C2Trap", "Purge".ToString());
+            UpdateCSVItem("M1BulkHead", "Preheat");
+            UpdateCSVItem("C2Trap", "Purge");
             UpdateCSVItem(nameof(Valves.M1DesorbIn), ConvertTrueFalseToOnOff(true));
         }
 

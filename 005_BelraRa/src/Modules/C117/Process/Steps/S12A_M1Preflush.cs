@@ -27,7 +27,7 @@ namespace BelraRa.Modules.C117.Process.Steps
         {
             UpdateCSVItem("Duration", nameof(Method.PreM1GasFlushDuration));
             UpdateCSV_IMSValvePositions(EightPortValvePositions.N, TrapValvePositions.M2M3, LoopValvePositions.Flush);
-            UpdateCSVItem("C2Trap", "Off".ToString());
+            UpdateCSVItem("C2Trap", "Off");
             UpdateCSVItem(nameof(Valves.CtsEvacReservoir), ConvertTrueFalseToOnOff(false));
             UpdateCSVItem(nameof(Valves.CtsResIsoValve), ConvertTrueFalseToOnOff(false));
             UpdateCSVItem(nameof(Valves.CtsEvacControlValve), ConvertTrueFalseToOnOff(true));

@@ -32,8 +32,8 @@ namespace BelraRa.Modules.C117.Process.Steps
             UpdateCSVItem("Duration", "Until setpoints reached");
             UpdateCSVItem("Trap1", "Preheat");
             UpdateCSVItem("Trap2", "Cooling");
-            UpdateCSVItem("BackRotary", "M1 Preheat".ToString());
-            UpdateCSVItem("FrontRotary", "M1 Preheat".ToString());
+            UpdateCSVItem("BackRotary", "M1 Preheat");
+            UpdateCSVItem("FrontRotary", "M1 Preheat");
             UpdateCSVItem(nameof(Valves.CtsResIsoValve), ConvertTrueFalseToOnOff(false));
             UpdateCSVItem(nameof(Valves.CtsEvacReservoir), ConvertTrueFalseToOnOff(false));
         }

@@ -55,11 +55,11 @@ namespace BelraRa.Modules.C117.Process.Steps
             UpdateCSVItem(nameof(Valves.CtsEvacReservoir), "ctrl");
             UpdateCSVItem(nameof(Valves.CtsResIsoValve), "ctrl");
             UpdateCSVItem(nameof(Valves.M1DesorbIn), ConvertTrueFalseToOnOff(false));
-            UpdateCSVItem("Trap1", "Desorb".ToString());
-            UpdateCSVItem("Trap2", "M1M2 Temp".ToString());
+            UpdateCSVItem("Trap1", "Desorb");
+            UpdateCSVItem("Trap2", "M1M2 Temp");
             UpdateCSVItem("BackRotary", "M1M2 Temp");
             UpdateCSVItem("FrontRotary", "M1M2 Temp");
-            UpdateCSVItem("M1BulkHead", "Desorb".ToString());
+            UpdateCSVItem("M1BulkHead", "Desorb");
         }
 
         protected override bool Finish()

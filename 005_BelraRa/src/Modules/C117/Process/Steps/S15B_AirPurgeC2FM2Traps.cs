@@ -71,7 +71,7 @@ namespace BelraRa.Modules.C117.Process.Steps
             {
                 Valves.WtToC2F3Way = true;
                 Valves.C2FCarrier = true;
-                SetStatusByMinutes($"C2F Air Purge", Elapsed.TotalMinutes, airPurgeDuration);
+                SetStatusByMinutes("C2F Air Purge", Elapsed.TotalMinutes, airPurgeDuration);
             }
             else
             {

@@ -63,7 +63,7 @@ namespace BelraRa.Modules.C117.Process.Steps
             {
                 // The GC is not started until Trap 2 passes 50, unless an injection time has
                 // already been recorded.
-                SetStatus($"Waiting on M2 > 50 C");
+                SetStatus("Waiting on M2 > 50 C");
             }
             else
             {
@@ -81,7 +81,7 @@ namespace BelraRa.Modules.C117.Process.Steps
                 double injectionTime = DateTime.Now.Subtract(Parameters.SequenceItem.InjectTime.Value).TotalMinutes;
 
                 if (injectionTime < Method.InjectionDuration)
-                    SetStatusByMinutes($"Desorbing - Starting GC", injectionTime, Method.InjectionDuration);
+                    SetStatusByMinutes("Desorbing - Starting GC", injectionTime, Method.InjectionDuration);
                 else
                 {
                     StopGC();

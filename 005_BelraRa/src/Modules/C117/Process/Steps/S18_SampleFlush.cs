@@ -29,7 +29,7 @@ namespace BelraRa.Modules.C117.Process.Steps
             UpdateCSVItem("GC Start", null);
             UpdateCSV_IMSValvePositions((EightPortValvePositions)5, TrapValvePositions.M2M3, LoopValvePositions.Inline);
 
-            UpdateCSVItem("CtsEvacControlValve", $"ctrl");
+            UpdateCSVItem("CtsEvacControlValve", "ctrl");
         }
 
         public bool IsSampleInOven { get; private set; }

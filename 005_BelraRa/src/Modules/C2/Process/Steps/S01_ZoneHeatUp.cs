@@ -56,18 +56,18 @@ namespace BelraRa.Modules.C2.Process.Steps
             UpdateCSVItem("C2TrapFan", "ctrl");
             UpdateCSVItem("C2FFan", "ctrl");
             UpdateCSVItem("WaterTrapFan", "ctrl");
-            UpdateCSVItem("Trap1", $"{"trapping temp"}");
-            UpdateCSVItem("Trap2", $"{"trapping temp"}");
-            UpdateCSVItem("C2Trap", $"{"trapping temp"}");
-            UpdateCSVItem("C2F", $"{"trapping temp"}");
-            UpdateCSVItem("C2FBlock", $"{"method temp"}");
-            UpdateCSVItem("WaterTrap", $"{"trapping temp"}");
-            UpdateCSVItem("M1BulkHead", $"{"trapping temp"}");
-            UpdateCSVItem("BackRotary", $"{"method temp"}");
-            UpdateCSVItem("M2BulkHead", $"{"trapping temp"}");
-            UpdateCSVItem("FrontRotary", $"{"method temp"}");
-            UpdateCSVItem("SampleTransferLine", $"{"method temp"}");
-            UpdateCSVItem("GCTransferLine", $"{"method temp"}");
+            UpdateCSVItem("Trap1", "trapping temp");
+            UpdateCSVItem("Trap2", "trapping temp");
+            UpdateCSVItem("C2Trap", "trapping temp");
+            UpdateCSVItem("C2F", "trapping temp");
+            UpdateCSVItem("C2FBlock", "method temp");
+            UpdateCSVItem("WaterTrap", "trapping temp");
+            UpdateCSVItem("M1BulkHead", "trapping temp");
+            UpdateCSVItem("BackRotary", "method temp");
+            UpdateCSVItem("M2BulkHead", "trapping temp");
+            UpdateCSVItem("FrontRotary", "method temp");
+            UpdateCSVItem("SampleTransferLine", "method temp");
+            UpdateCSVItem("GCTransferLine", "method temp");
         }
 
 

@@ -27,7 +27,7 @@ namespace BelraRa.Modules.C2.Process.Steps
 
         protected override void UpdateCSVStepValues()
         {
-            UpdateCSVItem("Duration", $"0.2 mins");
+            UpdateCSVItem("Duration", "0.2 mins");
             UpdateCSVItem("M2DesorbIn", ConvertTrueFalseToOnOff(true));
             UpdateCSVItem("M1BakeOut", ConvertTrueFalseToOnOff(true));
             UpdateCSVItem("CtsPumpIsoValve", ConvertTrueFalseToOnOff(true));

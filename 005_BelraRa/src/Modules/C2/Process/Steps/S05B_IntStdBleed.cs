@@ -115,7 +115,7 @@ namespace BelraRa.Modules.C2.Process.Steps
 
         protected override void UpdateCSVStepValues()
         {
-            UpdateCSVItem("Duration", $"Until target pressure reduced");
+            UpdateCSVItem("Duration", "Until target pressure reduced");
 
             UpdateCSV_IMSValvePositions(EightPortValvePositions.Vent, TrapValvePositions.M2M3, LoopValvePositions.Inline);
             UpdateCSVItem("CtsPumpIsoValve", ConvertTrueFalseToOnOff(false));

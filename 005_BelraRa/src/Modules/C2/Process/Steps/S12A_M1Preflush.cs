@@ -21,7 +21,7 @@ namespace BelraRa.Modules.C2.Process.Steps
         protected override void UpdateCSVStepValues()
         {
             // The duration is written as the parameter name, not its value.
-            UpdateCSVItem("Duration", $"PreM1GasFlushDuration");
+            UpdateCSVItem("Duration", "PreM1GasFlushDuration");
             UpdateCSV_IMSValvePositions(EightPortValvePositions.A, TrapValvePositions.Ignore, LoopValvePositions.Ignore);
             UpdateCSVItem("M1DesorbIn", ConvertTrueFalseToOnOff(true));
             UpdateCSVItem("CtsEvacControlValve", ConvertTrueFalseToOnOff(true));

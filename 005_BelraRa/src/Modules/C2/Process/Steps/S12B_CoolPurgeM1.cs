@@ -32,7 +32,7 @@ namespace BelraRa.Modules.C2.Process.Steps
             // The CSV records Just16 for the eight-port valve, while the tick drives it to
             // position A.
             UpdateCSV_IMSValvePositions(EightPortValvePositions.Just16, TrapValvePositions.M1M2, LoopValvePositions.Ignore);
-            UpdateCSVItem("Duration", $"Until target volume reached");
+            UpdateCSVItem("Duration", "Until target volume reached");
             UpdateCSVItem("CtsEvacControlValve", ConvertTrueFalseToOnOff(false));
             UpdateCSVItem("CtsResIsoValve", "ctrl");
             UpdateCSVItem("CtsPumpIsoValve", "ctrl");

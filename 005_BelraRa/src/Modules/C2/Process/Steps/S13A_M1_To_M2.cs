@@ -31,7 +31,7 @@ namespace BelraRa.Modules.C2.Process.Steps
         }
         protected override void UpdateCSVStepValues()
         {
-            UpdateCSVItem("Duration", $"Until target volume reached");
+            UpdateCSVItem("Duration", "Until target volume reached");
             UpdateCSVItem("CtsResIsoValve", "ctrl");
             UpdateCSVItem("CtsPumpIsoValve", "ctrl");
             UpdateCSVItem("Trap1", $"{_C2Info.YieldSensitiveTrap1.Desorbing.TemperatureName}");

@@ -19,7 +19,7 @@ namespace BelraRa.Modules.C2.Process.Steps
         {
             this.UpdateCSVItem("Duration", "until setpoint reached");
             this.UpdateCSV_IMSValvePositions(EightPortValvePositions.Position16, TrapValvePositions.Ignore, LoopValvePositions.Off);
-            this.UpdateCSVItem("WaterTrap", $"{"desorb temp"}");
+            this.UpdateCSVItem("WaterTrap", "desorb temp");
         }
 
         protected override bool Finish()

@@ -23,7 +23,7 @@ namespace BelraRa.Modules.C2.Process.Steps
             this.UpdateCSV_IMSValvePositions(EightPortValvePositions.Position16, TrapValvePositions.Ignore, LoopValvePositions.Off);
             this.UpdateCSVItem("WtToC2F3Way", this.ConvertTrueFalseToOnOff(false));
             this.UpdateCSVItem("WaterTrapFan", "ctrl");
-            this.UpdateCSVItem("WaterTrap", $"{"trapping temp"}");
+            this.UpdateCSVItem("WaterTrap", "trapping temp");
         }
         protected override bool Finish()
         {

@@ -19,7 +19,7 @@ namespace BelraRa.Modules.C2.Process.Steps
         protected override void UpdateCSVStepValues()
         {
             this.UpdateCSVItem("Duration", "Trap2PreheatDuration");
-            this.UpdateCSVItem("M2BulkHead", $"{"M2 inject temp"}");
+            this.UpdateCSVItem("M2BulkHead", "M2 inject temp");
             this.UpdateCSVItem("M1DesorbIn", this.ConvertTrueFalseToOnOff(false));
             this.UpdateCSVItem("M2DesorbIn", this.ConvertTrueFalseToOnOff(false));
         }

@@ -33,9 +33,9 @@ namespace BelraRa.Modules.C2.Process.Steps
             this.UpdateCSVItem("Time Out Duration", "duration + 5");
             this.UpdateCSVItem("GC Start", this.ConvertTrueFalseToOnOff(true));
             this.UpdateCSVItem("C2FCarrier", this.ConvertTrueFalseToOnOff(true));
-            this.UpdateCSVItem("Trap2", $"{"desorb temp"}");
-            this.UpdateCSVItem("C2Trap", $"{"desorb temp"}");
-            this.UpdateCSVItem("C2F", $"{"inject temp"}");
+            this.UpdateCSVItem("Trap2", "desorb temp");
+            this.UpdateCSVItem("C2Trap", "desorb temp");
+            this.UpdateCSVItem("C2F", "inject temp");
         }
 
 

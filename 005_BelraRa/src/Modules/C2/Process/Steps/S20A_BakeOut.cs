@@ -48,13 +48,13 @@ namespace BelraRa.Modules.C2.Process.Steps
             UpdateCSVItem("Fan1", ConvertTrueFalseToOnOff(false));
             UpdateCSVItem("Fan2", ConvertTrueFalseToOnOff(false));
             UpdateCSVItem("WaterTrapFan", ConvertTrueFalseToOnOff(false));
-            UpdateCSVItem("Trap1", $"{"bake out temp"}");
-            UpdateCSVItem("Trap2", $"{"bake out temp"}");
-            UpdateCSVItem("C2Trap", $"{"bake out temp"}");
-            UpdateCSVItem("C2F", $"{"bake out temp"}");
-            UpdateCSVItem("WaterTrap", $"{"bake out temp"}");
-            UpdateCSVItem("M1BulkHead", $"{"bake out temp"}");
-            UpdateCSVItem("M2BulkHead", $"{"bake out temp"}");
+            UpdateCSVItem("Trap1", "bake out temp");
+            UpdateCSVItem("Trap2", "bake out temp");
+            UpdateCSVItem("C2Trap", "bake out temp");
+            UpdateCSVItem("C2F", "bake out temp");
+            UpdateCSVItem("WaterTrap", "bake out temp");
+            UpdateCSVItem("M1BulkHead", "bake out temp");
+            UpdateCSVItem("M2BulkHead", "bake out temp");
         }
 
         /// <summary>

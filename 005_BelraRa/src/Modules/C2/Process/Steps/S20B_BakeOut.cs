@@ -36,15 +36,15 @@ namespace BelraRa.Modules.C2.Process.Steps
             UpdateCSVItem("Time Out Duration", "Duration + 5");
             UpdateCSVItem("M2DesorbIn", "ctrl");
             UpdateCSVItem("CtsPumpIsoValve", "ctrl");
-            UpdateCSVItem("Trap1", $"{"Bake Out Stage 2"}");
+            UpdateCSVItem("Trap1", "Bake Out Stage 2");
             UpdateCSVItem("Trap2", $"{30}");
             UpdateCSVItem("C2Trap", $"{30}");
             UpdateCSVItem("C2F", $"{30}");
             UpdateCSVItem("WaterTrap", $"{30}");
-            UpdateCSVItem("M1BulkHead", $"{"Trap temp"}");
-            UpdateCSVItem("BackRotary", $"{"Method temp"}");
-            UpdateCSVItem("M2BulkHead", $"{"Trap temp"}");
-            UpdateCSVItem("FrontRotary", $"{"Method temp"}");
+            UpdateCSVItem("M1BulkHead", "Trap temp");
+            UpdateCSVItem("BackRotary", "Method temp");
+            UpdateCSVItem("M2BulkHead", "Trap temp");
+            UpdateCSVItem("FrontRotary", "Method temp");
         }
 
         protected override bool Finish()

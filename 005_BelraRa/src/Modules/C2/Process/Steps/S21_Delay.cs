@@ -73,7 +73,7 @@ namespace BelraRa.Modules.C2.Process.Steps
             UpdateCSVItem("M1DesorbIn", "ctrl");
             UpdateCSVItem("M2DesorbIn", "ctrl");
             UpdateCSVItem("C2TrapFan", "ctrl");
-            UpdateCSVItem("C2Trap", $"{"room temp"}");
+            UpdateCSVItem("C2Trap", "room temp");
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace BelraRa.Modules.CoolDown.Process.Steps
                 {
                     StartM1BakeOut();
 
-                    SetStatus(String.Format("Cooling Traps"));
+                    SetStatus("Cooling Traps");
 
                     return;
                 }

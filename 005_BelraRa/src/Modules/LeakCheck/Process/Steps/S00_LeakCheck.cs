@@ -57,7 +57,7 @@ namespace BelraRa.Modules.LeakCheck.Process.Steps
             // before the step ends.
             if (PressureSensors.System.Value > psia)
             {
-                SetStatus($"Initial Vacuum " +
+                SetStatus("Initial Vacuum " +
                           $"{PressureSensors.System.Value.ToString("N2")} ({psia.ToString("N2")}) Psia");
 
                 StartVacuum();

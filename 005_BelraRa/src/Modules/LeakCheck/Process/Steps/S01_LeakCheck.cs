@@ -109,7 +109,7 @@ namespace BelraRa.Modules.LeakCheck.Process.Steps
             // the first tick both are the same reading, so that tick always passes.
             if (Math.Abs(_PressureReadings.Last() - _PressureReadings.First()) >= 0.1)
             {
-                SetStatus($"Initial Stabilization... Please Wait.");
+                SetStatus("Initial Stabilization... Please Wait.");
                 return true;
             }
 
@@ -130,7 +130,7 @@ namespace BelraRa.Modules.LeakCheck.Process.Steps
             if (DateTime.Now.Subtract(
                     LeakCheckItem.StartTime.Value).TotalSeconds < holdTime)
             {
-                SetStatus($"Holding vacuum " +
+                SetStatus("Holding vacuum " +
                           $"{DateTime.Now.Subtract(LeakCheckItem.StartTime.Value).TotalSeconds.ToString("N0")} ({holdTime}) sec");
 
                 return true;
@@ -168,7 +168,7 @@ namespace BelraRa.Modules.LeakCheck.Process.Steps
         {
             if (PressureSensors.System.Value > psia)
             {
-                SetStatus($"Initial Vacuum " +
+                SetStatus("Initial Vacuum " +
                           $"{PressureSensors.System.Value.ToString("N2")} ({psia.ToString("N2")}) Psia");
 
                 StartVacuum();

@@ -44,13 +44,13 @@ namespace BelraRa.Modules.RealTimeCalibration.Process.Steps
                 {
                     SetStatus($"{Parameters.ActualFlowRate}({Parameters.Method.CalculatedFlowRate}). " +
                         $"Turn RIGHT by {CalculateNumberOfTurns()} to decrease flow rate . " +
-                        $"When finished, press next to continue.");
+                        "When finished, press next to continue.");
                     return;
                 }
 
                 SetStatus($"{Parameters.ActualFlowRate}({Parameters.Method.CalculatedFlowRate}). " +
                     $"Turn LEFT by {CalculateNumberOfTurns()} to increase flow rate . " +
-                    $"When finished, press next to continue.");
+                    "When finished, press next to continue.");
             }
             catch (Exception ex)
             {
