@@ -63,7 +63,7 @@ namespace BelraRa.Modules.C2.Process.Steps
                 new StepItem("21", "Post Injection Delay", Generic.Const.Constants.Channels.CHANNEL0)
             };
             // Key 0 is channel 0. The key must match the index the display uses for the channel.
-            stepsByChannel.Add(0, stepsInner);
+            stepsByChannel.Add(Generic.Const.Constants.Channels.CHANNEL0, stepsInner);
 
             // The 14 empty items push "A" to index 14, "B" to 15 and "C" to 16. These line up with
             // channel 0's three blank rows that follow "13 Transfer". Adding or removing a
@@ -93,7 +93,7 @@ namespace BelraRa.Modules.C2.Process.Steps
              };
             // Key 1 is channel 1. This list only needs to reach index 16; nothing stands beside
             // channel 0's later steps.
-            stepsByChannel.Add(1, stepsInner1);
+            stepsByChannel.Add(Generic.Const.Constants.Channels.CHANNEL1, stepsInner1);
             // The wrapper stops callers from adding or removing channels after creation.
             return new ReadOnlyDictionary<int, IEnumerable<StepItem>>(stepsByChannel);
         }
