@@ -33,8 +33,8 @@ namespace BelraRa.Modules.C117.Process.Steps
         /// it against total minutes.
         /// </summary>
         readonly int _SampleTimeOut = 20;  //minutes
-        Stopwatch myStopWatch = new Stopwatch();
-        Stopwatch myStopWatch_2 = new Stopwatch();
+        Stopwatch _LoopFlushStopwatch = new Stopwatch();
+        Stopwatch _EquilibrateStopwatch = new Stopwatch();
         public S07_CalStdTrap(CoreBase core, C117Parameters parameters)
             : base(core, parameters, "7")
         {

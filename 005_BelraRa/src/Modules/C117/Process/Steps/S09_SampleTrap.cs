@@ -40,9 +40,9 @@ namespace BelraRa.Modules.C117.Process.Steps
 
         #region Fields
 
-        private System.Diagnostics.Stopwatch myStopWatch = new System.Diagnostics.Stopwatch();
-        private System.Diagnostics.Stopwatch myStopWatch_2 = new System.Diagnostics.Stopwatch();
-        private System.Diagnostics.Stopwatch myStopWatch_3 = new System.Diagnostics.Stopwatch();
+        private System.Diagnostics.Stopwatch _LoopFlushStopwatch = new System.Diagnostics.Stopwatch();
+        private System.Diagnostics.Stopwatch _EquilibrateStopwatch = new System.Diagnostics.Stopwatch();
+        private System.Diagnostics.Stopwatch _RaiseGripperStopwatch = new System.Diagnostics.Stopwatch();
         private bool _CheckForTimeOut = true;
 
         private CurrentOperation _CurrentOperation;

@@ -37,8 +37,8 @@ namespace BelraRa.Modules.C2.Process.Steps
         private double _TargetVolume;
         private double _TotalVolumeOffset;
         private readonly int _SampleTimeOut = 20;
-        Stopwatch myStopWatch = new Stopwatch();
-        Stopwatch myStopWatch_2 = new Stopwatch();
+        Stopwatch _LoopFlushStopwatch = new Stopwatch();
+        Stopwatch _EquilibrateStopwatch = new Stopwatch();
 
         public S07_CalStdTrap(CoreBase core, C2Parameters parameters) : base(core, parameters, "7")
         {
@@ -223,7 +223,7 @@ namespace BelraRa.Modules.C2.Process.Steps
             {
                 // Each valve move sleeps 2 seconds on the tick thread and returns, so the next
                 // tick checks the position again before going on.
-                if (!myStopWatch.IsRunning)
+                if (!_LoopFlushStopwatch.IsRunning)
                 {
                     if (Instrument.Instrument7200.RotaryValveController.LoopValvePosition != LoopValvePositions.Flush)
                     {
@@ -233,14 +233,14 @@ namespace BelraRa.Modules.C2.Process.Steps
                     }
                 }
 
-                if (!myStopWatch.IsRunning)
-                    myStopWatch.Start();
+                if (!_LoopFlushStopwatch.IsRunning)
+                    _LoopFlushStopwatch.Start();
 
                 // The loop is flushed for 6 seconds, then the stream valve is moved to MSD.
-                if (myStopWatch.Elapsed.TotalSeconds < 6)
+                if (_LoopFlushStopwatch.Elapsed.TotalSeconds < 6)
                 {
                     Valves.CtsLoopFlush = true;
-                    SetStatusBySeconds("Flushing Loop", myStopWatch.Elapsed.TotalSeconds, 6);
+                    SetStatusBySeconds("Flushing Loop", _LoopFlushStopwatch.Elapsed.TotalSeconds, 6);
                     return;
                 }
                 else
@@ -256,15 +256,15 @@ namespace BelraRa.Modules.C2.Process.Steps
 
                 // The second stopwatch starts once, together with the loop valve reset, and times
                 // a 6 second equilibration before the loop valve is turned off.
-                if (!myStopWatch_2.IsRunning)
+                if (!_EquilibrateStopwatch.IsRunning)
                 {
                     Instrument.Instrument7200.RotaryValveController.ResetLoopValve();
-                    myStopWatch_2.Start();
+                    _EquilibrateStopwatch.Start();
                 }
 
-                if (myStopWatch_2.Elapsed.TotalSeconds < 6)
+                if (_EquilibrateStopwatch.Elapsed.TotalSeconds < 6)
                 {
-                    SetStatusBySeconds("Equilibrating", myStopWatch_2.Elapsed.TotalSeconds, 6);
+                    SetStatusBySeconds("Equilibrating", _EquilibrateStopwatch.Elapsed.TotalSeconds, 6);
                     return;
                 }
                 else

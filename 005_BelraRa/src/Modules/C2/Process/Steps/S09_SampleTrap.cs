@@ -34,9 +34,9 @@ namespace BelraRa.Modules.C2.Process.Steps
         /// These three stopwatches time the loop flush, equilibrate and gripper phases. Each starts
         /// only once the phase before it has run its 6 seconds.
         /// </summary>
-        private Stopwatch myStopWatch = new Stopwatch();
-        private Stopwatch myStopWatch_2 = new Stopwatch();
-        private Stopwatch myStopWatch_3 = new Stopwatch();
+        private Stopwatch _LoopFlushStopwatch = new Stopwatch();
+        private Stopwatch _EquilibrateStopwatch = new Stopwatch();
+        private Stopwatch _RaiseGripperStopwatch = new Stopwatch();
 
         private bool _CheckForTimeOut = true;
         private bool _IsPositionChecked;
@@ -364,7 +364,7 @@ namespace BelraRa.Modules.C2.Process.Steps
             {
                 // The loop valve is driven to Flush before timing starts. The 2-second sleep
                 // blocks the tick thread while the rotary valve moves.
-                if (!myStopWatch.IsRunning)
+                if (!_LoopFlushStopwatch.IsRunning)
                 {
                     if (Instrument.Instrument7200.RotaryValveController.LoopValvePosition != LoopValvePositions.Flush)
                     {
@@ -375,27 +375,27 @@ namespace BelraRa.Modules.C2.Process.Steps
                     }
                 }
 
-                if (!myStopWatch.IsRunning)
-                    myStopWatch.Start();
+                if (!_LoopFlushStopwatch.IsRunning)
+                    _LoopFlushStopwatch.Start();
 
-                if (myStopWatch.Elapsed.TotalSeconds < 6)
+                if (_LoopFlushStopwatch.Elapsed.TotalSeconds < 6)
                 {
                     // Step 1
                     Valves.CtsLoopFlush = true;
 
-                    SetStatusBySeconds("Flushing Loop", myStopWatch.Elapsed.TotalSeconds, 6);
+                    SetStatusBySeconds("Flushing Loop", _LoopFlushStopwatch.Elapsed.TotalSeconds, 6);
                     return;
                 }
 
                 Valves.CtsLoopFlush = false;
 
-                if (!myStopWatch_2.IsRunning)
-                    myStopWatch_2.Start();
+                if (!_EquilibrateStopwatch.IsRunning)
+                    _EquilibrateStopwatch.Start();
 
-                if (myStopWatch_2.Elapsed.TotalSeconds < 6)
+                if (_EquilibrateStopwatch.Elapsed.TotalSeconds < 6)
                 {
                     // Step 2                      
-                    SetStatusBySeconds("Equilibrating", myStopWatch_2.Elapsed.TotalSeconds, 6);
+                    SetStatusBySeconds("Equilibrating", _EquilibrateStopwatch.Elapsed.TotalSeconds, 6);
 
                     return;
                 }
@@ -406,13 +406,13 @@ namespace BelraRa.Modules.C2.Process.Steps
                 {
                     Instrument.Instrument7650.RobotCommands.RaiseGripper();
 
-                    if (!myStopWatch_3.IsRunning)
-                        myStopWatch_3.Start();
+                    if (!_RaiseGripperStopwatch.IsRunning)
+                        _RaiseGripperStopwatch.Start();
 
-                    if (myStopWatch_3.Elapsed.TotalSeconds < 6)
+                    if (_RaiseGripperStopwatch.Elapsed.TotalSeconds < 6)
                     {
                         // Step 3
-                        SetStatusBySeconds("Raising Gripper", myStopWatch_3.Elapsed.TotalSeconds, 6);
+                        SetStatusBySeconds("Raising Gripper", _RaiseGripperStopwatch.Elapsed.TotalSeconds, 6);
                         return;
                     }
                 }

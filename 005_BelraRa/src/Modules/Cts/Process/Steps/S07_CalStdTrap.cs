@@ -34,8 +34,8 @@ namespace BelraRa.Modules.Cts.Process.Steps
         private CurrentOperation _CurrentOperation;
         private DateTime _DT;
         private byte _StartingPVDac;
-        private Stopwatch myStopWatch = new Stopwatch();
-        private Stopwatch myStopWatch_2 = new Stopwatch();
+        private Stopwatch _LoopFlushStopwatch = new Stopwatch();
+        private Stopwatch _EquilibrateStopwatch = new Stopwatch();
 
         //***************** category variables ****************************
         private double _TargetFlowRate;
@@ -234,11 +234,11 @@ namespace BelraRa.Modules.Cts.Process.Steps
                     // The loop path runs loop to Flush, then 6 seconds of CtsLoopFlush, then
                     // stream to Seven, then 6 seconds of equilibration, then loop to Off. Each
                     // valve move blocks the tick for 2 seconds and re-checks on the next tick.
-                    if (!myStopWatch.IsRunning)
+                    if (!_LoopFlushStopwatch.IsRunning)
                     {
                         if (Instrument.Instrument7200.RotaryValveController.LoopValvePosition == LoopValvePositions.Flush)
                         {
-                            myStopWatch.Start();
+                            _LoopFlushStopwatch.Start();
                         }
                         else
                         {
@@ -249,10 +249,10 @@ namespace BelraRa.Modules.Cts.Process.Steps
                     }
                     // The 6 seconds are counted from the moment the loop valve is confirmed at
                     // Flush, not from the start of the step.
-                    if (myStopWatch.Elapsed.TotalSeconds < 6)//flush stopwatch
+                    if (_LoopFlushStopwatch.Elapsed.TotalSeconds < 6)//flush stopwatch
                     {
                         Valves.CtsLoopFlush = true;
-                        SetStatusBySeconds("Flushing Loop", myStopWatch.Elapsed.TotalSeconds, 6);
+                        SetStatusBySeconds("Flushing Loop", _LoopFlushStopwatch.Elapsed.TotalSeconds, 6);
                         return;
                     }
                     else
@@ -269,11 +269,11 @@ namespace BelraRa.Modules.Cts.Process.Steps
                             return;
                         }
 
-                        if (!myStopWatch_2.IsRunning)
-                            myStopWatch_2.Start();
-                        if (myStopWatch_2.Elapsed.TotalSeconds < 6)//other stopwatch timing of 6sec
+                        if (!_EquilibrateStopwatch.IsRunning)
+                            _EquilibrateStopwatch.Start();
+                        if (_EquilibrateStopwatch.Elapsed.TotalSeconds < 6)//other stopwatch timing of 6sec
                         {
-                            SetStatusBySeconds("Equilibrating", myStopWatch_2.Elapsed.TotalSeconds, 6);
+                            SetStatusBySeconds("Equilibrating", _EquilibrateStopwatch.Elapsed.TotalSeconds, 6);
                             return;
                         }
                         else

@@ -22,9 +22,9 @@ namespace BelraRa.Modules.Cts.Process.Steps
         /// The three stopwatches time the loop-flush branch: the flush, the 6 s equilibration, and
         /// the 1 s gripper raise. None of them is ever reset, so each phase runs once per instance.
         /// </summary>
-        private readonly Stopwatch myStopWatch = new Stopwatch();
-        private readonly Stopwatch myStopWatch_2 = new Stopwatch();
-        private readonly Stopwatch myStopWatch_3 = new Stopwatch();
+        private readonly Stopwatch _LoopFlushStopwatch = new Stopwatch();
+        private readonly Stopwatch _EquilibrateStopwatch = new Stopwatch();
+        private readonly Stopwatch _RaiseGripperStopwatch = new Stopwatch();
 
         private CurrentOperation _CurrentOperation;
         /// <summary>
@@ -326,7 +326,7 @@ namespace BelraRa.Modules.Cts.Process.Steps
             }
             else if (SequenceItem.SampleVolume >= 1)
             {
-                if (!myStopWatch.IsRunning)
+                if (!_LoopFlushStopwatch.IsRunning)
                 {
                     // Waits for the loop valve to reach Flush before the flush timer starts. Each
                     // attempt blocks the tick thread for 2 s.
@@ -341,21 +341,21 @@ namespace BelraRa.Modules.Cts.Process.Steps
                     }
                 }
 
-                if (!myStopWatch.IsRunning)
-                    myStopWatch.Start();
-                if (myStopWatch.Elapsed.TotalSeconds < Method.SampleLoopFlushDuration)
+                if (!_LoopFlushStopwatch.IsRunning)
+                    _LoopFlushStopwatch.Start();
+                if (_LoopFlushStopwatch.Elapsed.TotalSeconds < Method.SampleLoopFlushDuration)
                 {
                     Valves.CtsLoopFlush = true;
-                    SetStatusBySeconds("Flushing Loop", myStopWatch.Elapsed.TotalSeconds, Method.SampleLoopFlushDuration);
+                    SetStatusBySeconds("Flushing Loop", _LoopFlushStopwatch.Elapsed.TotalSeconds, Method.SampleLoopFlushDuration);
                     return;
                 }
 
                 Valves.CtsLoopFlush = false;
-                if (!myStopWatch_2.IsRunning)
-                    myStopWatch_2.Start();
-                if (myStopWatch_2.Elapsed.TotalSeconds < 6)
+                if (!_EquilibrateStopwatch.IsRunning)
+                    _EquilibrateStopwatch.Start();
+                if (_EquilibrateStopwatch.Elapsed.TotalSeconds < 6)
                 {
-                    SetStatusBySeconds("Equilibrating", myStopWatch_2.Elapsed.TotalSeconds, 6);
+                    SetStatusBySeconds("Equilibrating", _EquilibrateStopwatch.Elapsed.TotalSeconds, 6);
                     return;
                 }
 
@@ -364,11 +364,11 @@ namespace BelraRa.Modules.Cts.Process.Steps
                 if (SequenceItem.Inlet == InletPositionTypes.One && SequenceItem.InletType == InletTypes.E7650)
                 {
                     Instrument.Instrument7650.RobotCommands.RaiseGripper();
-                    if (!myStopWatch_3.IsRunning)
-                        myStopWatch_3.Start();
-                    if (myStopWatch_3.Elapsed.TotalSeconds < 1)
+                    if (!_RaiseGripperStopwatch.IsRunning)
+                        _RaiseGripperStopwatch.Start();
+                    if (_RaiseGripperStopwatch.Elapsed.TotalSeconds < 1)
                     {
-                        SetStatusBySeconds("Raising Gripper", myStopWatch_3.Elapsed.TotalSeconds, 1);
+                        SetStatusBySeconds("Raising Gripper", _RaiseGripperStopwatch.Elapsed.TotalSeconds, 1);
                         return;
                     }
                 }
