@@ -71,7 +71,7 @@ namespace BelraRa.Modules.C117.Process.Steps
             // lines up with step 13 (index 13) of the main list. "B" and "C" then line up with the
             // three SPACER entries that follow step 13. Keep both lists in step when adding or
             // removing rows.
-            var configB = new ObservableCollection<StepItem>
+            var channel1Steps = new ObservableCollection<StepItem>
             {
                 new StepItem("", "", 1),
                 new StepItem("", "", 1),
@@ -92,7 +92,7 @@ namespace BelraRa.Modules.C117.Process.Steps
                 GetStep13C()
             };
 
-            readOnlyResult.Add(1, configB);
+            readOnlyResult.Add(1, channel1Steps);
 
             // The dictionary is read-only, but the lists in it are ObservableCollections that a
             // caller can still cast back and change.

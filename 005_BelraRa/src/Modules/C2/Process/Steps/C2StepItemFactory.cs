@@ -26,7 +26,7 @@ namespace BelraRa.Modules.C2.Process.Steps
             Dictionary<int, IEnumerable<StepItem>> stepsByChannel = new Dictionary<int, IEnumerable<StepItem>>();
             // This blank item fills channel 0's rows. The same instance is added three times,
             // which ObservableCollection allows, so a change to one row shows in all three.
-            StepItem di = new StepItem(string.Empty, string.Empty, Generic.Const.Constants.Channels.CHANNEL0);
+            StepItem blankItem = new StepItem(string.Empty, string.Empty, Generic.Const.Constants.Channels.CHANNEL0);
 
             // Channel 0 runs from index 0 to 24. The grouped step 12 is at index 12, "13" is at
             // index 13, and the three blank rows take indices 14 to 16, so "14" lands at index 17.
@@ -50,9 +50,9 @@ namespace BelraRa.Modules.C2.Process.Steps
                 GetStep12(),
                
                 new StepItem("13", "Transfer", Generic.Const.Constants.Channels.CHANNEL0),
-                di,
-                di,
-                di,
+                blankItem,
+                blankItem,
+                blankItem,
                 new StepItem("14", "GC Ready", Generic.Const.Constants.Channels.CHANNEL0),
                 new StepItem("15", "Preheat M2", Generic.Const.Constants.Channels.CHANNEL0),
                 new StepItem("16", "M2 Preheat Hold", Generic.Const.Constants.Channels.CHANNEL0),
@@ -68,7 +68,7 @@ namespace BelraRa.Modules.C2.Process.Steps
             // The 14 empty items push "A" to index 14, "B" to 15 and "C" to 16. These line up with
             // channel 0's three blank rows that follow "13 Transfer". Adding or removing a
             // placeholder here, or a step before index 14 in channel 0, breaks that alignment.
-            ObservableCollection<StepItem> stepsInner1 = new ObservableCollection<StepItem>
+            ObservableCollection<StepItem> channel1Steps = new ObservableCollection<StepItem>
             {
                 new StepItem(string.Empty, string.Empty, Generic.Const.Constants.Channels.CHANNEL1),   // Not used in C2
                 new StepItem (string.Empty, string.Empty, Generic.Const.Constants.Channels.CHANNEL1),  //   Not Used in C2
@@ -93,7 +93,7 @@ namespace BelraRa.Modules.C2.Process.Steps
              };
             // Key 1 is channel 1. This list only needs to reach index 16; nothing stands beside
             // channel 0's later steps.
-            stepsByChannel.Add(Generic.Const.Constants.Channels.CHANNEL1, stepsInner1);
+            stepsByChannel.Add(Generic.Const.Constants.Channels.CHANNEL1, channel1Steps);
             // The wrapper stops callers from adding or removing channels after creation.
             return new ReadOnlyDictionary<int, IEnumerable<StepItem>>(stepsByChannel);
         }

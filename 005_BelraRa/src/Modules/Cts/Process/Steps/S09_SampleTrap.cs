@@ -106,8 +106,8 @@ namespace BelraRa.Modules.Cts.Process.Steps
             if (SequenceItem.SampleVolume == 0)
                 return success;
             _TargetVolume = SequenceItem.SampleVolume;
-            var retVal1 = GotoSamplePosition(Method.IsSampleHeated);
-            if (!retVal1) return retVal1;
+            var isPositioned = GotoSamplePosition(Method.IsSampleHeated);
+            if (!isPositioned) return isPositioned;
             return success;
         }
 

@@ -28,8 +28,8 @@ namespace BelraRa.Modules.Cts.Process.Steps
             // With no flush volume, Tick still runs using the default S2 valve position.
             if (Method.FlushVolume == 0)
                 return success;
-            var retVal1 = GotoFlushPosition();
-            if (!retVal1) return retVal1;
+            var isPositioned = GotoFlushPosition();
+            if (!isPositioned) return isPositioned;
             return success;
         }
 

@@ -60,8 +60,8 @@ namespace BelraRa.Modules.Cts.Process.Steps
             // A zero volume skips positioning. Tick then stops the step immediately.
             if (_TargetVolume == 0)
                 return success;
-            var retVal1 = GotoFlushPosition();
-            if (!retVal1) return retVal1;
+            var isPositioned = GotoFlushPosition();
+            if (!isPositioned) return isPositioned;
             return success;
         }
 
