@@ -176,6 +176,8 @@ namespace BelraRa.Tests.Processes
             var calibration = new RealTimeCalibrationViewModel(_EventAggregator, process);
             calibration.SamplerType = SamplerTypes.Two;
             calibration.Sampler1FlowRate = 60;
+            // A sampler value is the file's: setting it marks the file unsaved.
+            Assert.True(calibration.RequireSave);
             calibration.FinalPressure = 3;
 
             Task run = Task.Run(() => process.Start(calibration));

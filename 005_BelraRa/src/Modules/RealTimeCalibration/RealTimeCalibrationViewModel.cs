@@ -190,8 +190,7 @@ namespace BelraRa.Modules.RealTimeCalibration
             set
             {
                 // The old model is released before the swap so change notifications from a
-                // discarded model never reach this view model. On the first assignment the
-                // publisher is still null and both calls are skipped.
+                // discarded model never reach this view model.
                 _Publisher?.StopPublishing();
 
                 _Model = value;
@@ -238,10 +237,9 @@ namespace BelraRa.Modules.RealTimeCalibration
             DefaultSelectedExportFormat = "7200CTS.RTCal";
             DefaultFolder = Paths.Current.Configuration;
 
-            // The model is assigned while the publisher is still null; the publisher is then built
-            // directly on this instance.
+            // The publisher is built first, so the model setter starts it on this instance.
+            _Publisher = new RealTimeCalibrationPub(_EventAggregator);
             Model = new RealTimeCalibrationModel();
-            _Publisher = new RealTimeCalibrationPub(_EventAggregator, (IRealTimeCalibrationModel)Model);
 
             InitialPressure = 0;
             FinalPressure = 0;
