@@ -159,8 +159,8 @@ namespace BelraRa.Modules.RealTimeSampling
         }
 
         /// <summary>
-        /// Command parameter is the template row to update. A cancelled dialog still runs the
-        /// assignment below, so the row's method name becomes empty.
+        /// Command parameter is the template row to update. A cancelled dialog leaves the row as it
+        /// was.
         /// </summary>
         private void MethodNameExecute(object obj)
         {
@@ -176,6 +176,8 @@ namespace BelraRa.Modules.RealTimeSampling
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
                 fileName = openFileDialog.FileName;
+            else
+                return;
 
             if (obj is SequenceItem item)
                 item.MethodName = fileName;

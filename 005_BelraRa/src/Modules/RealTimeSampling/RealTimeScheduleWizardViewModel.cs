@@ -355,8 +355,8 @@ namespace BelraRa.Modules.RealTimeSampling
 
         private void MethodNameExecute(object obj)
         {
-            // Parameter is "CAL" or "RT", case-insensitive; any other value changes nothing. A
-            // cancelled dialog clears the chosen method name.
+            // Parameter is "CAL" or "RT", case-insensitive; any other value changes nothing, nor
+            // does a cancelled dialog.
             if (obj == null) return;
 
             string fileName = string.Empty;
@@ -371,6 +371,8 @@ namespace BelraRa.Modules.RealTimeSampling
 
             if (openFileDialog.ShowDialog() == DialogResult.OK)
                 fileName = openFileDialog.FileName;
+            else
+                return;
 
             if (obj.ToString().ToUpper() == "CAL")
                 RealTimeMethodViewModel.CalStdRunMethodName = fileName;

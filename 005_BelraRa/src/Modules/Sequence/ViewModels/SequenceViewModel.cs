@@ -650,12 +650,12 @@ namespace BelraRa.Modules.Sequence.ViewModels
                 ShowHelp = false,
             };
 
-            // When the dialog is cancelled, file stays empty and the selected items still receive
-            // it. Cancelling clears their method name, which through MethodName change handling
-            // also re-evaluates their status.
+            // A cancelled dialog leaves the selected items as they were.
             var file = "";
             if (dialog.ShowDialog() == DialogResult.OK)
                 file = dialog.FileName;
+            else
+                return;
 
             foreach (var item in SelectedItems)
             {
