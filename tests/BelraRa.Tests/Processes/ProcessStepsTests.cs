@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
+using Belrador.Common.Modules.ApplicationStatus.Events;
 using Belrador.Common.Modules.Process;
 using Belrador.Common.Modules.Timers;
 using BelraRa.Infrastructure.Enums;
@@ -22,6 +23,7 @@ using BelraRa.Modules.Sequence.Models;
 using BelraRa.Modules.Temperatures.Models;
 using BelraRa.Modules.TrapCondition.Process.Parameters;
 using BelraRa.Modules.TrapCondition.Process.Steps;
+using BelraRa.Modules.ValveCalibration.Process.Steps.LoopValve;
 using BelraRa.Modules.ValveCalibration.Process.Steps.TrapValve;
 using BelraRa.Modules.ValveCalibration.ViewModels;
 using BelraRa.Properties;
@@ -206,6 +208,23 @@ namespace BelraRa.Tests.Processes
 
             Assert.True(process.Result, process.Step?.Error);
             Assert.Equal(Instrument.VoltageSensors.Trap.Value, calibration.TrapUpperStallVoltage);
+        }
+
+        [Fact]
+        public void Valve_calibration_finds_the_loop_valve_inline_stall_on_five_loop_readings_that_do_not_rise_after_the_first()
+        {
+            // The trap reads above the loop, which would be a falling slope if the two were compared.
+            ProcessEvents.Read(Instrument.VoltageSensors.Trap, 3);
+            ProcessEvents.Read(Instrument.VoltageSensors.Loop, 2.5);
+            var calibration = new ValvesCalibrationViewModel(_EventAggregator);
+            int moves = 0;
+            _EventAggregator.GetEvent<StatusChangedEvent>().Subscribe(e => { if (e.Value == "Finding Inline Stall") moves++; }, true);
+
+            var process = Run(p => new S01InlineStall(_Core, new BelraRa.Modules.ValveCalibration.Process.Parameters.ProcessParameters(_Configuration, p, calibration)));
+
+            Assert.True(process.Result, process.Step?.Error);
+            Assert.Equal(6, moves);
+            Assert.Equal(2.5, calibration.LoopUpperStallVoltage, 3);
         }
 
         [Fact]

@@ -46,8 +46,7 @@ namespace BelraRa.Modules.ValveCalibration.Process.Steps.Base
         {
             // The queue is limited to 10 entries.
             _Voltages = new FixedConcurrentQueue<double>(10);
-            // Seeds the queue with a trap reading even for loop steps, so the first slope of a
-            // loop step mixes the two sensors.
+            // Seeds the queue with a trap reading; the loop steps clear it.
             _Voltages.Enqueue(VoltageSensors.Trap.Value);
         }
 

@@ -26,7 +26,9 @@ namespace BelraRa.Modules.ValveCalibration.Process.Steps.LoopValve
 
         internal S01InlineStall(CoreBase core, ProcessParameters parameters)
             : base(core, parameters, ModuleNames.ValveCalibration)
-        {                       
+        {
+            // The base seeds a trap reading; the loop readings are compared only with each other.
+            _Voltages.Clear();
         }
 
         protected override Boolean Finish()

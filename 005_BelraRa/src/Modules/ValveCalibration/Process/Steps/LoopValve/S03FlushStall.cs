@@ -28,6 +28,8 @@ namespace BelraRa.Modules.ValveCalibration.Process.Steps.LoopValve
             : base(core, parameters, ModuleNames.ValveCalibration)
         {
             TimeOutMinutes = 60;
+            // The base seeds a trap reading; the loop readings are compared only with each other.
+            _Voltages.Clear();
         }
 
         protected override Boolean Finish()
