@@ -14,6 +14,8 @@ using BelraRa.Infrastructure.Directories;
 using BelraRa.Infrastructure.Enums;
 using BelraRa.Infrastructure.Models.Steps.Base;
 using BelraRa.Modules.Cts.Process;
+using BelraRa.Modules.Cts.Process.Parameters;
+using BelraRa.Modules.Cts.Process.ViewModels;
 using BelraRa.Modules.Methods.ViewModels.Cts;
 using BelraRa.Modules.Sequence.Models;
 using BelraRa.Modules.Sequence.Process;
@@ -161,6 +163,28 @@ namespace BelraRa.Tests.Processes
                 core.Dispose();
                 instrument.ShutDown();
                 File.Delete(methodPath);
+            }
+        }
+
+        [Fact]
+        public void A_header_the_database_cannot_take_is_written_to_the_log_and_gives_no_id_to_record_against()
+        {
+            var core = InstrumentOnStandIns.CreateCore(new EventAggregator());
+            var log = Path.Combine(Paths.Current.Logs, "DebugLog.txt");
+            var logged = File.Exists(log) ? File.ReadAllText(log).Length : 0;
+            try
+            {
+                File.Delete(_Recorded);
+                var parameters = new CtsParameters(core.ConfigurationViewModel.ShallowCloneOfUnderLyingModel(), null)
+                    { SequenceItem = new SequenceItem { Name = "Can 7", StartTime = DateTime.Now } };
+
+                Assert.Equal(0, new CtsDataRecorder().CreateHeader(core, parameters));
+                Assert.Contains("[Database]", File.ReadAllText(log).Substring(logged));
+            }
+            finally
+            {
+                core.Dispose();
+                InstrumentOnStandIns.InstrumentOf(core).ShutDown();
             }
         }
 

@@ -108,13 +108,14 @@ namespace BelraRa.Infrastructure.Models.Steps.Base
                 }
                 catch (Exception ex)
                 {
+                    DebugLog.WriteToLog(Paths.Current.Logs, ex.ToString(), "Database");
                     Debug.WriteLine(ex.Message);
                     Debug.WriteLine(ex.StackTrace);
                 }
 
                 #endregion
 
-                // If SaveChanges failed, both catches swallow the error and HeaderId keeps its
+                // If SaveChanges failed, both catches log the error and swallow it; HeaderId keeps its
                 // default of 0, so callers get 0 instead of an exception. SaveData treats a
                 // HeaderId of 0 as "no header" and skips that row.
                 return newHeader.HeaderId;
@@ -153,6 +154,7 @@ namespace BelraRa.Infrastructure.Models.Steps.Base
             }
             catch (Exception ex)
             {
+                DebugLog.WriteToLog(Paths.Current.Logs, ex.ToString(), "Database");
                 Debug.WriteLine(ex.Message);
                 Debug.WriteLine(ex.StackTrace);
             }
@@ -184,6 +186,7 @@ namespace BelraRa.Infrastructure.Models.Steps.Base
             }
             catch (Exception ex)
             {
+                DebugLog.WriteToLog(Paths.Current.Logs, ex.ToString(), "Database");
                 Debug.WriteLine(ex.Message);
                 Debug.WriteLine(ex.StackTrace);
             }
