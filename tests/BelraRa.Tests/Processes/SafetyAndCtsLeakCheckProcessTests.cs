@@ -176,7 +176,7 @@ namespace BelraRa.Tests.Processes
             var (process, evacValve) = await RunLeakCheck(() => { });
 
             var phases = new[] { "Evacuating", "Equilibrating System Pressure", "Evaluating System Pressure" };
-            Assert.Equal(phases.Append("Leak Check Passed.").Concat(phases), _Events.Walk(process, WithoutCount));
+            Assert.Equal(phases.Append("Leak Check Passed.").Concat(phases).Append(""), _Events.Walk(process, WithoutCount));
             Assert.Empty(_Events.Errors(process));
             Assert.Equal(new[] { true, false, false, true, false, false }, evacValve);
             Assert.Equal(Idling, _Events.Walk(_Idle, s => s));

@@ -65,10 +65,14 @@ namespace BelraRa.Modules.Cts.Process
         }
 
         /// <summary>
-        /// Setpoints are set to idle before the base clean-up.
+        /// Setpoints are set to idle before the base clean-up. On cancellation the last status
+        /// stays visible; on success it is cleared.
         /// </summary>
         private void CleanUp(bool isCancelled)
         {
+            if (!isCancelled)
+                SetStatus(string.Empty);
+
             //! --<1>--	Idle setpoints
             _Core.IdleSetpoints();
 
