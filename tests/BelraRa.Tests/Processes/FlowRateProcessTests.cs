@@ -129,13 +129,13 @@ namespace BelraRa.Tests.Processes
         [Fact]
         public Task A_flow_by_DAC_using_the_ATM_controller_holds_its_DAC_until_250_mL_have_flowed_and_keeps_its_last_status()
         {
-            return FlowByDACUsingATM(ProcessType.FlowRateByDACUsingATM);
+            return FlowByDACUsingATM(ProcessType.FlowRateByDACUsingATM, "S01FlowRateByDACUsingATM");
         }
 
         [Fact]
         public Task A_flow_by_DAC_using_the_ATM_controller_on_a_C2_holds_its_DAC_until_250_mL_have_flowed_and_keeps_its_last_status()
         {
-            return FlowByDACUsingATM(ProcessType.FlowRateByDACUsingATMC2);
+            return FlowByDACUsingATM(ProcessType.FlowRateByDACUsingATMC2, "S01FlowRateByDACUsingATMC2");
         }
 
         [Fact]
@@ -149,10 +149,11 @@ namespace BelraRa.Tests.Processes
             Assert.DoesNotContain(_Flows, f => f.IsFlowing);
         }
 
-        private async Task FlowByDACUsingATM(ProcessType type)
+        private async Task FlowByDACUsingATM(ProcessType type, string stepId)
         {
             var process = StartSettled(type, "75", out Task run);
             Assert.True(SpinWait.SpinUntil(() => Valves.ProportionalValveDAC == 75, 5000));
+            Assert.Equal(stepId, ProcessEvents.RunningStep(process).UniqueId);
             Assert.True(Valves.CtsResIsoValve);
             Assert.False(Valves.M1DesorbIn);
             Flow(260);

@@ -20,7 +20,7 @@ namespace BelraRa.Modules.FlowRate.Process.Steps
         DateTime _DT;
 
         internal S01FlowRateByDACUsingATM(CoreBase core, ProcessParameters parameters)
-            : base(core, parameters, "S01FlowRateByDACUsingATMC2")
+            : base(core, parameters, "S01FlowRateByDACUsingATM")
         {
             // Sixty minutes covers the whole sequence, including evacuation and stabilizing.
             base.TimeOutMinutes = 60D;

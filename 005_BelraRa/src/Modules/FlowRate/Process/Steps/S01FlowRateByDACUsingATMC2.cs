@@ -21,7 +21,7 @@ namespace BelraRa.Modules.FlowRate.Process.Steps
         CurrentOperation _CurrentOperation;
         DateTime _DT;
 
-        internal S01FlowRateByDACUsingATMC2(CoreBase core, ProcessParameters parameters) : base(core, parameters, "S01FlowRateByDACUsingATM")
+        internal S01FlowRateByDACUsingATMC2(CoreBase core, ProcessParameters parameters) : base(core, parameters, "S01FlowRateByDACUsingATMC2")
         {
             TimeOutMinutes = 60;
             _DAC = Parameters.FlowRateDAC;
