@@ -196,6 +196,16 @@ namespace BelraRa.Tests.Processes
         }
 
         [Fact]
+        public void The_second_CTS_M1_forward_bake_shows_its_time_against_its_own_stage_2_duration()
+        {
+            var process = Run(p => { var parameters = CtsParameters(p); parameters.Method.M1ForwardBakeStage2Duration = 0.01; return new S20D_M1ForwardBakeOut2(_Core, parameters); });
+
+            Assert.True(process.Result, process.Step?.Error);
+            Assert.StartsWith("2) M1 Forward Bake Out", process.Step.Status);
+            Assert.EndsWith("(0.01) min", process.Step.Status);
+        }
+
+        [Fact]
         public void Valve_calibration_finds_the_trap_valve_stall_and_keeps_its_encoder_voltage()
         {
             // The encoder reads (board - zero) x gain: with the stand-in's board at 0 this zero

@@ -87,12 +87,10 @@ namespace BelraRa.Modules.Cts.Process.Steps {
                 Instrument.Instrument7200.TemperatureZones.BackRotary.Controller.SetHeaterMax(255);
                 Instrument.Instrument7200.TemperatureZones.BackRotary.Controller.SetSetpoint(Method.RotaryValveBlockTemperature);
 
-            // The progress bar uses M1ForwardBakeDuration while the step ends on
-            // M1ForwardBakeStage2Duration.
             if (Elapsed.TotalMinutes < Method.M1ForwardBakeStage2Duration)
             {
                 StartM1BakeOut();
-                SetStatusByMinutes("2) M1 Forward Bake Out", Elapsed.TotalMinutes, Method.M1ForwardBakeDuration);
+                SetStatusByMinutes("2) M1 Forward Bake Out", Elapsed.TotalMinutes, Method.M1ForwardBakeStage2Duration);
             }
             else
             {
